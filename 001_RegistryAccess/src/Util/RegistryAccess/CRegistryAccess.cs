@@ -1,0 +1,304 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Security.Cryptography;
+using Microsoft.Win32;
+
+
+namespace Util.RegistryAccess
+{
+    /// <summary>
+    /// Base for per-user settings classes. Subclasses set the path parts through the protected
+    /// setters before reading or writing values.
+    /// </summary>
+    public class CRegistryAccess : System.IDisposable
+    {
+        protected string m_RootKeyName;
+        protected string m_CategorySubKeyName;
+        protected string m_CompanySubKeyName;
+        protected string m_SoftwareNameSubKeyName;
+        protected string m_SoftwareNameSubKeyNameUsedYouTube;
+        protected string[] m_SubKeyNames;
+        protected string[] m_SubKeyNames2;
+
+        public CRegistryAccess()
+        {
+            m_SubKeyNames = null;
+        }
+
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+
+        protected void SetRoot(string strRootName)
+        {
+            m_RootKeyName = strRootName;
+        }
+        
+        protected void SetCategorySubKey(string strCategorySubKeyName)
+        {
+            m_CategorySubKeyName = strCategorySubKeyName;
+        }
+
+        protected void SetCompanySubKey(string strCompanySubKeyName)
+        {
+            m_CompanySubKeyName = strCompanySubKeyName;
+        }
+
+        protected void SetSoftwareNameSubKey(string strSoftwareNameSubKeyName)
+        {
+            m_SoftwareNameSubKeyName = strSoftwareNameSubKeyName;
+        }
+
+        protected void SetSoftwareNameSubKeyUsedYouTube(string strSoftwareNameSubKeyNameUsedYouTube)
+        {
+            m_SoftwareNameSubKeyNameUsedYouTube = strSoftwareNameSubKeyNameUsedYouTube;
+        }
+
+        /// <summary>
+        /// Creates strCheckKeyName under HKEY_CURRENT_USER and the base path if it is not there
+        /// yet. Every base key must already exist, because each one is opened from the one before
+        /// it.
+        /// </summary>
+        protected void CheckCurrentUserSubKey(string[] strBaseKeyNames, string strCheckKeyName)
+        {
+            RegistryKey reg = Registry.CurrentUser;
+            RegistryKey reg_new;
+
+            if( null != strBaseKeyNames )
+            {
+                for(int i = 0; i < strBaseKeyNames.Length; i++)
+                {
+                    reg_new = reg.OpenSubKey(strBaseKeyNames[i], true);
+                    // The parent is closed as soon as the child is open, so only one handle is
+                    // held while walking down.
+                    reg.Close();
+                    reg = reg_new;
+                }
+            }
+            foreach (string subKeyName in reg.GetSubKeyNames())
+            {
+                if (string.Compare(subKeyName, strCheckKeyName) == 0)
+                {
+                    return;
+                }
+            }
+            reg.CreateSubKey(strCheckKeyName);
+        }
+
+        /// <summary>
+        /// Builds the full path passed to Registry.GetValue and SetValue, so the root must be a
+        /// hive name such as HKEY_CURRENT_USER. Example: root HKEY_CURRENT_USER, category Software,
+        /// company A, product B and subkeys {"C"} give HKEY_CURRENT_USER\Software\A\B\C. With no
+        /// subkeys the path ends at the product.
+        /// </summary>
+        protected string GetKeys()
+        {
+            string strKeys;
+
+            strKeys = m_RootKeyName +
+                      "\\" +
+                      m_CategorySubKeyName +
+                      "\\" +
+                      m_CompanySubKeyName +
+                      "\\" +
+                      m_SoftwareNameSubKeyName;
+            if (null != m_SubKeyNames)
+            {
+                foreach (string strTmp in m_SubKeyNames)
+                {
+                    strKeys = strKeys + "\\" + strTmp;
+                }
+            }
+            return strKeys;
+        }
+
+        /// <summary>
+        /// Same layout as GetKeys, but it ends with m_SoftwareNameSubKeyNameUsedYouTube and the
+        /// m_SubKeyNames2 list.
+        /// </summary>
+        protected string GetCommonSeetingsKeys()
+        {
+            string strKeys;
+
+            strKeys = m_RootKeyName +
+                      "\\" +
+                      m_CategorySubKeyName +
+                      "\\" +
+                      m_CompanySubKeyName +
+                      "\\" +
+                      m_SoftwareNameSubKeyNameUsedYouTube;
+            if (null != m_SubKeyNames2)
+            {
+                foreach (string strTmp in m_SubKeyNames2)
+                {
+                    strKeys = strKeys + "\\" + strTmp;
+                }
+            }
+            return strKeys;
+        }
+
+        /// <summary>
+        /// DES with the default CBC mode and PKCS7 padding, returned as Base64. Padding always adds
+        /// bytes: 5 bytes become 8 (12 Base64 chars), and 8 bytes become 16 (24 chars).
+        /// </summary>
+        protected string Encrypt(string strOrgData, string strKeyData)
+        {
+            byte[] orgData = Encoding.UTF8.GetBytes(strOrgData);
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
+            des.Key = ResizeBytesArray(keyData, des.Key.Length);
+            // Key and IV both come from the same key text, so Decrypt must be given exactly that
+            // text.
+            des.IV = ResizeBytesArray(keyData, des.IV.Length);
+            MemoryStream mStream = new MemoryStream();
+            ICryptoTransform encryptor = des.CreateEncryptor();
+            CryptoStream cStream = new CryptoStream(
+                            mStream, encryptor, CryptoStreamMode.Write);
+
+            cStream.Write(orgData, 0, orgData.Length);
+            // Writes the padded final block. Calling ToArray before this would leave it out.
+            cStream.FlushFinalBlock();
+            byte[] encryptedData = mStream.ToArray();
+            cStream.Close();
+            mStream.Close();
+            return Convert.ToBase64String(encryptedData);
+        }
+
+        /// <summary>
+        /// Reverses Encrypt. A wrong key text usually fails on padding with CryptographicException,
+        /// and input that is not Base64 throws FormatException.
+        /// </summary>
+        protected string Decrypt(string strEncryptedData, string strKeyData)
+        {
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
+            des.Key = ResizeBytesArray(keyData, des.Key.Length);
+            des.IV = ResizeBytesArray(keyData, des.IV.Length);
+            MemoryStream mStream = new MemoryStream(Convert.FromBase64String(strEncryptedData));
+            ICryptoTransform decryptor = des.CreateDecryptor();
+            CryptoStream cStream = new CryptoStream(
+                                mStream, decryptor, CryptoStreamMode.Read);
+            StreamReader sReader = new StreamReader(cStream, Encoding.UTF8);
+            string strOrgData = sReader.ReadToEnd();
+
+            sReader.Close();
+            cStream.Close();
+            mStream.Close();
+            return strOrgData;
+        }
+
+        /// <summary>
+        /// Fits bytes to newSize. Shorter input is zero-filled at the end, and longer input is
+        /// folded in by XOR. Example with newSize 8: 3 bytes leave positions 3 to 7 zero, and 10
+        /// bytes put bytes[8] ^ bytes[0] at 0 and bytes[9] ^ bytes[1] at 1.
+        /// </summary>
+        protected byte[] ResizeBytesArray(byte[] bytes, int newSize)
+        {
+            int nIndex;
+            byte[] bytes2 = new byte[newSize];
+
+            int nOrg = bytes.Length;
+            if (nOrg <= newSize)
+            {
+                for (int i = 0; i < bytes.Length; i++)
+                {
+                    bytes2[i] = bytes[i];
+                }
+            }
+            else
+            {
+                nIndex = 0;
+                for (int i = 0; i < nOrg; i++)
+                {
+                    bytes2[nIndex] ^= bytes[i];
+                    nIndex++;
+                    if (nIndex >= bytes2.Length)
+                    {
+                        nIndex = 0;
+                    }
+                }
+            }
+            return bytes2;
+        }
+
+        protected void SetSubKeys(string[] strSubKeyNames)
+        {
+            m_SubKeyNames = strSubKeyNames;
+        }
+
+        protected void SetCommonSeetingsSubKeys(string[] strSubKeyNames)
+        {
+            m_SubKeyNames2 = strSubKeyNames;
+        }
+
+        /// <summary>
+        /// The stored value must be a DWORD, or the cast throws. When the key path is missing,
+        /// Registry.GetValue returns null rather than the default, and unboxing that null throws.
+        /// </summary>
+        protected int GetValue(string strKeyName, int nDefaultValue)
+        {
+            string strKeys = GetKeys();
+            return (int)Registry.GetValue(strKeys, strKeyName, nDefaultValue);
+        }
+        /// <summary>
+        /// Returns null rather than the default when the key path is missing.
+        /// </summary>
+        protected string GetValue(string strKeyName, string strDefaultValue)
+        {
+            string strKeys = GetKeys();
+            return (string)Registry.GetValue(strKeys, strKeyName, strDefaultValue);
+        }
+
+        protected int GetValueFromApri(string strKeyName, int nDefaultValue)
+        {
+            string strKeys = GetCommonSeetingsKeys();
+            return (int)Registry.GetValue(strKeys, strKeyName, nDefaultValue);
+        }
+        protected string GetValueFromApri(string strKeyName, string strDefaultValue)
+        {
+            string strKeys = GetCommonSeetingsKeys();
+            return (string)Registry.GetValue(strKeys, strKeyName, strDefaultValue);
+        }
+
+        /// <summary>
+        /// Registry.SetValue creates any missing keys on the path. An int is stored as a DWORD and
+        /// a string as REG_SZ.
+        /// </summary>
+        protected void SetValue(string strKeyName, int nWriteData)
+        {
+            string strKeys = GetKeys();
+            Registry.SetValue(strKeys, strKeyName, (object)nWriteData);
+        }
+        protected void SetValue(string strKeyName, string strWriteData)
+        {
+            string strKeys = GetKeys();
+            Registry.SetValue(strKeys, strKeyName, (object)strWriteData);
+        }
+
+        protected void SetValueFromApri(string strKeyName, int nWriteData)
+        {
+            string strKeys = GetCommonSeetingsKeys();
+            Registry.SetValue(strKeys, strKeyName, (object)nWriteData);
+        }
+        protected void SetValueFromApri(string strKeyName, string strWriteData)
+        {
+            string strKeys = GetCommonSeetingsKeys();
+            Registry.SetValue(strKeys, strKeyName, (object)strWriteData);
+        }
+
+
+        /// <summary>
+        /// Subclasses override this to release their own resources. The base holds none.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+
+
+    }
+}

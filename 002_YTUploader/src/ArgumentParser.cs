@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using Util.Resource;
+
+/// <summary>
+/// 引数の解析取得を行います
+/// </summary>
+public class ArgumentParser : IDisposable
+{
+    // 引数項目数
+    public static int MaxOptions = 4;
+
+    protected CResourceReader ResourceReader;
+    private String[] m_Args;
+    private Dictionary<Phase, bool> m_optFlags;
+    private String m_targetPath;
+    public uint Width;
+    public uint Mode;
+
+    /// <summary>
+    /// 初期化
+    /// </summary>
+    /// <param name="args">引数</param>
+    /// <param name="cResource">リソースの取得</param>
+    public ArgumentParser(String[] args, CResourceReader cResource)
+    {
+        m_Args = args;
+        m_optFlags = new Dictionary<Phase, bool>();
+        m_targetPath = "";
+        Width = 0;
+        Mode = 0;
+        ResourceReader = cResource;
+    }
+
+    #region IDisposable メンバ
+    /// <summary>
+    /// リソースの解放を行います
+    /// </summary>
+    public void Dispose()
+    {
+        DisposeCore(true);
+        // オブジェクトは、明示的に破棄されているため、Finalizeメソッドは不要
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual void DisposeCore(bool disposing)
+    {
+        if (disposing)
+        {
+            //マネージオブジェクトの破棄処理
+            ReleaseResources();
+
+        }
+    }
+    #endregion
+
+    #region リソース開放メソッド
+    /// <summary>
+    /// リソースの解放
+    /// </summary>
+    private void ReleaseResources()
+    {
+
+    }
+    #endregion
+
+    /// <summary>
+    /// 解析を行います
+    /// 平行して、デフォルト値の格納を行います
+    /// </summary>
+    public void ParseArguments()
+    {
+        int i;
+        string msg = null;
+        int OptionArgNum;
+        OptionArgNum = 0;
+        msg = "";
+        // The loop stops at the first argument not starting with '-', which becomes the target
+        // path. Arguments after it are not validated, but the Array.Exists checks below still see
+        // them.
+        for (i = 0; i < m_Args.Length; i++)
+        {
+            // 基本としてオプション以外はターゲットパスとして処理
+            if (m_Args[i][0] == '-')
+            {
+                if (String.Compare(m_Args[i].ToUpper(), "-D") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-L") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-C") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-V") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-H") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-P2") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-P") == 0 ||
+                    String.Compare(m_Args[i].ToUpper(), "-STD") == 0)
+                {
+
+                    // At most MaxOptions (4) flag options are allowed, and the fifth throws; -W
+                    // and -M with their values are not counted.
+                    if (MaxOptions == OptionArgNum)
+                    {
+                        msg = GetLocalizedString("STRING_MESSAGE_EXECUTE_ERROR_TOO_MANY_OPTIONS_ID");
+                        throw CreateArgumentException(msg);
+                    }
+                    OptionArgNum = OptionArgNum + 1;
+                }
+                else if (String.Compare(m_Args[i].ToUpper(), "-W") == 0)
+                {
+                    // The value is taken from the next argument, so a missing one throws
+                    // IndexOutOfRangeException and a non-numeric one throws FormatException.
+                    i = i + 1;
+                    Width = UInt32.Parse(m_Args[i]);
+
+                    // -W sets Mode to 1147 only when no -M came before it; a later -M overrides
+                    // it.
+                    if (Mode == 0)
+                    {
+                        Mode = 1147;
+                    }
+                }
+                else if (String.Compare(m_Args[i].ToUpper(), "-M") == 0)
+                {
+                    i = i + 1;
+                    Mode = UInt32.Parse(m_Args[i]);
+                }
+                else
+                {
+                    msg = GetLocalizedString("STRING_MESSAGE_EXECUTE_ERROR_UNKWOUN_OPTIONS_ID");
+                    throw CreateArgumentException(msg);
+                }
+            }
+            else
+            {
+                TargetPath = m_Args[i];
+                break;
+            }
+        }
+
+        // An argument list made only of options leaves the path empty and is rejected here.
+        if (String.Compare(TargetPath, "") == 0)
+        {
+            msg = GetLocalizedString("STRING_MESSAGE_EXECUTE_ERROR_NO_PATHNAME_ID");
+            throw CreateArgumentException(msg);
+        }
+
+        // Add throws if the key is already present, so ParseArguments can run only once per
+        // instance.
+        this.OptFlags.Add(Phase.Zero, Array.Exists(m_Args, isC));
+        this.OptFlags.Add(Phase.One, Array.Exists(m_Args, isV));
+        this.OptFlags.Add(Phase.Two, Array.Exists(m_Args, isH));
+        this.OptFlags.Add(Phase.Three, Array.Exists(m_Args, isP));
+        this.OptFlags.Add(Phase.Four, Array.Exists(m_Args, isP2));
+        this.OptFlags.Add(Phase.Five, Array.Exists(m_Args, isD));
+        this.OptFlags.Add(Phase.Six, Array.Exists(m_Args, isL));
+        this.OptFlags.Add(Phase.Seven, Array.Exists(m_Args, isSTD));
+
+        // 「-c -v -d」
+        if (OptFlags[Phase.Zero] && OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
+            !OptFlags[Phase.Three] && OptFlags[Phase.Five] && !OptFlags[Phase.Six])
+        {
+        }
+        // 「-v -l」
+        else if (!OptFlags[Phase.Zero] && OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
+                !OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        {
+        }
+        // 「-h -l」
+        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && OptFlags[Phase.Two] &&
+                !OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        {
+        }
+        // 「-p -l」
+        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
+                OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        {
+        }
+        // 「-p2 -l」
+        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
+                OptFlags[Phase.Four] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        {
+        }
+        else
+        {
+            msg = GetLocalizedString("STRING_MESSAGE_EXECUTE_ERROR_UNKNOWN_OPTIONAL_COMBINATION_ID");
+            throw CreateArgumentException(msg);
+        }
+    }
+
+    /// <summary>
+    /// 引数エラーの例外を作成します
+    /// </summary>
+    /// <param name="msg">メッセージ</param>
+    /// <returns>例外</returns>
+    private Exception CreateArgumentException(string msg)
+    {
+        // The localized caption travels in Data["Caption"] for whoever shows the message.
+        Exception ex = new Exception(msg);
+        string caption = GetLocalizedString("STRING_MESSAGE_EXECUTE_ARG_ERROR_CAPTION_ID");
+        ex.Data.Add("Caption", caption);
+        return ex;
+    }
+
+    public void GetTargetPath(ref String BasePath)
+    {
+        BasePath = this.TargetPath;
+    }
+    public bool IsOptionSet(Phase type)
+    {
+        bool ret;
+        // Throws KeyNotFoundException if called before ParseArguments has filled the flags.
+        ret = OptFlags[type];
+        return ret;
+    }
+
+
+    #region OptFlag Check Method
+
+    private bool isC(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-C") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isV(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-V") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isH(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-H") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isP(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-P") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isP2(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-P2") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isD(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-D") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isL(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-L") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    private bool isSTD(String t)
+    {
+        bool ret;
+        if (String.Compare(t.ToUpper(), "-STD") == 0)
+        {
+            ret = true;
+        }
+        else
+        {
+            ret = false;
+        }
+        return ret;
+    }
+
+    #endregion
+
+    protected Dictionary<Phase, bool> OptFlags
+    {
+        get { return m_optFlags; }
+        set { m_optFlags = value; }
+    }
+
+    protected String TargetPath
+    {
+        get { return m_targetPath; }
+        set { m_targetPath = value; }
+    }
+
+    protected String GetLocalizedString(String resourceName)
+    {
+        if (ResourceReader != null)
+            return ResourceReader.GetResourceString(resourceName);
+        else
+            return null;
+    }
+}

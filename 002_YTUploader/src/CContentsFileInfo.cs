@@ -1,0 +1,233 @@
+using System;
+
+/// <summary>
+/// Holds one stream file's metadata and owns three native blocks: video info, audio info and upload
+/// info. They are released only through FreeUnmanagedMemory. Dispose does not touch them.
+/// </summary>
+public class CContentsFileInfo : System.IDisposable
+{
+	/// <summary>
+	/// Boxed value that stays null until SetStreamFileInfo runs, and the getters hand out null
+	/// until then. The same holds for fileSize.
+	/// </summary>
+	private ValueType recordedDateTime;
+	private long llDuration;
+	private ValueType fileSize;
+	private uint dwFileType;
+	private uint dwStrmType;
+	private unsafe _CI_VIDEO_INFO* pVideoInfo;
+	private unsafe _CI_AUDIO_INFO* pAudioInfo;
+	private unsafe tagYOUTUBE_UPLOAD_INFO* pUploadUserData;
+
+
+	public unsafe CContentsFileInfo()
+	    : base()
+	{
+		this.recordedDateTime = null;
+		this.llDuration = (long)0L;
+		this.fileSize = null;
+		this.dwFileType = (uint)0u;
+		this.dwStrmType = (uint)0u;
+		this.pVideoInfo = null;
+		this.pAudioInfo = null;
+		this.pUploadUserData = null;
+		// Allocates and zero-fills the video and audio blocks, so GetStreamFileExInfo returns
+		// zeroed structs even before SetStreamFileExInfo.
+		this.CreateCI_AV_INFO();
+	}
+
+
+
+	private void vd()
+	{
+	}
+
+
+	public void FreeUnmanagedMemory()
+	{
+		// Each call checks for null and clears its pointers, so calling this twice frees nothing
+		// twice.
+		this.FreeUploadUserInfoData();
+		this.DestroyCI_AV_INFO();
+		return;
+	}
+
+
+	public enumERR_RESULT_CODE GetStreamFileRecorded(ref ValueType recordedDateTime)
+	{
+		recordedDateTime = this.recordedDateTime;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	public unsafe enumERR_RESULT_CODE GetStreamFileDuration(long* pdwDuration)
+	{
+		*pdwDuration = this.llDuration;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	public enumERR_RESULT_CODE GetStreamFileSize(ref ValueType fileSize)
+	{
+		fileSize = this.fileSize;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	public enumERR_RESULT_CODE SetStreamFileInfo(ValueType recordedDateTime, long llDuration, ValueType fileSize)
+	{
+		this.recordedDateTime = recordedDateTime;
+		this.llDuration = llDuration;
+		this.fileSize = fileSize;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	public enumERR_RESULT_CODE GetStreamFileInfo(ref ValueType recordedDateTime, ref ValueType duration, ref ValueType fileSize)
+	{
+		recordedDateTime = this.recordedDateTime;
+		// llDuration is read as DateTime ticks (100 ns each). For example, 600000000 becomes a
+		// DateTime 60 seconds past DateTime.MinValue.
+		duration = new DateTime(this.llDuration, DateTimeKind.Local);
+		fileSize = this.fileSize;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	public unsafe enumERR_RESULT_CODE SetStreamFileExInfo(uint dwFileType, uint dwStrmType, _CI_VIDEO_INFO* pVideoInfo, _CI_AUDIO_INFO* pAudioInfo)
+	{
+		this.dwFileType = dwFileType;
+		this.dwStrmType = dwStrmType;
+		// The 32 and 16 byte copies must match the sizes allocated in CreateCI_AV_INFO. The
+		// caller's structs are copied, not kept.
+		Module1.memcpy_s(this.pVideoInfo, 32u, pVideoInfo, 32u);
+		Module1.memcpy_s(this.pAudioInfo, 16u, pAudioInfo, 16u);
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	/// <summary>
+	/// The returned pointers still belong to this object. They go stale after DestroyCI_AV_INFO or
+	/// FreeUnmanagedMemory.
+	/// </summary>
+	public unsafe enumERR_RESULT_CODE GetStreamFileExInfo(uint* pdwFileType, uint* pdwStrmType, _CI_VIDEO_INFO** ppVideoInfo, _CI_AUDIO_INFO** ppAudioInfo)
+	{
+		*pdwFileType = this.dwFileType;
+		*pdwStrmType = this.dwStrmType;
+		*ppVideoInfo = this.pVideoInfo;
+		*ppAudioInfo = this.pAudioInfo;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	/// <summary>
+	/// Null until CreateUploadUserData runs. The block belongs to this object and must not be freed
+	/// by the caller.
+	/// </summary>
+	public unsafe enumERR_RESULT_CODE GetUploadUserData(tagYOUTUBE_UPLOAD_INFO** ppUploadUserData)
+	{
+		*ppUploadUserData = this.pUploadUserData;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
+
+
+	protected unsafe void CreateCI_AV_INFO()
+	{
+		// Releasing the old blocks first means a repeat call does not leak them.
+		this.DestroyCI_AV_INFO();
+		this.pVideoInfo = (_CI_VIDEO_INFO*)Module1.@new(32u);
+		this.pAudioInfo = (_CI_AUDIO_INFO*)Module1.@new(16u);
+		if (this.pVideoInfo != null)
+		{
+			Module1.memset(this.pVideoInfo, 0, 32u);
+		}
+		if (this.pAudioInfo != null)
+		{
+			Module1.memset(this.pAudioInfo, 0, 16u);
+		}
+	}
+
+
+	protected unsafe void DestroyCI_AV_INFO()
+	{
+		if (this.pVideoInfo != null)
+		{
+			Module1.delete(this.pVideoInfo);
+			this.pVideoInfo = null;
+		}
+		if (this.pAudioInfo != null)
+		{
+			Module1.delete(this.pAudioInfo);
+			this.pAudioInfo = null;
+		}
+	}
+
+
+	protected unsafe void CreateUploadUserData()
+	{
+		this.FreeUploadUserInfoData();
+		// Zero-filling leaves every string field null until CreateUploadUserInfoData fills it.
+		this.pUploadUserData = (tagYOUTUBE_UPLOAD_INFO*)Module1.@new(40u);
+		Module1.memset(this.pUploadUserData, 0, 40u);
+	}
+
+
+	protected unsafe void DestroyUploadUserData()
+	{
+		if (this.pUploadUserData != null)
+		{
+			Module1.delete(this.pUploadUserData);
+			this.pUploadUserData = null;
+		}
+	}
+
+
+	protected unsafe void CreateUploadUserInfoData(char* _LPCWSTR_UploadFileName, char* _LPWSTR_UserName, char* _LPWSTR_Password, char* _LPWSTR_TitleName, char* _LPWSTR_Keyword, char* _LPWSTR_Description)
+	{
+		// Frees any previous upload info, strings included, before the new block is built.
+		this.CreateUploadUserData();
+		// Each string is duplicated, so the stored copies do not depend on the caller's buffers.
+		// FreeUploadUserInfoData frees them.
+		this.pUploadUserData->uploadFilePath = Module1._wcsdup(_LPCWSTR_UploadFileName);
+		this.pUploadUserData->userName = Module1._wcsdup(_LPWSTR_UserName);
+		this.pUploadUserData->password = Module1._wcsdup(_LPWSTR_Password);
+		this.pUploadUserData->titleName = Module1._wcsdup(_LPWSTR_TitleName);
+		this.pUploadUserData->keyword = Module1._wcsdup(_LPWSTR_Keyword);
+		this.pUploadUserData->description = Module1._wcsdup(_LPWSTR_Description);
+	}
+
+
+	protected unsafe void FreeUploadUserInfoData()
+	{
+		if (this.pUploadUserData == null)
+		{
+			return;
+		}
+		// The strings are read through pUploadUserData, so they must be freed before
+		// DestroyUploadUserData releases the block.
+		Module1.free(this.pUploadUserData->uploadFilePath);
+		Module1.free(this.pUploadUserData->userName);
+		Module1.free(this.pUploadUserData->password);
+		Module1.free(this.pUploadUserData->titleName);
+		Module1.free(this.pUploadUserData->keyword);
+		Module1.free(this.pUploadUserData->description);
+		this.DestroyUploadUserData();
+	}
+
+
+	protected virtual void Dispose(bool disposing)
+	{
+		if (disposing)
+		{
+			this.vd();
+			return;
+		}
+	}
+
+
+	public void Dispose()
+	{
+		this.Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}

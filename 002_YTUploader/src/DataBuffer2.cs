@@ -1,0 +1,251 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Owns unmanaged header, color and info blocks; only Close frees them, and Dispose releases
+/// nothing.
+/// </summary>
+public unsafe class DataBuffer2 : IDisposable
+{
+    private const int HEADER_SIZE = 32;
+    private const int COLOR_SIZE = 16;
+    private const int INFO_SIZE = 40;
+
+    private ValueType m_firstValue;
+    private long m_ticks;
+    private ValueType m_secondValue;
+    private UInt32 m_width;
+    private UInt32 m_height;
+    private HeaderStruct* m_pHeader;
+    private ColorStruct* m_pColor;
+    private InfoStruct* m_pInfo;
+
+    public DataBuffer2()
+    {
+        m_firstValue = null;
+        m_ticks = 0;
+        m_secondValue = null;
+        m_width = 0;
+        m_height = 0;
+        m_pHeader = null;
+        m_pColor = null;
+        m_pInfo = null;
+
+        AllocateBuffers();
+    }
+
+    #region IDisposable メンバ
+    /// <summary>
+    /// リソースの解放を行います
+    /// </summary>
+    public void Dispose()
+    {
+        DisposeCore(true);
+        // オブジェクトは、明示的に破棄されているため、Finalizeメソッドは不要
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual void DisposeCore(bool disposing)
+    {
+        if (disposing)
+        {
+            //マネージオブジェクトの破棄処理
+            ReleaseResources();
+        }
+    }
+    #endregion
+
+    #region リソース開放メソッド
+    /// <summary>
+    /// リソースの解放
+    /// </summary>
+    private void ReleaseResources()
+    {
+
+    }
+    #endregion
+
+    /// <summary>
+    /// 確保したメモリをすべて解放する
+    /// </summary>
+    public void Close()
+    {
+        ReleaseInfoStrings();
+        FreeBuffers();
+    }
+
+    public Code GetFirstValue(ref ValueType firstValue)
+    {
+        firstValue = m_firstValue;
+        return Code.None;
+    }
+
+    public Code GetTicks(long* pTicks)
+    {
+        *pTicks = m_ticks;
+        return Code.None;
+    }
+
+    public Code GetSecondValue(ref ValueType secondValue)
+    {
+        secondValue = m_secondValue;
+        return Code.None;
+    }
+
+    public Code SetValues(ValueType firstValue, long ticks, ValueType secondValue)
+    {
+        m_firstValue = firstValue;
+        m_ticks = ticks;
+        m_secondValue = secondValue;
+        return Code.None;
+    }
+
+    public Code GetDateValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
+    {
+        firstValue = m_firstValue;
+        // The stored ticks are read as local time when building the date.
+        DateTime date = new DateTime(m_ticks, DateTimeKind.Local);
+        dateValue = date;
+        secondValue = m_secondValue;
+        return Code.None;
+    }
+
+    public Code SetDimensions(UInt32 width, UInt32 height, HeaderStruct* pHeader, ColorStruct* pColor)
+    {
+        Code ret = Code.None;
+        m_width = width;
+        m_height = height;
+        // Exactly 32 and 16 bytes are copied, so the source blocks must be at least that large and
+        // the buffers must not have been freed by Close.
+        CopyMemory((byte*)m_pHeader, (byte*)pHeader, HEADER_SIZE);
+        CopyMemory((byte*)m_pColor, (byte*)pColor, COLOR_SIZE);
+        return ret;
+    }
+
+    public Code GetDimensions(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
+    {
+        Code ret = Code.None;
+        *pWidth = m_width;
+        *pHeight = m_height;
+        *ppHeader = m_pHeader;
+        *ppColor = m_pColor;
+        return ret;
+    }
+
+    public Code GetInfoBuffer(InfoStruct** ppInfo)
+    {
+        *ppInfo = m_pInfo;
+        return Code.None;
+    }
+
+    #region メモリ管理
+    protected void AllocateBuffers()
+    {
+        // Freeing first lets a second allocation replace the blocks without leaking.
+        FreeBuffers();
+        m_pHeader = (HeaderStruct*)Marshal.AllocHGlobal(HEADER_SIZE).ToPointer();
+        m_pColor = (ColorStruct*)Marshal.AllocHGlobal(COLOR_SIZE).ToPointer();
+        if (m_pHeader != null)
+        {
+            ZeroMemory((byte*)m_pHeader, HEADER_SIZE);
+        }
+        if (m_pColor != null)
+        {
+            ZeroMemory((byte*)m_pColor, COLOR_SIZE);
+        }
+    }
+
+    protected void FreeBuffers()
+    {
+        if (m_pHeader != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(m_pHeader));
+            m_pHeader = null;
+        }
+        if (m_pColor != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(m_pColor));
+            m_pColor = null;
+        }
+    }
+
+    protected void AllocateInfoBuffer()
+    {
+        // Releasing any earlier strings and block first keeps repeated calls from leaking.
+        ReleaseInfoStrings();
+        m_pInfo = (InfoStruct*)Marshal.AllocHGlobal(INFO_SIZE).ToPointer();
+        ZeroMemory((byte*)m_pInfo, INFO_SIZE);
+    }
+
+    protected void FreeInfoBuffer()
+    {
+        if (m_pInfo != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(m_pInfo));
+            m_pInfo = null;
+        }
+    }
+
+    protected void SetInfoStrings(char* value1, char* value2, char* value3, char* value4, char* value5, char* value6)
+    {
+        // Each string is copied to HGlobal as UTF-16, and its address is stored as a 32-bit int at
+        // byte offsets 36, 0, 4, 8, 20 and 12. ReleaseInfoStrings must use the same offsets; the
+        // other offsets stay zero.
+        AllocateInfoBuffer();
+        *(int*)((byte*)m_pInfo + 36) = DuplicateString(value1);
+        *(int*)((byte*)m_pInfo + 0) = DuplicateString(value2);
+        *(int*)((byte*)m_pInfo + 4) = DuplicateString(value3);
+        *(int*)((byte*)m_pInfo + 8) = DuplicateString(value4);
+        *(int*)((byte*)m_pInfo + 20) = DuplicateString(value5);
+        *(int*)((byte*)m_pInfo + 12) = DuplicateString(value6);
+    }
+
+    protected void ReleaseInfoStrings()
+    {
+        if (m_pInfo != null)
+        {
+            FreeString(*(int*)((byte*)m_pInfo + 36));
+            FreeString(*(int*)((byte*)m_pInfo + 0));
+            FreeString(*(int*)((byte*)m_pInfo + 4));
+            FreeString(*(int*)((byte*)m_pInfo + 8));
+            FreeString(*(int*)((byte*)m_pInfo + 20));
+            FreeString(*(int*)((byte*)m_pInfo + 12));
+            FreeInfoBuffer();
+        }
+    }
+
+    private static int DuplicateString(char* source)
+    {
+        // A null source stores 0, which FreeString skips.
+        if (source == null)
+        {
+            return 0;
+        }
+        return Marshal.StringToHGlobalUni(new string(source)).ToInt32();
+    }
+
+    private static void FreeString(int address)
+    {
+        if (address != 0)
+        {
+            Marshal.FreeHGlobal(new IntPtr(address));
+        }
+    }
+
+    private static void CopyMemory(byte* destination, byte* source, int length)
+    {
+        for (int i = 0; i < length; i++)
+        {
+            destination[i] = source[i];
+        }
+    }
+
+    private static void ZeroMemory(byte* destination, int length)
+    {
+        for (int i = 0; i < length; i++)
+        {
+            destination[i] = 0;
+        }
+    }
+    #endregion
+}

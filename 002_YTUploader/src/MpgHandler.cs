@@ -1,0 +1,128 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+
+public partial class MpgHandler : MediaFormatHandler
+{
+    public unsafe MpgHandler(String dineroClientLocation,
+                   FormatDescriptor* diskProps,
+                   IndexBlock* aggregator,
+                   HeaderInfo* clientProps,
+                   SessionState filterProps)
+                       : base(dineroClientLocation, diskProps, aggregator, clientProps, filterProps)
+    {
+    }
+
+    private void CleanUp()
+    {
+    }
+
+    /// <summary>
+    /// MPG clips have no sidecar metadata, so the date always comes from the file and this always
+    /// returns true.
+    /// </summary>
+    protected bool ReadFileDate(FileInfo fi, ref ValueType refUvv)
+    {
+        bool retVal = false;
+
+		refUvv = FileUtility.agk(fi.FullName);
+        retVal = true;
+        return retVal;
+    }
+
+	/// <summary>
+	/// MPG clips may be deleted, renamed and always exported, unlike MOD and MP4 clips.
+	/// </summary>
+	public override bool CanDelete(Node edo)
+	{
+		bool result = true;
+		return result;
+	}
+
+	public override bool CanCopy(Node edo)
+	{
+        bool retVal = a(edo);
+        return retVal;
+	}
+
+	public override bool CanRename(FileInfo fileName)
+	{
+		bool result = true;
+		return result;
+	}
+
+	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* contents)
+	{
+		bool result = true;
+		return result;
+	}
+
+	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	{
+        dfo = new Document(fileName.FullName);
+		bool result = true;
+		return result;
+	}
+
+	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	{
+		DataBuffer* retVal = a(edo, ep, parserType);
+		return retVal;
+	}
+
+	public override String GetRecordingPath(Node edo, String pLanguages)
+	{
+        String wsRet = a(edo, pLanguages, 3774873601u);
+		return wsRet;
+	}
+	
+	public override String GetContPath(String pLanguages)
+	{
+		String wsRet = null ;
+		String wsCopyString = null ;
+
+		wsCopyString = null;
+		source.a(ref wsCopyString);
+		// This temp path comes from CreateEncodeTempPath, not from BuildOutputPath as in the MOD
+		// and MP4 handlers.
+		wsRet = FileUtility.CreateEncodeTempPath(pLanguages, ".cont", wsCopyString);
+	
+		return wsRet ;
+	}
+
+	public override String GetMpgPath(String pLanguages)
+	{
+		String wsRet = null;
+
+		// The output uses the .mpg extension.
+		wsRet = FileUtility.BuildOutputPath(pLanguages, ".mpg", "");
+		return wsRet ;
+	}
+
+	public override String GetAltPath(String stPath)
+	{
+		String wsRet = null;
+		wsRet = (source as SessionState).GetLocalPath(stPath);
+
+		return wsRet;
+	}
+
+    protected override void DisposeCore(bool disposing)
+    {
+        if (disposing)
+        {
+            try
+            {
+                CleanUp();
+            }
+            finally
+            {
+                base.DisposeCore(true);
+            }
+        }
+        else
+        {
+            base.DisposeCore(false);
+        }
+    }
+}

@@ -1,0 +1,2047 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+// Base class of all items held in the hierarchy
+public abstract class Node : IDisposable
+{
+	public Int32 Identifier;
+	
+	public Int32 Depth;
+	
+	// offset
+	public Int32 Position;
+	
+	// Parent of object
+	private Node parent = null;
+	
+	// The name of the object
+	private String name;
+
+	// Hide the default constructor
+	private Node() { }
+	
+	// Constructor
+	public Node(String szName)
+	{
+		parent = null;
+		name = szName;
+	}
+
+    private void Cleanup()
+    {
+    }
+
+    public virtual void Flush()
+    {
+    }
+
+	/// <summary>
+	/// Returns null for a root node or for a node that has been removed from its parent.
+	/// </summary>
+	public virtual Node GetParent()
+	{
+		Node coMCollection = parent;
+		
+		return coMCollection;
+	}
+
+	public virtual void SetParent(Node coMCollection)
+	{
+		this.parent = coMCollection;
+	}
+	
+	public virtual Code AddChild(Node coMCollectionChild)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code RemoveChild(Node coMCollectionChild)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool HasChildren()
+	{
+		bool hasValue = false;
+		
+		return hasValue;
+	}
+
+	public virtual Int32 GetChildCount()
+	{
+		Int32 itemCount = 0;
+		
+		return itemCount;
+	}
+
+	public virtual Code Find(String tempFilenameBase, String finalFilenameBase, String inputDirectory, String outputDirectory, String renameWildCards, String settingsPath, 
+		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public unsafe virtual Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagG()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagF()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagE()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagD()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagC()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagB()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool GetFlagA()
+	{
+		bool isSet = false;
+		
+		return isSet;
+	}
+
+	public virtual void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+
+	public virtual void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+
+	public virtual void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+	
+    public virtual void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+    {
+		// nothing to do
+    }
+
+    public virtual void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+
+	public virtual void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+
+	public virtual void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		// nothing to do
+	}
+
+	public virtual void ReadFlags(ref Dictionary<Step, bool> flags)
+	{
+		// nothing to do
+	}
+
+	public virtual void WriteFlags(Dictionary<Step, bool> flags)
+	{
+		// nothing to do
+	}
+
+	/// <summary>
+	/// Only Folder returns a real pointer, and only after SetNativeHandle has been called.
+	/// </summary>
+	public unsafe virtual NativeStruct* GetNativeHandle()
+	{
+		NativeStruct* folderCollectionNode = (NativeStruct*)0;
+		
+		return folderCollectionNode;
+	}
+
+	public unsafe virtual Code ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual String GetName()
+	{
+		String szName = name;
+
+		return szName;
+	}
+
+	public virtual String GetTitle()
+	{
+		String szNameOfMediaFile = null;
+		
+		return szNameOfMediaFile;
+	}
+
+	public virtual String GetSubTitle()
+	{
+		String szFilenameBaseForRenaming = null;
+		
+		return szFilenameBaseForRenaming;
+	}
+	
+	public virtual String GetComment()
+	{
+		String szNewFilenameBaseForRenaming = null;
+		
+		return szNewFilenameBaseForRenaming;
+	}
+	
+	public virtual String GetLocation()
+	{
+		String szWildCards = null;
+		
+		return szWildCards;
+	}
+
+	public virtual String GetAttachmentLocation()
+	{
+		String szDragDropFilename = null;
+		
+		return szDragDropFilename;
+	}
+
+	public virtual String GetDisplayName()
+	{
+		String szDragDropExportDirectory = null;
+		
+		return szDragDropExportDirectory;
+	}
+
+	public virtual Code SetTitle(String szNameOfMediaFile)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code SetSubTitle(String szFilenameBaseForRenaming)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code SetComment(String szNewFilenameBaseForRenaming)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code SetLocation(String szWildcards)
+	{
+		Code hr = Code.Code1005;
+
+		return hr;
+	}
+	
+	public virtual String GetOwnerName()
+	{
+		String szTempFilenameBaseForRenaming = null;
+		
+		return szTempFilenameBaseForRenaming;
+	}
+
+	public virtual Code FetchValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		Code hr = Code.Code1005;
+
+		return hr;
+	}
+	
+	public virtual Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+	
+	public unsafe virtual Code ReadLong(Int64 *ulFileSize)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+	
+	public virtual Code ReadData(ref ValueType numberOfLostFrames)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+	
+	public unsafe virtual Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *coMPixelARDisplayPixelARUserpData)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+	
+	public unsafe virtual Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** appSDI)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+	
+	public unsafe virtual Code GetCount(UInt32* duration30thsOfSec)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public unsafe virtual Code Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
+	{
+		Code hr = Code.Code1005;
+		
+		return hr;
+	}
+
+	public virtual void Close() { }
+
+	protected virtual void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	{
+		if (flag0)
+    	{
+			Cleanup();
+    	}
+	}
+
+    /// <summary>
+    /// Suppresses finalization even though Node has no finalizer, so a derived finalizer would not
+    /// run once Dispose has been called.
+    /// </summary>
+    public void Dispose()
+    {
+        DisposeCore(true);
+
+		GC.SuppressFinalize(this);
+    }
+}
+
+/// <summary>
+/// Counts thumbnails and records two completion flags for a set of child nodes. It keeps no native
+/// data of its own.
+/// </summary>
+public class ThumbnailSearch : Node
+{
+	// To dynamically expand the hierarchy of objects this class contains the hierarchy children
+	private List<Node> children;
+	private Int32 thumbnailCount = 0;
+	private bool findFilesCompleted = false;
+	private bool getThumbnailsCompleted = false;
+	
+	// Constructor
+	public ThumbnailSearch(String szName) : base(szName)
+	{
+		// If the list cannot be created, the base disposal runs before the exception leaves the
+		// constructor.
+		bool flag0 = false;
+		try
+    	{
+			children = new List<Node>();
+			this.findFilesCompleted = false;
+			this.thumbnailCount = 0;
+			this.getThumbnailsCompleted = false;
+			flag0 = true;
+    	}
+    	finally
+    	{
+        	if (!flag0)
+        	{
+				base.DisposeCore(true);
+        	}
+    	}
+    }
+
+    private void Cleanup()
+    {
+    }
+
+    /// <summary>
+    /// Goes through the children in list order. A child that is null would throw here.
+    /// </summary>
+    public override void Flush()
+    {
+    	// Enumerate over the list applying Flush
+    	Node coMCollectionChild = null;
+    	
+    	// The list must not be changed while this loop runs, or the enumerator throws.
+    	List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+    	while (enumerator.MoveNext())
+    	{
+			coMCollectionChild = enumerator.Current;
+
+			coMCollectionChild.Flush();
+		}
+	}
+
+	public Int32 nNumThumbnails
+	{
+		get
+		{
+			return this.thumbnailCount;
+		}
+
+		set
+		{
+			this.thumbnailCount = value;
+		}
+	}
+
+	public bool bFfindFilesCompleted
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			return this.findFilesCompleted;
+		}
+		
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			this.findFilesCompleted = value;
+		}
+	}
+	
+	public bool bFgetThumbnailsCompleted
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			return this.getThumbnailsCompleted;
+		}
+		
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			this.getThumbnailsCompleted = value;
+		}
+	}
+	
+	/// <summary>
+	/// No overflow check is made. In the default unchecked context the count wraps past
+	/// Int32.MaxValue.
+	/// </summary>
+	public void IncrementThumbnailCount()
+	{
+		thumbnailCount += 1;
+	}
+	
+	public List<Node> GetChildren()
+	{
+		List<Node> list = children;
+		
+		return list;
+	}
+	
+	/// <summary>
+	/// The same node can be added twice, and it is not removed from any earlier parent. Its parent
+	/// link then points only to the last folder that added it.
+	/// </summary>
+	public override Code AddChild(Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		// Add the handle to the child onto the end of the list of items under this hierarchical node
+    	children.Add(coMCollectionChild);
+
+		// Note the hierarchy node as the parent of the child
+    	coMCollectionChild.SetParent((Node)this);
+		
+		return hr;
+	}
+
+	/// <summary>
+	/// The parent is cleared even when the node was not in the list, and the result of Remove is
+	/// ignored. A node attached elsewhere loses its parent link as well.
+	/// </summary>
+	public override Code RemoveChild(Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		bool flag0 = children.Remove(coMCollectionChild);
+		
+		coMCollectionChild.SetParent(null);
+		
+		return hr;
+	}
+
+	/// <summary>
+	/// An index outside 0 to count-1 gives Code1001 and leaves the ref argument unchanged.
+	/// </summary>
+	public override Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+
+		if (lCollectionItemIndex < 0)
+		{
+			hr = Code.Code1001;
+		}
+
+		if (lCollectionItemIndex >= this.GetChildCount())
+		{
+			hr = Code.Code1001;
+		}
+
+		if (hr != Code.Code1001)
+		{
+			coMCollectionChild = children[lCollectionItemIndex];
+		}
+
+		return hr;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool HasChildren()
+	{
+		bool hasValue;
+		
+		if (this.GetChildCount() > 0)
+		{
+			hasValue = true;
+		}
+		else
+		{
+			hasValue = false;
+		}
+		
+		return hasValue;
+	}
+
+	public override Int32 GetChildCount()
+	{
+		// Get the number of items on the input list
+		Int32 itemCount = this.children.Count;
+		
+		return itemCount;
+	}
+
+	public override void Close()
+	{
+		// Enumerate over the list applying Close
+		Node coMCollectionChild = null;
+		
+		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			coMCollectionChild = enumerator.Current;
+			
+			coMCollectionChild.Close();
+		}
+	}
+
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	{
+		if (flag0)
+		{
+			try
+			{
+				Cleanup();
+			}
+			finally
+			{
+				base.DisposeCore(true);
+			}
+		}
+		else
+		{
+			base.DisposeCore(false);
+		}
+	}
+}
+
+public class Folder : Node
+{
+	// To dynamically expand the hierarchy of objects this class contains the hierarchy children
+	private List<Node> children;
+
+	// Native handle of the item
+	private unsafe NativeStruct* nativeHandle;
+
+	private UInt32 id;
+
+	private String title = null;
+
+	private String subTitle = null;
+
+	private String comment = null;
+	
+	// Option flags
+	private OptionSet options;
+	
+	// Constructor
+	public unsafe Folder(String szName) : base(szName)
+	{
+		this.nativeHandle = (NativeStruct*)0;
+		this.title = null;
+		this.subTitle = null;
+		this.comment = null;
+		
+		bool flag0 = false;
+		try
+		{
+			children = new List<Node>();
+			options = new OptionSet();
+			flag0 = true;
+		}
+		finally
+		{
+			if (!flag0)
+			{
+				base.DisposeCore(true);
+			}
+		}
+	}
+
+	// Constructor
+	public unsafe Folder(String szName, NativeStruct* gls) : base(szName)
+	{
+		this.title = null;
+		this.subTitle = null;
+		this.comment = null;
+		
+		bool flag0 = false;
+		try
+		{
+			children = new List<Node>();
+
+			this.nativeHandle = (NativeStruct*)0;
+			SetNativeHandle(gls);
+			options = new OptionSet();
+			flag0 = true;
+		}
+		finally
+		{
+			if (!flag0)
+			{
+				base.DisposeCore(true);
+			}
+		}
+	}
+
+	private void Cleanup()
+	{
+	}
+
+	/// <summary>
+	/// The native copy is freed before the children are flushed. The handle is set back to null so
+	/// that a second Flush, or a later GetNativeHandle, never sees freed memory.
+	/// </summary>
+	public override unsafe void Flush()
+	{
+		Node coMCollectionChild = null;
+
+		// Ensure the memory is free
+		if (nativeHandle != null)
+		{
+			Module1.FreeMemory((void*)nativeHandle);
+			nativeHandle = (NativeStruct*)0;
+		}
+
+		// Enumerate over the list applying Flush
+		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			coMCollectionChild = enumerator.Current;
+
+			coMCollectionChild.Flush();
+		}
+	}
+
+	/// <summary>
+	/// Depth-first search in child order. A direct Document child is returned as soon as it is
+	/// seen, but a nested Folder is searched fully before any later sibling. Other node kinds,
+	/// including Attachment and ThumbnailSearch, are skipped and never descended into.
+	/// </summary>
+	public Document FindDocument()
+	{
+		Document document;
+		Folder filmClipHierarchy;
+		Node coMCollectionChild = null;
+		document = null;
+		
+		filmClipHierarchy = null;
+		
+		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			coMCollectionChild = enumerator.Current;
+
+			document = coMCollectionChild as Document;
+			filmClipHierarchy = coMCollectionChild as Folder;
+			
+			if (document != null)
+			{
+				return document;
+			}
+
+			// Recursive call on each hierarchy found
+			if (filmClipHierarchy != null)
+			{
+    			document = filmClipHierarchy.FindDocument();
+				if (document != null)
+				{
+					return document;
+				}
+			}
+		}
+		return null;
+	}
+	
+	// Similar to FindDocument but returns the first direct Attachment child
+    public Attachment FindAttachment()
+    {
+		Attachment attachment;
+		Node coMCollectionChild = null;
+		attachment = null;
+
+		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			coMCollectionChild = enumerator.Current;
+
+			attachment = coMCollectionChild as Attachment;
+			
+			if (attachment != null)
+			{
+				return attachment;
+			}
+		}
+
+		return null;
+	}
+
+	/// <summary>
+	/// A null source is rejected with Code.One and any existing copy is kept. Otherwise a fixed 664
+	/// bytes are copied from the source.
+	/// </summary>
+	public unsafe Code SetNativeHandle(NativeStruct* bkm_Node)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		if (bkm_Node == null)
+		{
+			hr = Code.One;
+		}
+		else
+		{
+			// The buffer is allocated once and then reused, so repeated calls overwrite the same
+			// memory rather than allocating again.
+			if (this.nativeHandle == (NativeStruct*)0)
+			{
+				// Allocate the memory for the handle
+				this.nativeHandle = (NativeStruct*)Module1.AllocateMemory(664u);
+			}
+
+			// Copy the structure
+			Module1.CopyMemory((void*)this.nativeHandle, 664u, (void*)bkm_Node, 664u);
+		}
+
+		return hr;
+	}
+	
+	public Code SetId(UInt32 id)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		this.id = id;
+		
+		return hr;
+
+	}
+
+	/// <summary>
+	/// No duplicate check is made, and the child is not detached from a previous parent. GetParent
+	/// reflects only the last AddChild call.
+	/// </summary>
+	public override Code AddChild(Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		// Add the handle to the child onto the end of the list of items under this hierarchical node
+    	children.Add(coMCollectionChild);
+
+		// Note the hierarchy node as the parent of the child
+    	coMCollectionChild.SetParent((Node)this);
+		
+		return hr;
+	}
+
+	/// <summary>
+	/// Code.None is returned even when the node was not a child, and its parent is cleared anyway.
+	/// </summary>
+	public override Code RemoveChild(Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		bool flag0 = children.Remove(coMCollectionChild);
+		
+		coMCollectionChild.SetParent(null);
+		
+		return hr;
+	}
+
+	/// <summary>
+	/// An index outside 0 to count-1 gives Code1001 and leaves the ref argument unchanged.
+	/// </summary>
+	public override Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+
+		if (lCollectionItemIndex < 0)
+		{
+			hr = Code.Code1001;
+		}
+
+		if (lCollectionItemIndex >= this.GetChildCount())
+		{
+			hr = Code.Code1001;
+		}
+
+		// Return the child handle
+		if (hr != Code.Code1001)
+		{
+			coMCollectionChild = children[lCollectionItemIndex];
+		}
+		return hr;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool HasChildren()
+	{
+		bool hasValue;
+
+		if (this.GetChildCount() > 0)
+		{
+			hasValue = true;
+		}
+		else
+		{
+			hasValue = false;
+		}
+
+		return hasValue;
+	}
+
+	public override Int32 GetChildCount()
+	{
+		// Get the number of items on the input list
+		Int32 itemCount = this.children.Count;
+
+		return itemCount;
+	}
+
+	/// <summary>
+	/// Each Flag letter maps to its own Step: G to Zero, F to One, and so on through A to Six.
+	/// Document uses the same mapping.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagG()
+	{
+		bool isSet = this.options.IsEnabled(Step.Zero);
+
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagF()
+	{
+		bool isSet = this.options.IsEnabled(Step.One);
+
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagE()
+	{
+		bool isSet = this.options.IsEnabled(Step.Two);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagD()
+	{
+		bool isSet = this.options.IsEnabled(Step.Three);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagC()
+	{
+		bool isSet = this.options.IsEnabled(Step.Four);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagB()
+	{
+		bool isSet = this.options.IsEnabled(Step.Five);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagA()
+	{
+		bool isSet = this.options.IsEnabled(Step.Six);
+		
+		return isSet;
+	}
+
+	public override void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Zero, v);
+	}
+
+	public override void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.One, v);
+	}
+
+	public override void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Two, v);
+	}
+
+	public override void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Three, v);
+	}
+
+	public override void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Four, v);
+	}
+
+	public override void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Five, v);
+	}
+
+	public override void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Six, v);
+	}
+
+	/// <summary>
+	/// Fills the caller's dictionary from this folder's own options only. Children are not
+	/// consulted.
+	/// </summary>
+	public override void ReadFlags(ref Dictionary<Step, bool> flags)
+	{
+		this.options.GetFlags(ref flags);
+	}
+	
+    public override void WriteFlags(Dictionary<Step, bool> flags)
+    {
+		this.options.SetFlags(flags);
+    }
+
+    /// <summary>
+    /// Returns this folder's own copy, which becomes invalid after Flush. Callers must not keep it
+    /// past that point.
+    /// </summary>
+    public override unsafe NativeStruct* GetNativeHandle()
+	{
+		NativeStruct* folderCollectionNode = this.nativeHandle;
+
+		return folderCollectionNode;
+	}
+
+	/// <summary>
+	/// Writes the id set by SetId, or 0 if it was never set. The pointer must be valid.
+	/// </summary>
+	public override unsafe Code ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+
+		*puElapsedTimeOfThumbnailCreation = this.id;
+
+		return hr;
+	}
+
+	/// <summary>
+	/// Returns Code.None without doing anything when the subtree holds no Document.
+	/// </summary>
+	public override Code Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, String szWildCards, String szSettingsPath, 
+		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	{
+		Document coMFileAccess = null;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+	    coMFileAccess = this.FindDocument();
+	    
+		if (coMFileAccess != null)
+		{
+			hr = coMFileAccess.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, 
+				szOutputDirectory, szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
+		}
+
+		return hr;
+	}
+	
+	public override Code SetTitle(String szName)
+	{
+		this.title = szName;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+	public override Code SetSubTitle(String szFilenameBaseForRenaming)
+	{
+		this.subTitle = szFilenameBaseForRenaming;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+	public override Code SetComment(String szNewFilenameBaseForRenaming)
+	{
+		this.comment = szNewFilenameBaseForRenaming;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+    public override String GetTitle()
+	{
+		return title;
+	}
+
+	public override String GetSubTitle()
+	{
+		return subTitle;
+	}
+	
+	public override String GetComment()
+	{
+		return comment;
+	}
+	
+	/// <summary>
+	/// Returns the name of the first Document found in the subtree, or null if there is none.
+	/// </summary>
+	public override String GetOwnerName()
+	{
+		Document coMFileAccess = null;
+		coMFileAccess = null;
+		
+		String szTempFilenameBaseForOutput = null;
+		
+		coMFileAccess = this.FindDocument();
+		
+		if (coMFileAccess != null)
+		{
+			szTempFilenameBaseForOutput = coMFileAccess.GetOwnerName();
+		}
+		
+		return szTempFilenameBaseForOutput;
+	}
+
+	/// <summary>
+	/// An Attachment location takes precedence over a Document location. If the Attachment exists
+	/// but its location is null, null is returned and the Document is not tried.
+	/// </summary>
+	public override String GetLocation()
+	{
+		String szWildCards = null;
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+		szWildCards = null;
+		
+        pcoMFileAccess = this.FindAttachment();
+		
+	    coMFileAccess = this.FindDocument();
+		
+        if (pcoMFileAccess != null)
+		{
+			szWildCards = pcoMFileAccess.GetLocation();
+		}
+		else if (coMFileAccess != null)
+		{
+			szWildCards = coMFileAccess.GetLocation();
+		}
+
+		return szWildCards;
+	}
+
+	/// <summary>
+	/// Returns null when this folder has no direct Attachment child. A Document is never used as a
+	/// fallback.
+	/// </summary>
+	public override String GetAttachmentLocation()
+	{
+		Attachment pcoMFileAccess = null;
+		String szDragDropFilename = null;
+		pcoMFileAccess = null;
+		szDragDropFilename = null;
+		
+		pcoMFileAccess = this.FindAttachment();
+		
+		if (pcoMFileAccess != null)
+		{
+			szDragDropFilename = pcoMFileAccess.GetLocation();
+		}
+		
+		return szDragDropFilename;
+	}
+
+	/// <summary>
+	/// Returns the Attachment's node name, not its location.
+	/// </summary>
+	public override String GetDisplayName()
+	{
+		Attachment pcoMFileAccess = null;
+		String szDragDropExportDirectory = null;
+		pcoMFileAccess = null;
+		szDragDropExportDirectory = null;
+		
+		pcoMFileAccess = this.FindAttachment();
+		
+		if (pcoMFileAccess != null)
+		{
+			szDragDropExportDirectory = pcoMFileAccess.GetName();
+		}
+		
+		return szDragDropExportDirectory;
+	}
+	
+	/// <summary>
+	/// Passes on only the first Document that FindDocument reaches. With no Document anywhere
+	/// below, the out pointer is left as it came in and Code.None is returned.
+	/// </summary>
+	public unsafe override Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	{
+		Document coMFileAccess = null;
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+	    coMFileAccess = this.FindDocument();
+		
+		if (coMFileAccess != null)
+		{
+			hr = coMFileAccess.Resolve(pcoSdtiFileAccess);
+		}
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// Unlike ReadValue, this reads only from a Document and ignores any Attachment. The result of
+	/// the Document call is discarded, so Code.None is always returned.
+	/// </summary>
+	public override Code FetchValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		Document coMFileAccess = null;
+		Code hr = Code.None;
+		ValueType dateTimeOfFileCreation = null;
+		
+	    coMFileAccess = this.FindDocument();
+		
+		if (coMFileAccess != null)
+		{
+			// Get the information about the file
+			coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+			
+			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
+		}
+		
+		return hr;
+	}
+
+	/// <summary>
+	/// An Attachment takes precedence over a Document here. FindAttachment checks direct children
+	/// only, while FindDocument searches the whole subtree, so a direct Attachment wins over a
+	/// Document at any depth.
+	/// </summary>
+	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+		ValueType dateTimeOfFileCreation = null;
+		Code hr = Code.None;
+
+        pcoMFileAccess = this.FindAttachment();
+
+	    coMFileAccess = this.FindDocument();
+		
+		// If neither an Attachment nor a Document is found, the ref argument is left unchanged and
+		// Code.None is still returned.
+		if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+	        pcoMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+
+			// Set the return value
+			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
+		}
+        else if (coMFileAccess != null)
+        {
+    		// Get the information about the file
+    		coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+			
+			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
+		}
+
+		return hr;
+	}
+
+	/// <summary>
+	/// Same precedence as ReadValue: a direct Attachment is used before any Document. Child codes
+	/// are discarded and Code.None is returned.
+	/// </summary>
+	public override Code ReadData(ref ValueType numberOfLostFrames)
+	{
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+		ValueType lostFrames = null;
+
+		// Return code for successful completion
+		Code hr = Code.None;
+
+        pcoMFileAccess = this.FindAttachment();
+		
+	    coMFileAccess = this.FindDocument();
+		
+		if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+	        pcoMFileAccess.ReadData(ref lostFrames);
+
+			numberOfLostFrames = lostFrames;
+		}
+		else if (coMFileAccess != null)
+		{
+			// Get the information about the file
+			coMFileAccess.ReadData(ref lostFrames);
+
+			numberOfLostFrames = lostFrames;
+		}
+
+		return hr;
+	}
+
+	/// <summary>
+	/// Here the child's code is passed through, and with no Attachment or Document the result is
+	/// Code.None.
+	/// </summary>
+	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	{
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+
+		// Return code for successful completion
+		Code hr = Code.None;
+
+        pcoMFileAccess = this.FindAttachment();
+		
+	    coMFileAccess = this.FindDocument();
+		
+		if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+	        hr = pcoMFileAccess.TransformValue(audioFormat, byteRate, codecFourCC);
+		}
+		else if (coMFileAccess != null)
+		{
+			// Get the information about the file
+			hr = coMFileAccess.TransformValue(audioFormat, byteRate, codecFourCC);
+		}
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// All three outputs are written together, and only when a child was found. Otherwise the
+	/// caller's values stay untouched.
+	/// </summary>
+	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	{
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+		ValueType duration2 = null;
+		ValueType durationFraction2 = null;
+		ValueType numberOfFrames2 = null;
+
+		// Return code for successful completion
+		Code hr = Code.None;
+
+        pcoMFileAccess = this.FindAttachment();
+
+	    coMFileAccess = this.FindDocument();
+		
+		if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+	        pcoMFileAccess.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+			
+			duration = duration2;
+			durationFraction = durationFraction2;
+			numberOfFrames = numberOfFrames2;
+		}
+		else if (coMFileAccess != null)
+		{
+			// Get the information about the file
+			coMFileAccess.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+			
+			duration = duration2;
+			durationFraction = durationFraction2;
+			numberOfFrames = numberOfFrames2;
+		}
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// Forwards to the Attachment first, then to the Document. Folder does not override
+	/// ProcessRanges, so reading the values back through a Folder returns the base Code1005.
+	/// </summary>
+	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	{
+		Document coMFileAccess;
+		Attachment pcoMFileAccess = null;
+		coMFileAccess = null;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+        pcoMFileAccess = this.FindAttachment();
+
+	    coMFileAccess = this.FindDocument();
+		
+		if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+	        hr = pcoMFileAccess.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+		}
+		else if (coMFileAccess != null)
+		{
+			// Get the information about the file
+			hr = coMFileAccess.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+		}
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// Unlike the other forwarders this one never consults a Document. With no direct Attachment it
+	/// writes 1 itself, which is the same value Document.GetCount gives.
+	/// </summary>
+	public unsafe override Code GetCount(UInt32* duration30thsOfSec)
+	{
+		Attachment pcoMFileAccess = null;
+
+		// Return code for successful completion
+		Code hr = Code.None;
+
+        pcoMFileAccess = this.FindAttachment();
+
+        if (pcoMFileAccess != null)
+		{
+			// Get the information about the file
+			hr = pcoMFileAccess.GetCount(duration30thsOfSec);
+		}
+		else
+		{
+			*duration30thsOfSec = 1;
+		}
+
+		return hr;
+	}
+
+	/// <summary>
+	/// Closes every child. A Document's own Close does nothing, so its buffer is released only by
+	/// Flush.
+	/// </summary>
+	public override void Close()
+	{
+		Node coMCollectionChild = null;
+
+    	// Enumerate over the list applying Close
+    	List<Node>.Enumerator enumerator = this.children.GetEnumerator();
+    	while (enumerator.MoveNext())
+    	{
+			coMCollectionChild = enumerator.Current;
+
+			coMCollectionChild.Close();
+		}
+	}
+	
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	{
+		if (flag0)
+		{
+			try
+			{
+				Cleanup();
+			}
+			finally
+			{
+				base.DisposeCore(true);
+			}
+		}
+		else
+		{
+			base.DisposeCore(false);
+		}
+	}
+}
+
+public class Document : Node
+{
+	// Data buffer
+	private DataBuffer2 buffer;
+
+	// Option flags
+	private OptionSet options;
+	
+	// Copy constructor
+	public Document(Document obj) : base(obj.GetName())
+	{
+		bool flag0 = false;
+		try
+		{
+			this.title = obj.GetTitle();
+			this.subTitle = obj.GetSubTitle();
+			this.comment = obj.GetComment();
+			this.location = obj.GetLocation();
+			buffer = new DataBuffer2(obj.buffer);
+			options = new OptionSet(obj.options);
+			flag0 = true;
+		}
+		finally
+		{
+			if (!flag0)
+			{
+				base.DisposeCore(true);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// These field initialisers run before the constructor body, so the values copied from the
+	/// source object are not overwritten.
+	/// </summary>
+	private String title = null;
+	private String subTitle = null;
+	private String comment = null;
+	private String location = null;
+	
+	// Constructor
+	public Document(String szName) : base(szName)
+	{
+		bool flag0 = false;
+		try
+		{
+			buffer = new DataBuffer2();
+			options = new OptionSet();
+			flag0 = true;
+		}
+		finally
+		{
+			if (!flag0)
+			{
+				base.DisposeCore(true);
+			}
+		}
+	}
+
+	private void Cleanup()
+	{
+	}
+
+	/// <summary>
+	/// Releases only the data buffer. The title and other strings stay set, and later reads go to
+	/// the closed buffer.
+	/// </summary>
+	public override void Flush()
+	{
+		buffer.Close();
+	}
+	
+	public override Code Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, 
+		String szWildCards, String szSettingsPath, 
+		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		hr = buffer.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, szOutputDirectory, 
+			szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
+		return hr;
+	}
+
+	public unsafe override Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+
+		hr = buffer.GetInfoBuffer(pcoSdtiFileAccess);
+
+		return hr;
+	}
+
+    [return: MarshalAs(UnmanagedType.U1)]
+	public override bool HasChildren()
+	{
+		bool test = false;
+		test = false;
+		
+		return test;
+	}
+	
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagG()
+	{
+		bool isSet = this.options.IsEnabled(Step.Zero);
+
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagF()
+	{
+		bool isSet = this.options.IsEnabled(Step.One);
+
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagE()
+	{
+		bool isSet = this.options.IsEnabled(Step.Two);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagD()
+	{
+		bool isSet = this.options.IsEnabled(Step.Three);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagC()
+	{
+		bool isSet = this.options.IsEnabled(Step.Four);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagB()
+	{
+		bool isSet = this.options.IsEnabled(Step.Five);
+		
+		return isSet;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetFlagA()
+	{
+		bool isSet = this.options.IsEnabled(Step.Six);
+		
+		return isSet;
+	}
+
+	public override void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Zero, v);
+	}
+
+	public override void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.One, v);
+	}
+
+	public override void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Two, v);
+	}
+
+	public override void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Three, v);
+	}
+
+	public override void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Four, v);
+	}
+
+	public override void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Five, v);
+	}
+
+	public override void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	{
+		this.options.SetFlag(Step.Six, v);
+	}
+
+	public override void ReadFlags(ref Dictionary<Step, bool> flags)
+	{
+		this.options.GetFlags(ref flags);
+	}
+	
+    public override void WriteFlags(Dictionary<Step, bool> flags)
+    {
+		this.options.SetFlags(flags);
+    }
+
+    public override String GetTitle()
+	{
+		return this.title;
+	}
+
+	public override String GetSubTitle()
+	{
+		return this.subTitle;
+	}
+	
+	public override String GetComment()
+	{
+		return this.comment;
+	}
+	
+	public override String GetLocation()
+	{
+		return this.location;
+	}
+
+	public override Code SetTitle(String szName)
+	{
+		this.title = szName;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+	public override Code SetSubTitle(String szFilenameBaseForRenaming)
+	{
+		this.subTitle = szFilenameBaseForRenaming;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+	public override Code SetComment(String szNewFilenameBaseForRenaming)
+	{
+		this.comment = szNewFilenameBaseForRenaming;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+
+	public override Code SetLocation(String szWildcards)
+	{
+		this.location = szWildcards;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+	
+	/// <summary>
+	/// A Document reports its own node name as the owner name.
+	/// </summary>
+	public override String GetOwnerName()
+	{
+		String szTempFilenameBaseForOutput;
+		
+		szTempFilenameBaseForOutput = this.GetName();
+		
+		return szTempFilenameBaseForOutput;
+	}
+
+	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetFirstValue(ref dateTimeOfMediaFileCreation);
+
+		return hr;
+	}
+	
+	public unsafe override Code ReadLong(Int64 *ulFileSize)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetTicks(ulFileSize);
+
+		return hr;
+	}
+	
+	public override Code ReadData(ref ValueType numberOfLostFrames)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
+
+		return hr;
+	}
+
+	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
+
+		return hr;
+	}
+
+	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
+
+		return hr;
+	}
+	
+	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
+
+		return hr;
+	}
+	
+	public unsafe override Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// Always reports 1 no matter what the buffer holds.
+	/// </summary>
+	public unsafe override Code GetCount(UInt32* duration30thsOfSec)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		*duration30thsOfSec = 1;
+
+		return hr;
+	}
+
+	public override void Close()
+	{
+	}
+
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	{
+		if (flag0)
+		{
+			try
+			{
+				Cleanup();
+			}
+			finally
+			{
+				base.DisposeCore(true);
+			}
+		}
+		else
+		{
+			base.DisposeCore(false);
+		}
+	}
+}
+
+public partial class Attachment : Node
+{
+	// Data buffer
+	private DataBuffer2 buffer;
+	
+	// Location of the attachment
+	private String location = null;
+	
+	// Constructor
+	public Attachment(String szName) : base(szName)
+	{
+		bool flag0 = false;
+		try
+		{
+			buffer = new DataBuffer2();
+			flag0 = true;
+		}
+		finally
+		{
+			if (!flag0)
+			{
+				base.DisposeCore(true);
+			}
+		}
+	}
+
+	private void Cleanup()
+	{
+	}
+
+	/// <summary>
+	/// Empty, so an Attachment keeps its buffer through a Flush of the parent tree.
+	/// </summary>
+	public override void Flush()
+	{
+	}
+	
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool HasChildren()
+	{
+		bool test = false;
+		test = false;
+		
+		return test;
+	}
+
+	public override String GetLocation()
+	{
+		return this.location;
+	}
+
+	public override Code SetLocation(String szWildcards)
+	{
+		this.location = szWildcards;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		return hr;
+	}
+	
+	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetFirstValue(ref dateTimeOfMediaFileCreation);
+
+		return hr;
+	}
+	
+	public unsafe override Code ReadLong(Int64 *ulFileSize)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetTicks(ulFileSize);
+
+		return hr;
+	}
+	
+	public override Code ReadData(ref ValueType numberOfLostFrames)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
+
+		return hr;
+	}
+
+	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
+
+		return hr;
+	}
+	
+	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
+
+		return hr;
+	}
+	
+	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
+
+		return hr;
+	}
+	
+	public unsafe override Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	{
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
+
+		return hr;
+	}
+	
+	/// <summary>
+	/// The name read into the local is not used. The return value is always Code.None, whatever
+	/// LoadMediaLists does.
+	/// </summary>
+	public unsafe override Code Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
+	{
+		String test = null;
+		
+		// Return code for successful completion
+		Code hr = Code.None;
+		
+		test = this.GetName();
+		
+		this.LoadMediaLists(mediaList, numberOfLists);
+
+		return hr;
+	}
+
+	public override void Close()
+	{
+	}
+
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	{
+		if (flag0)
+		{
+			try
+			{
+				Cleanup();
+			}
+			finally
+			{
+				base.DisposeCore(true);
+			}
+		}
+		else
+		{
+			base.DisposeCore(false);
+		}
+	}
+}

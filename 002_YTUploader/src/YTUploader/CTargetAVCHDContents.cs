@@ -1,0 +1,210 @@
+using System.IO;
+
+namespace YTUploader
+{
+    /// <summary>
+    /// MbVŽ݂Ȃǂłvieցj̓AVCHD݂ϊΏۈçgȂ̂ŁAʂɐԂBiSJWbVƂĐݒ蓙Kvȏ́Ap½͔メ⪯B
+    /// </summary>
+    public class CTargetAVCHDContents : CTargetContents
+    {
+        /**
+         * RXgN^
+         */
+        public unsafe CTargetAVCHDContents(string AppFileName, CStreamInfoReaderWrapper* pStreamInfoReader, CContentInfoReaderWrapper* pContentInfoReader, CContentInfoWriterWrapper* pContentInfoWriter, CContentsMediaBase ContentsMediaBase)
+            : base(AppFileName, pStreamInfoReader, pContentInfoReader, pContentInfoWriter, ContentsMediaBase)
+        {
+        }
+
+        /// <summary>
+        /// fXgN^
+        /// </summary>
+        private void ExitInstance()
+        {
+        }
+
+        /// <summary>
+        /// MbVҏWs\𔻒肷B
+        ///i}CtiAuthorinǵ`j
+        /// </summary>
+        /// <param name="ContentsComponent">Rei</param>
+        /// <returns>ҏW\tO</returns>
+        public override bool IsPossibleToSceneEdit(CContentsComponent ContentsComponent)
+        {
+            // Scene editing is always allowed for this format, as for MPEG-2.
+            bool retVal = true;
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// MbVNTSC^Cvdۂ𔻒肷B
+        ///i}CtiAuthorinǵ`j
+        /// </summary>
+        /// <param name="ContentsComponent">Rei</param>
+        /// <returns>NTSĆ^Cv\tO</returns>
+        public override bool IsNTSCType(CContentsComponent ContentsComponent)
+        {
+            // The NTSC decision is shared through the base helper.
+            bool retVal = IsNTSCTypeCommon(ContentsComponent);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// MbVXRR[hKv𔻒肷B
+        ///iX^frW^sgpj
+        /// </summary>
+        /// <param name="fileInfo">t@C</param>
+        /// <returns>ȏ펞widv炱̊֐ĂяoȂڂ̃pbgRooing</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="IsNeededEncode"]/*'/>
+        public override bool IsNeededEncode(FileInfo fileInfo)
+        {
+            // Always true: this format is always re-encoded before upload.
+            bool retVal = true;
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// MbVYouTubeGRǂ΂Ȃ𔻒肷B
+        ///iAVCHD݂ϊ݂ĿĂ͂ǂȂ̂ő^ŕԂ̂݁B
+        /// </summary>
+        /// <param name="fileInfo">t@C</param>
+        /// <param name="pStreamInfoReader">XgƸ׳ݏ</param>
+        /// <returns>Rei擾s\tO</returns>
+        public override unsafe bool IsPossibleToUpload(FileInfo fileInfo, CStreamInfoReaderWrapper* pStreamInfoReader)
+        {
+            // Always true; neither the file nor the stream reader is examined.
+            bool retVal = true;
+            return retVal;
+        }
+
+        /// <summary>
+        /// R擾
+        /// </summary>
+        /// <param name="fileInfo">t@C</param>
+        /// <param name="ContentsComponent">Rei</param>
+        /// <returns>true:Re̐EgRooiH[hĂ邩ۂFU.CtH[h</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="GetContentsComponent"]/*'/>
+        public override bool GetContentsComponent(FileInfo fileInfo, ref CContentsComponent ContentsComponent)
+        {
+            // AVGbNXނpB
+            ContentsComponent = new CStreamContents(fileInfo.FullName);
+            // Always succeeds; the component is built from the path alone.
+            bool retVal = true;
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// eMꎞt@CĨRei\z
+        /// </summary>
+        /// <param name="ContentsComponent">Rei</param>
+        /// <param name="bCreateForPreviewFlag">VülOɗpJ[hflagt</param>
+        /// <param name="bSaveFlag">trueȏArebhCwdkṽJܑΉBfalsečůwl</param>
+        /// <returns>Ȑ\z</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="CreateContInfoInstance"]/*'/>
+        public override unsafe CContentInfoBaseWrapper* CreateContInfoInstance(CContentsComponent ContentsComponent, bool bCreateForPreviewFlag, bool bSaveFlag)
+        {
+            CContentInfoBaseWrapper* retVal = CreateContInfoInstanceCommon(ContentsComponent, bCreateForPreviewFlag, bSaveFlag);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// [Rei\z
+        /// </summary>
+        /// <param name="ContentsComponent">Rei</param>
+        /// <param name="strBaseFilePath">܂Ň铮擾FileInfo</param>
+        /// <returns>ꎞt@C</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="CreateContInfoInstanceForPreview"]/*'/>
+        public override string CreateContInfoInstanceForPreview(CContentsComponent ContentsComponent, string strBaseFilePath)
+        {
+            // The same flag constant as the other formats.
+            string retVal = CreateContInfoInstanceForPreviewCommon(ContentsComponent, strBaseFilePath, 0xE1000001u);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// RtpXt@CpXԂ
+        /// </summary>
+        /// <param name="strBaseFilePath">t@CpX</param>
+        /// <returns>RtpXt@Cp</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="GetContFileName"]/*'/>
+        public override string GetContFileName(string strBaseFilePath)
+        {
+            // This is filled by the media base and passed as the folder for the .cont file.
+            string strTmpDirectoryName = null;
+            string retVal = null;
+
+            // fBNg擾
+            // bvm[hňqʐ^ނ͔VdKv
+            // m₢킹K v
+            m_ContentsMediaBase.GetTmpDirectoryName(ref strTmpDirectoryName);
+
+            // fBNgȂ΍쐬
+            retVal = CFileOperationUtil.GetEncodeTmpFolderName(strBaseFilePath, ".cont", strTmpDirectoryName);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// RR[hI@߂]ԂB
+        /// </summary>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="GetUploadFilePath"]/*'/>
+        public override string GetUploadFileName(string strBaseFilePath)
+        {
+            string retVal = null;
+
+            // Yields the upload name with a ".m2ts" extension, with no directory given.
+            retVal = CFileOperationUtil.CreateFilePath(strBaseFilePath, ".m2ts", "");
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// RR[hptXtp
+        /// @AVCHD̏ꍇA~Xt@CdlCAuȂ
+        /// </summary>
+        /// <param name="strBaseFilePath">t@CpX</param>
+        /// <returns>ꎞt@Cp</returns>
+        /// <include file='Contents.doc' path='doc/CContents/member[@name="GetEncodeFileName"]/*'/>
+        public override string GetEncodeFileName(string strBaseFilePath)
+        {
+            string retVal = null;
+
+            // The encode output path comes from the media base.
+            retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// 𕪗Jui
+        /// </summary>
+        /// <param name="disposing">fXgN^Ăяoꍇtrue</param>
+        protected override void Dispose(bool disposing)
+        {
+            // Only an explicit dispose runs the local cleanup. The finalizer path goes straight to
+            // the base.
+            if (disposing)
+            {
+                try
+                {
+                    ExitInstance();
+                }
+                finally
+                {
+                    // Placed in finally so the base always releases its resources, even if
+                    // ExitInstance throws.
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

@@ -1,31 +1,48 @@
 using System;
 using System.Collections.Generic;
 using Util.Resource;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 /// <summary>
 /// 引数の解析取得を行います
 /// </summary>
-public class ArgumentParser : IDisposable
+public class CArgumentParser : IDisposable
 {
     // 引数項目数
     public static int MaxOptions = 4;
 
     protected CResourceReader ResourceReader;
     private String[] m_Args;
-    private Dictionary<Phase, bool> m_optFlags;
+    private Dictionary<enumOPT_KEY_NAME, bool> m_optFlags;
     private String m_targetPath;
     public uint Width;
     public uint Mode;
+
+    /// <summary>
+    /// -W で渡された親ウィンドウハンドル（指定なしは null）
+    /// </summary>
+    public unsafe HWND__* m_ParentWindowHandle
+    {
+        get { return (HWND__*)Width; }
+    }
+
+    /// <summary>
+    /// -M で渡された表示通知メッセージ（-W のみなら 1147、指定なしは 0）
+    /// </summary>
+    public uint m_NotifyShowMessage
+    {
+        get { return Mode; }
+    }
 
     /// <summary>
     /// 初期化
     /// </summary>
     /// <param name="args">引数</param>
     /// <param name="cResource">リソースの取得</param>
-    public ArgumentParser(String[] args, CResourceReader cResource)
+    public CArgumentParser(String[] args, CResourceReader cResource)
     {
         m_Args = args;
-        m_optFlags = new Dictionary<Phase, bool>();
+        m_optFlags = new Dictionary<enumOPT_KEY_NAME, bool>();
         m_targetPath = "";
         Width = 0;
         Mode = 0;
@@ -68,7 +85,7 @@ public class ArgumentParser : IDisposable
     /// 解析を行います
     /// 平行して、デフォルト値の格納を行います
     /// </summary>
-    public void ParseArguments()
+    public void CheckArgs()
     {
         int i;
         string msg = null;
@@ -143,38 +160,38 @@ public class ArgumentParser : IDisposable
 
         // Add throws if the key is already present, so ParseArguments can run only once per
         // instance.
-        this.OptFlags.Add(Phase.Zero, Array.Exists(m_Args, isC));
-        this.OptFlags.Add(Phase.One, Array.Exists(m_Args, isV));
-        this.OptFlags.Add(Phase.Two, Array.Exists(m_Args, isH));
-        this.OptFlags.Add(Phase.Three, Array.Exists(m_Args, isP));
-        this.OptFlags.Add(Phase.Four, Array.Exists(m_Args, isP2));
-        this.OptFlags.Add(Phase.Five, Array.Exists(m_Args, isD));
-        this.OptFlags.Add(Phase.Six, Array.Exists(m_Args, isL));
-        this.OptFlags.Add(Phase.Seven, Array.Exists(m_Args, isSTD));
+        this.OptFlags.Add(enumOPT_KEY_NAME.CAMERA, Array.Exists(m_Args, isC));
+        this.OptFlags.Add(enumOPT_KEY_NAME.VIDEO, Array.Exists(m_Args, isV));
+        this.OptFlags.Add(enumOPT_KEY_NAME.HD_VIDEO, Array.Exists(m_Args, isH));
+        this.OptFlags.Add(enumOPT_KEY_NAME.PHOTO_FUN_STUDIO, Array.Exists(m_Args, isP));
+        this.OptFlags.Add(enumOPT_KEY_NAME.PHOTO_FUN_STUDIO2, Array.Exists(m_Args, isP2));
+        this.OptFlags.Add(enumOPT_KEY_NAME.FOLDER, Array.Exists(m_Args, isD));
+        this.OptFlags.Add(enumOPT_KEY_NAME.LIST, Array.Exists(m_Args, isL));
+        this.OptFlags.Add(enumOPT_KEY_NAME.GUI_STD, Array.Exists(m_Args, isSTD));
 
         // 「-c -v -d」
-        if (OptFlags[Phase.Zero] && OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
-            !OptFlags[Phase.Three] && OptFlags[Phase.Five] && !OptFlags[Phase.Six])
+        if (OptFlags[enumOPT_KEY_NAME.CAMERA] && OptFlags[enumOPT_KEY_NAME.VIDEO] && !OptFlags[enumOPT_KEY_NAME.HD_VIDEO] &&
+            !OptFlags[enumOPT_KEY_NAME.PHOTO_FUN_STUDIO] && OptFlags[enumOPT_KEY_NAME.FOLDER] && !OptFlags[enumOPT_KEY_NAME.LIST])
         {
         }
         // 「-v -l」
-        else if (!OptFlags[Phase.Zero] && OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
-                !OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        else if (!OptFlags[enumOPT_KEY_NAME.CAMERA] && OptFlags[enumOPT_KEY_NAME.VIDEO] && !OptFlags[enumOPT_KEY_NAME.HD_VIDEO] &&
+                !OptFlags[enumOPT_KEY_NAME.PHOTO_FUN_STUDIO] && !OptFlags[enumOPT_KEY_NAME.FOLDER] && OptFlags[enumOPT_KEY_NAME.LIST])
         {
         }
         // 「-h -l」
-        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && OptFlags[Phase.Two] &&
-                !OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        else if (!OptFlags[enumOPT_KEY_NAME.CAMERA] && !OptFlags[enumOPT_KEY_NAME.VIDEO] && OptFlags[enumOPT_KEY_NAME.HD_VIDEO] &&
+                !OptFlags[enumOPT_KEY_NAME.PHOTO_FUN_STUDIO] && !OptFlags[enumOPT_KEY_NAME.FOLDER] && OptFlags[enumOPT_KEY_NAME.LIST])
         {
         }
         // 「-p -l」
-        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
-                OptFlags[Phase.Three] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        else if (!OptFlags[enumOPT_KEY_NAME.CAMERA] && !OptFlags[enumOPT_KEY_NAME.VIDEO] && !OptFlags[enumOPT_KEY_NAME.HD_VIDEO] &&
+                OptFlags[enumOPT_KEY_NAME.PHOTO_FUN_STUDIO] && !OptFlags[enumOPT_KEY_NAME.FOLDER] && OptFlags[enumOPT_KEY_NAME.LIST])
         {
         }
         // 「-p2 -l」
-        else if (!OptFlags[Phase.Zero] && !OptFlags[Phase.One] && !OptFlags[Phase.Two] &&
-                OptFlags[Phase.Four] && !OptFlags[Phase.Five] && OptFlags[Phase.Six])
+        else if (!OptFlags[enumOPT_KEY_NAME.CAMERA] && !OptFlags[enumOPT_KEY_NAME.VIDEO] && !OptFlags[enumOPT_KEY_NAME.HD_VIDEO] &&
+                OptFlags[enumOPT_KEY_NAME.PHOTO_FUN_STUDIO2] && !OptFlags[enumOPT_KEY_NAME.FOLDER] && OptFlags[enumOPT_KEY_NAME.LIST])
         {
         }
         else
@@ -202,7 +219,7 @@ public class ArgumentParser : IDisposable
     {
         BasePath = this.TargetPath;
     }
-    public bool IsOptionSet(Phase type)
+    public bool GetOptEnable(enumOPT_KEY_NAME type)
     {
         bool ret;
         // Throws KeyNotFoundException if called before ParseArguments has filled the flags.
@@ -327,7 +344,7 @@ public class ArgumentParser : IDisposable
 
     #endregion
 
-    protected Dictionary<Phase, bool> OptFlags
+    protected Dictionary<enumOPT_KEY_NAME, bool> OptFlags
     {
         get { return m_optFlags; }
         set { m_optFlags = value; }

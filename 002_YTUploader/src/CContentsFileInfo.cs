@@ -1,4 +1,5 @@
 using System;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 /// <summary>
 /// Holds one stream file's metadata and owns three native blocks: video info, audio info and upload
@@ -36,6 +37,43 @@ public class CContentsFileInfo : System.IDisposable
 		this.CreateCI_AV_INFO();
 	}
 
+
+
+	/// <summary>
+	/// Copy constructor. The native blocks are copied into blocks of the new object, so either
+	/// object can be freed without touching the other.
+	/// </summary>
+	public unsafe CContentsFileInfo(CContentsFileInfo ContentsFileInfo)
+	    : this()
+	{
+		this.recordedDateTime = ContentsFileInfo.recordedDateTime;
+		this.llDuration = ContentsFileInfo.llDuration;
+		this.fileSize = ContentsFileInfo.fileSize;
+		this.SetStreamFileExInfo(ContentsFileInfo.dwFileType, ContentsFileInfo.dwStrmType, ContentsFileInfo.pVideoInfo, ContentsFileInfo.pAudioInfo);
+		if (ContentsFileInfo.pUploadUserData != null)
+		{
+			tagYOUTUBE_UPLOAD_INFO* pSrc = ContentsFileInfo.pUploadUserData;
+			this.CreateUploadUserInfoData(pSrc->uploadFilePath, pSrc->userName, pSrc->password, pSrc->titleName, pSrc->keyword, pSrc->description);
+			this.pUploadUserData->bPrivate = pSrc->bPrivate;
+			this.pUploadUserData->nCategoryIndex = pSrc->nCategoryIndex;
+		}
+	}
+
+
+	/// <summary>
+	/// Keeps what the upload of this file needs. Any earlier upload data is freed first.
+	/// </summary>
+	public unsafe enumERR_RESULT_CODE SetUploadUserData(string strUploadFilePth, string userNameString, string passwordString, string titleString, string tagsString, string descriptionString, bool bPrivate, int nCategoryIndex)
+	{
+		fixed (char* pUploadFilePth = strUploadFilePth, pUserName = userNameString, pPassword = passwordString,
+		       pTitle = titleString, pTags = tagsString, pDescription = descriptionString)
+		{
+			this.CreateUploadUserInfoData(pUploadFilePth, pUserName, pPassword, pTitle, pTags, pDescription);
+		}
+		this.pUploadUserData->bPrivate = (bPrivate ? 1 : 0);
+		this.pUploadUserData->nCategoryIndex = nCategoryIndex;
+		return enumERR_RESULT_CODE.ERR_RESULT_OK;
+	}
 
 
 	private void vd()
@@ -167,8 +205,8 @@ public class CContentsFileInfo : System.IDisposable
 	{
 		this.FreeUploadUserInfoData();
 		// Zero-filling leaves every string field null until CreateUploadUserInfoData fills it.
-		this.pUploadUserData = (tagYOUTUBE_UPLOAD_INFO*)Module1.@new(40u);
-		Module1.memset(this.pUploadUserData, 0, 40u);
+		this.pUploadUserData = (tagYOUTUBE_UPLOAD_INFO*)Module1.@new((uint)sizeof(tagYOUTUBE_UPLOAD_INFO));
+		Module1.memset(this.pUploadUserData, 0, (uint)sizeof(tagYOUTUBE_UPLOAD_INFO));
 	}
 
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 public class CContentsMediaHDD : CContentsMediaBase
 {

@@ -158,6 +158,13 @@ public class CPlayListContents : CContentsComponent
 
         return enumRetCode;
     }
+    /// <summary>
+    /// Reads the scenes of this play list file into a list of dwMChapterNum entries.
+    /// </summary>
+    private unsafe void LoadVCSPlayList(_SCStrmInfo** ppScStrmInfoList, uint dwMChapterNum)
+    {
+        throw new NotImplementedException("issue 7");
+    }
     public override void print()
     {
     }

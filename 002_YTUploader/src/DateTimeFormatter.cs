@@ -1,18 +1,13 @@
 using System;
 using Util.Resource;
 
-public partial class DateTimeFormatter : IDisposable
+public partial class ConvertDateTime : IDisposable
 {
-    public DateTimeFormatter(TimeSource dateTime)
-    {
-        Reset();
-        setDateTime(dateTime);
-    }
     /// <summary>
     /// A value equal to tick 0 counts as "no value" and makes the formatters return the
     /// invalid-time resource text.
     /// </summary>
-    public DateTimeFormatter(ValueType dateTime, CResourceReader cResource)
+    public ConvertDateTime(ValueType dateTime, CResourceReader cResource)
     {
         ResourceReader = cResource;
         Reset();
@@ -134,7 +129,7 @@ public partial class DateTimeFormatter : IDisposable
         return HasValue;
     }
 
-    public static bool IsAfterLimit(ValueType dateTime)
+    public static bool IsOver10Minute(ValueType dateTime)
     {
         bool ret;
         DateTime maxTime;

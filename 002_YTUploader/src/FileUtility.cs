@@ -1,15 +1,17 @@
 using System;
 using System.IO;
 
+namespace Lorvolin.DORTALOR.NWBG.CNG
+{
 /// <summary>
 /// ファイル、ディレクトリの操作ライブラリ
 /// </summary>
-public class FileUtility : IDisposable
+public class CFileOperationUtil : IDisposable
 {
     /// <summary>
     /// No resources are held, so constructing and disposing has no side effects.
     /// </summary>
-    public FileUtility()
+    public CFileOperationUtil()
     {
     }
 
@@ -50,7 +52,7 @@ public class FileUtility : IDisposable
     /// </summary>
     /// <param name="DirPath">ディレクトリパス</param>
     /// <returns>true:存在する false:存在しない</returns>
-    public static bool DirectoryExists(String DirPath)
+    public static bool IsExistFolder(String DirPath)
     {
         // A DirectoryInfo for a missing path reports Exists as false rather than throwing.
         DirectoryInfo dir;
@@ -122,7 +124,7 @@ public class FileUtility : IDisposable
     /// </summary>
     /// <param name="path">対象ファイル</param>
     /// <returns>True 成功　False 失敗</returns>
-    public static bool DeleteFileAndEmptyDirectory(string path)
+    public static bool RemoveFileDirectory(string path)
     {
         FileInfo fileinfo = null; //ファイル情報
         DirectoryInfo directoryinfo = null;
@@ -179,7 +181,7 @@ public class FileUtility : IDisposable
     /// <returns>true:コンテンツファイル　false:それ以外</returns>
     public static bool IsContainerFile(string path)
     {
-        if (FileUtility.GetMediaType(path) == Level.Eight)
+        if (CFileOperationUtil.GetFileContentType(path) == tagFileContentsType.CONT)
             return true;
         else
             return false;
@@ -190,7 +192,7 @@ public class FileUtility : IDisposable
     /// </summary>
     /// <param name="name">取得対象データ</param>
     /// <returns>モジュール解釈結果</returns>
-    public static Level GetMediaType(String name)
+    public static tagFileContentsType GetFileContentType(String name)
     {
         string DirName = null;
         string Ext = null;
@@ -203,19 +205,19 @@ public class FileUtility : IDisposable
         // both match.
         if (String.Compare(Ext, ".LIST") == 0)
         {
-            return Level.Zero;
+            return tagFileContentsType.LIST;
         }
         else if (String.Compare(Ext, ".MPG") == 0)
         {
-            return Level.One;
+            return tagFileContentsType.MPG;
         }
         else if (String.Compare(Ext, ".MOV") == 0)
         {
-            return Level.Two;
+            return tagFileContentsType.MOV;
         }
         else if (String.Compare(Ext, ".M2TS") == 0)
         {
-            return Level.Three;
+            return tagFileContentsType.M2TS;
         }
         else if (String.Compare(Ext, ".MP4") == 0)
         {
@@ -225,35 +227,35 @@ public class FileUtility : IDisposable
             // "E:\PRIVATE\AVC_MP4\X" gives Ten, while "E:\VIDEO" gives Four.
             if (String.Compare(DirName, 3, DirString, 0, DirString.Length) == 0)
             {
-                return Level.Ten;
+                return tagFileContentsType.DCFMP4;
             }
             else
             {
-                return Level.Four;
+                return tagFileContentsType.MP4;
             }
         }
         else if (String.Compare(Ext, ".MOD") == 0)
         {
-            return Level.Five;
+            return tagFileContentsType.MOD;
         }
         else if (String.Compare(Ext, ".JPG") == 0)
         {
-            return Level.Six;
+            return tagFileContentsType.JPG;
         }
         else if (String.Compare(Ext, ".TMB") == 0)
         {
-            return Level.Seven;
+            return tagFileContentsType.TMB;
         }
         else if (String.Compare(Ext, ".CONT") == 0)
         {
-            return Level.Eight;
+            return tagFileContentsType.CONT;
         }
         else if (String.Compare(Ext, ".HPL") == 0)
         {
-            return Level.Nine;
+            return tagFileContentsType.HPL;
         }
         else
-            return Level.Unset;
+            return tagFileContentsType.UNKNOWN;
     }
 
     /// <summary>
@@ -290,7 +292,7 @@ public class FileUtility : IDisposable
     /// <param name="new_ext">新しい拡張子</param>
     /// <param name="folder">追加するフォルダ</param>
     /// <returns>作ったパス文字列</returns>
-    public static String BuildOutputPath(String filename, String new_ext, String folder)
+    public static String CreateFilePath(String filename, String new_ext, String folder)
     {
         String path_name = null;
         FileInfo fi = null;
@@ -348,6 +350,20 @@ public class FileUtility : IDisposable
     }
 
     /// <summary>
+    /// ファイル更新日時取得
+    /// </summary>
+    /// <param name="path">対象ファイル</param>
+    /// <returns>最終更新日時（ローカル時刻）</returns>
+    public static DateTime GetFileLastWriteTime(String path)
+    {
+        System.IO.FileInfo fi = null;
+
+        fi = new FileInfo(path);
+
+        return fi.LastWriteTime;
+    }
+
+    /// <summary>
     /// ファイル名取得
     /// </summary>
     /// <param name="FileFull_Path">対象ファイル</param>
@@ -371,7 +387,7 @@ public class FileUtility : IDisposable
     /// </summary>
     /// <param name="FileFull_Path">対象ファイル</param>
     /// <returns>拡張子以外のファイル名</returns>
-    public static String GetBaseName(String FileFull_Path)
+    public static String GetFileNameWithoutEXT(String FileFull_Path)
     {
         FileInfo fi = null;
         String sExt;
@@ -396,7 +412,7 @@ public class FileUtility : IDisposable
     /// </summary>
     /// <param name="path">対象ディレクトリ</param>
     /// <returns>ドライブの空き容量</returns>
-    public static long GetFreeDiskSpace(String path)
+    public static long GetRemainDriveSpace(String path)
     {
         DriveInfo driveInfo = null;
 
@@ -409,7 +425,7 @@ public class FileUtility : IDisposable
     /// <summary>
     /// 現在TEMPに存在するCLIP拡張子を消す
     /// </summary>
-    public static void DeleteTempContainerFiles()
+    public static void RemoveSceneEditAppTmpFiles()
     {
         DirectoryInfo dirinfo = null;
 
@@ -425,12 +441,12 @@ public class FileUtility : IDisposable
 
             foreach (FileInfo fi in fileinfos)
             {
-                FileUtility.DeleteFile(fi.FullName);
+                CFileOperationUtil.DeleteFile(fi.FullName);
                 // Replace is case-sensitive, so a file found as ".CONT" leaves its sibling names
                 // unchanged.
-                FileUtility.DeleteFile(fi.FullName.Replace(".cont", ".tmp"));
-                FileUtility.DeleteFile(fi.FullName.Replace(".cont", ".tmb"));
-                FileUtility.DeleteFile(fi.FullName.Replace(".cont", ".hpl"));
+                CFileOperationUtil.DeleteFile(fi.FullName.Replace(".cont", ".tmp"));
+                CFileOperationUtil.DeleteFile(fi.FullName.Replace(".cont", ".tmb"));
+                CFileOperationUtil.DeleteFile(fi.FullName.Replace(".cont", ".hpl"));
             }
         }
     }
@@ -438,7 +454,7 @@ public class FileUtility : IDisposable
     /// <summary>
     /// CONT_TMPにあるCLIP拡張子を消す
     /// </summary>
-    public static void ClearContainerTempFiles()
+    public static void RemoveContTmpFiles()
     {
         DirectoryInfo dirinfo = null;
 
@@ -453,7 +469,7 @@ public class FileUtility : IDisposable
 
             foreach (FileInfo fi in fileinfos)
             {
-                FileUtility.DeleteFile(fi.FullName);
+                CFileOperationUtil.DeleteFile(fi.FullName);
             }
         }
     }
@@ -464,7 +480,7 @@ public class FileUtility : IDisposable
     /// <param name="file_size">動画ファイルサイズ</param>
     /// <param name="bit_rate">ビットレート</param>
     /// <returns>見積り動画サイズ</returns>
-    public static Int64 CalculatePercentSize(Int64 file_size, UInt32 bit_rate)
+    public static Int64 ConvertFileSizeByteToMByte(Int64 file_size, UInt32 bit_rate)
     {
         Int64 size;
         // bit_rate acts as a percentage. Example: 209715200 bytes at 50 gives 104857600 bytes, and
@@ -483,7 +499,7 @@ public class FileUtility : IDisposable
     /// <param name="file_size">動画ファイルサイズ</param>
     /// <param name="bit_rate">ビットレート</param>
     /// <returns>見積り動画サイズ</returns>
-    public static String FormatPercentSize(Int64 file_size, UInt32 bit_rate)
+    public static String ConvertFileSizeStringByteToMByte(Int64 file_size, UInt32 bit_rate)
     {
         Int64 size;
         String size_s;
@@ -545,7 +561,7 @@ public class FileUtility : IDisposable
         // The "CONT_TMP" folder under the app temp folder is the base for content paths; nothing
         // is created here.
         path = string.Format(@"{0}\{1}",
-            Path.Combine(FileUtility.GetAppTempDirectory(), "CONT_TMP"),
+            Path.Combine(CFileOperationUtil.GetTmpFolderName(), "CONT_TMP"),
             cont_path);
 
         return path;
@@ -559,7 +575,7 @@ public class FileUtility : IDisposable
     {
         string path = null;
 
-        path = Path.Combine(GetAppTempDirectory(), "COPY_TMP");
+        path = Path.Combine(GetTmpFolderName(), "COPY_TMP");
 
         return path;
     }
@@ -568,12 +584,12 @@ public class FileUtility : IDisposable
     /// エンコード実行用パスを作る
     /// </summary>
     /// <returns>エンコード実行パス</returns>
-    public static string CreateEncodeTempPath(string source, string exe, string clip_key)
+    public static string GetEncodeTmpFolderName(string source, string exe, string clip_key)
     {
         string path;
         string dir;
 
-        path = Path.Combine(GetAppTempDirectory(), "ENCODE_TMP");
+        path = Path.Combine(GetTmpFolderName(), "ENCODE_TMP");
 
         // A random folder name per call keeps repeated encodes of the same source apart; the
         // folder is not created here.
@@ -593,7 +609,7 @@ public class FileUtility : IDisposable
     /// TEMPベースパスを作る
     /// </summary>
     /// <returns>TEMPベースパス</returns>
-    public static string GetAppTempDirectory()
+    public static string GetTmpFolderName()
     {
         string path = null;
 
@@ -602,4 +618,5 @@ public class FileUtility : IDisposable
 
         return path;
     }
+}
 }

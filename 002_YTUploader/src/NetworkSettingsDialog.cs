@@ -1,11 +1,12 @@
 using System;
 using System.Windows.Forms;
 using Util.Resource;
+using Util.Registry;
 
 	/// <summary>
 	///【機能】ネットワーク設定ダイアログ
 	/// </summary>
-	public class NetworkSettingsDialog : Form
+	public class NetWorkSettingDlg : Form
 	{
 		private TableLayoutPanel base_tableLayoutPanel;
 		private TableLayoutPanel tableLayoutPanel3;
@@ -22,9 +23,9 @@ using Util.Resource;
 		private Button button1;
 		private Button button2;
 		private System.ComponentModel.Container components;
-		private ProxySettings mSetting_Data;
+		private tabProxySettingData mSetting_Data;
 
-		public NetworkSettingsDialog(CResourceReader _res)
+		public NetWorkSettingDlg(CResourceReader _res)
 		{
 			resourceReader = _res;
 			try
@@ -541,13 +542,13 @@ using Util.Resource;
 				ProxySettingChanged(false);
 			}
 		}
-		public void GetSettings(ref ProxySettings _setting_Data)
+		public void GetProxyData(ref tabProxySettingData _setting_Data)
 		{
 			// This hands back the stored reference, or null when SetSettings was never called and
 			// OK was never pressed.
 			_setting_Data = this.mSetting_Data;
 		}
-		public void SetSettings(ProxySettings _setting_Data)
+		public void SetProxyData(tabProxySettingData _setting_Data)
 		{
 			this.mSetting_Data =_setting_Data;
 

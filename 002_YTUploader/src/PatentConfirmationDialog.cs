@@ -5,7 +5,7 @@ using Util.Resource;
 	/// <summary>
 	/// 【機能】著作権の確認ダイアログ
 	/// </summary>
-	public class PatentConfirmationDialog : Form
+	public class PatentConfirmationDlg : Form
 	{
 		private TableLayoutPanel base_tableLayoutPanel;
 		private TableLayoutPanel tableLayoutPanel2;
@@ -17,7 +17,7 @@ using Util.Resource;
 		protected	CResourceReader				resourceReader;
 		private System.ComponentModel.Container components;
 
-		public PatentConfirmationDialog(CResourceReader _res)
+		public PatentConfirmationDlg(CResourceReader _res)
 		{
 			resourceReader=_res;
 			try{

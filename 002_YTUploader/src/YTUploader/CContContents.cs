@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using C = Lorvolin.DORTALOR.NWBG.CNG.Module1;
 
 namespace YTUploader {
     /// <summary>

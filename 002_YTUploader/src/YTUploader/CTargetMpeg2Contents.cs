@@ -1,6 +1,8 @@
 using System;
 
 using System.IO;
+using movieep;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 namespace YTUploader
 {
@@ -203,6 +205,21 @@ namespace YTUploader
             retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
 
             return retVal;
+        }
+
+        /// <summary>
+        /// Fills the clip's recorded date, duration, size, stream facts and encode and upload
+        /// flags into the component.
+        /// </summary>
+        public override bool GetFileBaseInfo(CContentsComponent ContentsComponent)
+        {
+            FileInfo fileInfo = new FileInfo(ContentsComponent.GetOrgFilePath());
+            ValueType recordDateTime = null;
+
+            // The recorded date comes from this format's own helper.
+            GetRecordedDate(fileInfo, ref recordDateTime);
+
+            return GetFileBaseInfoCommon(ContentsComponent, fileInfo, recordDateTime);
         }
 
         /// <summary>

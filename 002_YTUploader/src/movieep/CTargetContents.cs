@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
+using YTUploader;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 //////////////////////////////////////////////////////////////////////////////
 //                                                                          //

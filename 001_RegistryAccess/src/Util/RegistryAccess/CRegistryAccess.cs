@@ -7,6 +7,8 @@ using Microsoft.Win32;
 
 namespace Util.RegistryAccess
 {
+    using Registry = Microsoft.Win32.Registry;
+
     /// <summary>
     /// Base for per-user settings classes. Subclasses set the path parts through the protected
     /// setters before reading or writing values.

@@ -9,12 +9,10 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
     using System.Threading;
     using System.Windows.Forms;
     using CNG;
-    using GCFY;
-    using Microsoft.VisualC;
-    using Lorvolin.DORTALOR.NWBG.CNG.Contents;
-    using Lorvolin.DORTALOR.NWBG.CNG.CRegistryAccess;
-    using Lorvolin.DORTALOR.NWBG.CNG.Util.Resource;
     using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
+    using Util.Registry;
+    using movieep;
+    using YTUploader;
 
     public partial class YouTubeUploader : Form
     {

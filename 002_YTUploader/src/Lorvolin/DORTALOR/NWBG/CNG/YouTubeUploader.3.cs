@@ -4,11 +4,10 @@ using System.Collections;
 using System.Windows.Forms;
 
 
-using INI;
-
-using CResourceReader;
-using YouTubeUpLoaderDialog;
-using CRegistryAccess;
+using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
+using Util.Registry;
+using movieep;
+using YTUploader;
 
 namespace Lorvolin.DORTALOR.NWBG.CNG
 {
@@ -647,7 +646,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         // MEMO          : 
         //                 
         //**********************************************************************
-        private void InitInstance(CArgumentParser argumentParser, string appriName)
+        private unsafe void InitInstance(CArgumentParser argumentParser, string appriName)
         {
             // データ初期化
             uploadFileInfoList = new ArrayList();

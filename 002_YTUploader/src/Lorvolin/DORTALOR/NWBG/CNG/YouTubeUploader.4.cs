@@ -7,6 +7,10 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Lorvolin.DORTALOR.NWBG.CNG;
 using Microsoft.Win32;
+using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
+using Util.Registry;
+using movieep;
+using YTUploader;
 
 namespace Lorvolin.DORTALOR.NWBG.CNG
 {

@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
 using Util.Resource;
 using Util.Registry;
+using movieep;
+using YTUploader;
 
 namespace Lorvolin.DORTALOR.NWBG.CNG
 {
@@ -85,9 +87,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
         #region === フィールド ===
 
-        ValueType storedValue;
+        ValueType xf;
 
-        private int storedNumber;
+        private int xg;
 
         /// <summary>
         /// 編集ボタンを表示するか
@@ -114,7 +116,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private ExBackgroundWorker Encode_BackgroundWorker;
 
-        private string storedText;
+        private string xh;
 
         /// <summary>
         /// 多重起動防止用

@@ -1,0 +1,130 @@
+using System;
+
+using System.IO;
+using movieep;
+using Lorvolin.DORTALOR.NWBG.CNG;
+
+namespace YTUploader
+{
+    /// <summary>
+    /// Play list (.hpl) files that hold the scenes chosen in the scene editor. A play list is not
+    /// uploaded or edited on its own: it belongs to the content-info file that names it.
+    /// </summary>
+    public class CTargetPlayListContents : CTargetContents
+    {
+        public unsafe CTargetPlayListContents(string AppFileName, CStreamInfoReaderWrapper* pStreamInfoReader, CContentInfoReaderWrapper* pContentInfoReader, CContentInfoWriterWrapper* pContentInfoWriter, CContentsMediaBase ContentsMediaBase)
+            : base(AppFileName, pStreamInfoReader, pContentInfoReader, pContentInfoWriter, ContentsMediaBase)
+        {
+        }
+
+        private void ExitInstance()
+        {
+        }
+
+        public override bool IsPossibleToSceneEdit(CContentsComponent ContentsComponent)
+        {
+            bool retVal = false;
+
+            return retVal;
+        }
+
+        public override bool IsNTSCType(CContentsComponent ContentsComponent)
+        {
+            bool retVal = true;
+
+            return retVal;
+        }
+
+        public override bool IsNeededEncode(FileInfo fileInfo)
+        {
+            bool retVal = false;
+
+            return retVal;
+        }
+
+        public override unsafe bool IsPossibleToUpload(FileInfo fileInfo, CStreamInfoReaderWrapper* pStreamInfoReader)
+        {
+            bool retVal = false;
+
+            return retVal;
+        }
+
+        public override bool GetFileBaseInfo(CContentsComponent ContentsComponent)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+
+        public override bool GetContentsComponent(FileInfo fileInfo, ref CContentsComponent ContentsComponent)
+        {
+            ContentsComponent = new CPlayListContents(fileInfo.FullName);
+            bool retVal = true;
+
+            return retVal;
+        }
+
+        public override unsafe CContentInfoBaseWrapper* CreateContInfoInstance(CContentsComponent ContentsComponent, bool bCreateForPreviewFlag, bool bSaveFlag)
+        {
+            CContentInfoBaseWrapper* retVal = CreateContInfoInstanceCommon(ContentsComponent, bCreateForPreviewFlag, bSaveFlag);
+
+            return retVal;
+        }
+
+        public override string CreateContInfoInstanceForPreview(CContentsComponent ContentsComponent, string strBaseFilePath)
+        {
+            string retVal = CreateContInfoInstanceForPreviewCommon(ContentsComponent, strBaseFilePath, 822083584u);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// The .cont file goes into the media's temporary folder below the play list's folder.
+        /// </summary>
+        public override string GetContFileName(string strBaseFilePath)
+        {
+            string strTmpDirectoryName = null;
+            string retVal = null;
+
+            m_ContentsMediaBase.GetTmpDirectoryName(ref strTmpDirectoryName);
+            retVal = CFileOperationUtil.CreateFilePath(strBaseFilePath, ".cont", strTmpDirectoryName);
+
+            return retVal;
+        }
+
+        public override string GetUploadFileName(string strBaseFilePath)
+        {
+            string retVal = null;
+
+            retVal = CFileOperationUtil.CreateFilePath(strBaseFilePath, ".mpg", "");
+
+            return retVal;
+        }
+
+        public override string GetEncodeFileName(string strBaseFilePath)
+        {
+            string retVal = null;
+
+            retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
+
+            return retVal;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    ExitInstance();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

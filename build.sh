@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 for project in YTUploader.csproj stubs/*/*.csproj tests/*/*.csproj; do
     [ -f "$project" ] || continue
-    dotnet build "$project" -nologo -v q -clp:ErrorsOnly
+    dotnet build "$project" -nologo -v q "-clp:ErrorsOnly;NoSummary"
 done
 for script in stubs/*/build.sh; do
     [ -f "$script" ] || continue

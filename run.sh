@@ -16,6 +16,24 @@ regadd 'HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG' AppRootRegistryPath string "$a
 pids=()
 trap 'for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done' EXIT
 
+# The scene editor's and the previewer's stand-ins: the programs the installer's settings name.
+regadd "HKEY_LOCAL_MACHINE\\$app\\Settings" SceneEditorPath string "$here/stubs/SceneEditor/bin/SceneEditor.exe"
+regadd "HKEY_LOCAL_MACHINE\\$app\\Settings" PreviewerPath string "$here/stubs/Previewer/bin/Previewer.exe"
+
+# The video-sharing service's stand-in (YT_SERVICE=off leaves it stopped): its accounts and
+# categories are the files in stubs/VideoService/, the uploads land below $YT_SERVICE_DIR.
+service_port=${YT_SERVICE_PORT:-18080}
+regadd "HKEY_LOCAL_MACHINE\\$app\\YouTube\\Settings" ServiceURL string "http://127.0.0.1:$service_port/"
+if [ "${YT_SERVICE:-on}" != off ]; then
+    mono "$here/stubs/VideoService/bin/VideoService.exe" "$service_port" "${YT_SERVICE_DIR:-$HOME/.ytuploader/service}" &
+    service_pid=$!
+    pids+=($service_pid)
+    until (exec 3<>"/dev/tcp/127.0.0.1/$service_port") 2>/dev/null; do
+        kill -0 "$service_pid"
+        sleep 0.2
+    done
+fi
+
 if [ -n "$DISPLAY" ]; then
     mono "$here/bin/YTUploader.exe" "$@"
 else

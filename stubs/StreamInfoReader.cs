@@ -115,7 +115,8 @@ public unsafe struct CStreamInfoReaderWrapper
         string strOutput;
         try
         {
-            int nExitCode = RunTool("ffmpeg", "-v error -y -ss " + strSeconds + " -i " + Quote(strFilePath) +
+            // Seeking after -i decodes up to the position, which works for every kind of clip.
+            int nExitCode = RunTool("ffmpeg", "-v error -y -i " + Quote(strFilePath) + " -ss " + strSeconds +
                 string.Format(" -frames:v 1 -vf scale={0}:{1} ", nWidth, nHeight) + Quote(strPngPath), out strOutput);
             if (nExitCode != 0 || File.Exists(strPngPath) == false)
             {

@@ -65,7 +65,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.SearchFiles_BackgroundWorker = new System.ComponentModel.BackgroundWorker();
-            this.GetFileInfo_BackgroundWorker = new System.ComponentModel.BackgroundWorker();
+            this.GetFileInfo_BackgroundWorker = new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog.ExBackgroundWorker(this);
             this.Upload_BackgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.FileOperation_BackgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.BatteryCheck_BackgroundWorker = new System.ComponentModel.BackgroundWorker();

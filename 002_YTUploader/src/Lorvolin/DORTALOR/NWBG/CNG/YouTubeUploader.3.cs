@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Threading;
 using System.Windows.Forms;
 
 
@@ -724,6 +725,18 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
             // メッセージボックスを表示するかどうかを設定する
             m_NotifyShowMessage = argumentParser.m_NotifyShowMessage;
+
+            // 多重起動防止（引数の検査が済んでから取得し、Dispose で解放する）
+            bool bCreatedNew = false;
+            m_Mutex = new Mutex(true, "Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader." + appriName, out bCreatedNew);
+            if (bCreatedNew == false)
+            {
+                m_Mutex.Close();
+                m_Mutex = null;
+                Exception ex = new Exception(GetResourceString("STRING_MESSAGE_EXECUTE_ERROR_ALREADY_RUNNING_ID"));
+                ex.Data.Add("Caption", GetResourceString("STRING_MESSAGE_EXECUTE_ERROR_CAPTION_ID"));
+                throw ex;
+            }
         }
 
         //**********************************************************************

@@ -442,6 +442,14 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                     CompositeContents.Dispose();
                 }
 
+                // 多重起動防止の解放
+                if (m_Mutex != null)
+                {
+                    m_Mutex.ReleaseMutex();
+                    m_Mutex.Close();
+                    m_Mutex = null;
+                }
+
                 // The designer-generated container is released after the application's own helpers
                 // and just before the base Form.
                 if (components != null)

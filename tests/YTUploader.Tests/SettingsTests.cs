@@ -7,9 +7,17 @@ using Util.RegistryAccess;
 using Util.Resource;
 using Xunit;
 
-// J6 network settings and J7 login memory, through CUserData and the network dialog.
-public class SettingsTests
+// J6 network settings and J7 login memory, through CUserData and the network dialog; J13 the
+// categories at start; the quality group's setting.
+public class SettingsTests : IClassFixture<Uploader>
 {
+    readonly Uploader uploader;
+
+    public SettingsTests(Uploader uploader)
+    {
+        this.uploader = uploader;
+    }
+
     class KeyProbe : CRegistryAccess
     {
         public string DecryptWith(string data, string key) { return Decrypt(data, key); }
@@ -107,5 +115,46 @@ public class SettingsTests
             Assert.True(dialog.Visible);
             dialog.Dispose();
         }
+    }
+
+    [Fact]
+    public void CategoriesFillTheListOrTheWarningShowsAndTheNetworkButtonExplains()
+    {
+        string list = uploader.List(uploader.Clip("a.mpg"));
+        using (Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader form = uploader.Open("-v", "-l", list))
+        {
+            Assert.Equal("Film & Animation", FormDriver.Get<ComboBox>(form, "category_ComboBox").Items[0]);
+        }
+
+        string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG\YTUploader\YouTube\Settings";
+        object url = Registry.GetValue(key, "ServiceURL", null);
+        Registry.SetValue(key, "ServiceURL", "http://127.0.0.1:9/");
+        using (CResourceReader resourceReader = new CResourceReader())
+        using (DialogAnswerer answerer = new DialogAnswerer())
+        using (Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader form = uploader.Open("-v", "-l", list))
+        {
+            answerer.Dialog = dialog => FormDriver.Call(dialog, "button2_Click", null, EventArgs.Empty);
+            FormDriver.Call(form, "network_Button_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] {
+                resourceReader.GetResourceString("STRING_MESSAGE_EXECUTE_GET_ERROR_YOUTUBE_CATEGORY_ID") + "\n\n" + resourceReader.GetResourceString("STRING_MESSAGE_UPLOAD_ERROR_OTHER_ID"),
+                resourceReader.GetResourceString("STRING_MESSAGE_NETWORK_ERROR_NETWORK_SETTINGS_ID") }, answerer.Messages);
+        }
+        Registry.SetValue(key, "ServiceURL", url);
+    }
+
+    [Theory]
+    [InlineData(1, false, false)]
+    [InlineData(0, false, true)]
+    [InlineData(0, true, false)]
+    public void QualityGroupIsHiddenByGuiTypeOneOrByStd(int guiType, bool std, bool shown)
+    {
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG\YTUploader\YouTube\Settings", "GUI_TYPE", guiType);
+        string list = uploader.List(uploader.Clip("a.mpg"));
+        using (Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader form = uploader.Open(std ? new[] { "-std", "-v", "-l", list } : new[] { "-v", "-l", list }))
+        {
+            Assert.Equal(shown, FormDriver.Get<GroupBox>(form, "groupBox1").Visible);
+        }
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG\YTUploader\YouTube\Settings", "GUI_TYPE", 0);
     }
 }

@@ -53,6 +53,27 @@ public class StartTests
     }
 
     [Fact]
+    public void MissingListEndsTheStartAndASecondCopyIsRefused()
+    {
+        Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG", "AppRootRegistryPath", @"SOFTWARE\Lorvolin\CNG\YTUploader");
+        string list = Path.GetTempFileName();
+        using (CResourceReader resourceReader = new CResourceReader())
+        {
+            Exception ex = Assert.ThrowsAny<Exception>(() => new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader(new[] { "-v", "-l", "/no/such.list" }));
+            Assert.Equal(resourceReader.GetResourceString("STRING_MESSAGE_EXECUTE_ERROR_NO_EXIST_FILE_ID"), ex.Message);
+            Assert.Equal(resourceReader.GetResourceString("STRING_MESSAGE_EXECUTE_ARG_ERROR_CAPTION_ID"), ex.Data["Caption"]);
+
+            using (new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader(new[] { "-v", "-l", list }))
+            {
+                ex = Assert.ThrowsAny<Exception>(() => new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader(new[] { "-v", "-l", list }));
+                Assert.Equal(resourceReader.GetResourceString("STRING_MESSAGE_EXECUTE_ERROR_ALREADY_RUNNING_ID"), ex.Message);
+            }
+            new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader(new[] { "-v", "-l", list }).Dispose();
+        }
+        File.Delete(list);
+    }
+
+    [Fact]
     public void StringsFileHoldsEveryIdTheCodeAsksFor()
     {
         string sourceRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..");

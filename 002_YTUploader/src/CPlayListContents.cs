@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 /// <summary>
 /// Playlist item that keeps its own thumbnail path and holds no child items.
@@ -159,11 +160,29 @@ public class CPlayListContents : CContentsComponent
         return enumRetCode;
     }
     /// <summary>
-    /// Reads the scenes of this play list file into a list of dwMChapterNum entries.
+    /// The number of scenes in this play list file (0 when it cannot be read).
+    /// </summary>
+    public override unsafe enumERR_RESULT_CODE GetMChapterNum(uint* pdwMChapterNum)
+    {
+        enumERR_RESULT_CODE enumRetCode = enumERR_RESULT_CODE.ERR_RESULT_OK;
+
+        enumRetCode = CErrorUtil.GetTransCode(CCreateVCSPlayList.GetSceneNum(GetOrgFilePath(), pdwMChapterNum));
+
+        return enumRetCode;
+    }
+    /// <summary>
+    /// Reads the scenes of this play list file into a list of dwMChapterNum entries, allocated
+    /// with Module1.@new for the caller to free with Module1.delete. Entries the file does not
+    /// fill stay zero.
     /// </summary>
     private unsafe void LoadVCSPlayList(_SCStrmInfo** ppScStrmInfoList, uint dwMChapterNum)
     {
-        throw new NotImplementedException("issue 7");
+        uint dwSize = (uint)sizeof(_SCStrmInfo) * dwMChapterNum;
+        _SCStrmInfo* pScStrmInfoList = (_SCStrmInfo*)Module1.@new(dwSize);
+
+        Module1.memset(pScStrmInfoList, 0, dwSize);
+        CCreateVCSPlayList.Load(GetOrgFilePath(), pScStrmInfoList, dwMChapterNum);
+        *ppScStrmInfoList = pScStrmInfoList;
     }
     public override void print()
     {

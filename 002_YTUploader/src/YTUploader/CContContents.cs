@@ -531,6 +531,31 @@ namespace YTUploader {
         }
 
         /// <summary>
+        /// The stream's own facts: a play list cuts the clip's time but keeps its format. Left
+        /// unchanged when there is no stream.
+        /// </summary>
+        public override unsafe enumERR_RESULT_CODE GetStreamFileExInfo(uint* pdwFileType, uint* pdwStrmType, _CI_VIDEO_INFO** ppVideoInfo, _CI_AUDIO_INFO** ppAudioInfo) {
+            enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
+            CStreamContents stream = GetStreamContents();
+            if (stream != null) {
+                ret = stream.GetStreamFileExInfo(pdwFileType, pdwStrmType, ppVideoInfo, ppAudioInfo);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// The whole clip's length, which the play list's scenes are cut from.
+        /// </summary>
+        public override unsafe enumERR_RESULT_CODE GetStreamFileDuration(long* pdwDuration) {
+            enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
+            CStreamContents stream = GetStreamContents();
+            if (stream != null) {
+                ret = stream.GetStreamFileDuration(pdwDuration);
+            }
+            return ret;
+        }
+
+        /// <summary>
         /// Without a playlist, the chapter count is always reported as 1.
         /// </summary>
         public override unsafe enumERR_RESULT_CODE GetMChapterNum(uint* pdwMChapterNum) {

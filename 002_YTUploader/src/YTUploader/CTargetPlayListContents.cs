@@ -49,9 +49,20 @@ namespace YTUploader
             return retVal;
         }
 
+        /// <summary>
+        /// The play list file's last write time, with a length of 0 and a size of -1: the play list
+        /// stands for its scenes, whose facts the content-info file that names it fills in.
+        /// </summary>
         public override bool GetFileBaseInfo(CContentsComponent ContentsComponent)
         {
-            throw new NotImplementedException("issue 7");
+            ValueType recordDateTime = null;
+            bool retVal = false;
+
+            recordDateTime = CFileOperationUtil.GetFileLastWriteTime(ContentsComponent.GetOrgFilePath());
+            ContentsComponent.SetStreamFileInfo(recordDateTime, 0L, -1L);
+            retVal = true;
+
+            return retVal;
         }
 
         public override bool GetContentsComponent(FileInfo fileInfo, ref CContentsComponent ContentsComponent)

@@ -80,18 +80,53 @@ namespace movieep
 
 		//---------------------------------------
 		//  CContentInfoBaseWrapperクラスを作成する（共通）
+		//  ｸﾘｯﾌﾟとﾌﾟﾚｲﾘｽﾄのﾊﾟｽ、記録日時・長さ・サイズ・映像音声情報を詰める
+		//  bSaveFlagがfalseならﾊﾟｽのみ保存する。ﾌﾟﾚﾋﾞｭｰ用も同じ内容になる
 		//---------------------------------------
 		unsafe protected CContentInfoBaseWrapper* CreateContInfoInstanceCommon(CContentsComponent ContentsComponent, [MarshalAs(UnmanagedType.U1)] bool bCreateForPreviewFlag, [MarshalAs(UnmanagedType.U1)] bool bSaveFlag)
 		{
-			throw new NotImplementedException("issue 7");
+			_CI_BASE_INFO baseInfo = new _CI_BASE_INFO();
+			ValueType recordedDateTime = null;
+			ValueType duration = null;
+			ValueType fileSize = null;
+			uint dwStrmType = 0;
+			_CI_VIDEO_INFO* pVideoInfo = null;
+			_CI_AUDIO_INFO* pAudioInfo = null;
+
+			ContentsComponent.GetStreamFileInfo(ref recordedDateTime, ref duration, ref fileSize);
+			baseInfo.llRecordedTicks = (recordedDateTime != null) ? ((DateTime)recordedDateTime).Ticks : 0;
+			baseInfo.llDuration = (duration != null) ? ((DateTime)duration).Ticks : 0;
+			baseInfo.llFileSize = (fileSize != null) ? (long)fileSize : 0;
+			ContentsComponent.GetContentType(&baseInfo.dwContentType);
+			ContentsComponent.GetStreamFileExInfo(&baseInfo.dwFileType, &dwStrmType, &pVideoInfo, &pAudioInfo);
+			if (pVideoInfo != null) {
+				baseInfo.VideoInfo = *pVideoInfo;
+			}
+			if (pAudioInfo != null) {
+				baseInfo.AudioInfo = *pAudioInfo;
+			}
+
+			return m_pContentInfoWriter->CreateContentInfo(ContentsComponent.GetStreamFilePath(),
+				ContentsComponent.GetPlayListFilePath(), &baseInfo, bSaveFlag);
 		}
 
 		//---------------------------------------
 		//  プレビュー用ﾌｧｲﾙ生成（共通）
+		//  strBaseFilePathのcontﾌｧｲﾙ名に、dwFlagをｺﾝﾃﾝﾂ種別として保存し、そのﾊﾟｽを返す
+		//  保存に失敗したらnull
 		//---------------------------------------
 		protected string CreateContInfoInstanceForPreviewCommon(CContentsComponent ContentsComponent, string strBaseFilePath, uint dwFlag)
 		{
-			throw new NotImplementedException("issue 7");
+			string strContFilePath = GetContFileName(strBaseFilePath);
+
+			unsafe {
+				CContentInfoBaseWrapper* pContentInfoBase = CreateContInfoInstanceCommon(ContentsComponent, true, true);
+				pContentInfoBase->BaseInfo.dwContentType = dwFlag;
+				if (CFileAccess.SaveFile(pContentInfoBase, ref strContFilePath) != 0) {
+					return null;
+				}
+			}
+			return strContFilePath;
 		}
 	}
 }

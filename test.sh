@@ -5,9 +5,13 @@ cd "$(dirname "$0")"
 ./build.sh || { echo "0 passed, 1 failed"; exit 1; }
 export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=$(mktemp -d)
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 log=$(mktemp)
-xvfb-run -a mono "$runner" tests/YTUploader.Tests/bin/YTUploader.Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$log"
+xvfb-run -a mono "$runner" tests/YTUploader.Tests/bin/YTUploader.Tests.dll -noshadow -parallel none "$@" > "$log" 2>&1
+cat "$log"
+# Stand-ins a test started and could not stop (the run ended early) are stopped here.
+pkill -f "YTUploader.Tests/bin/../../../stubs/" 2>/dev/null
 total=$(grep -oE 'Total: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
 failed=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
 errors=$(grep -oE 'Errors: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')

@@ -11,7 +11,7 @@ log=$(mktemp)
 xvfb-run -a mono "$runner" tests/YTUploader.Tests/bin/YTUploader.Tests.dll -noshadow -parallel none "$@" > "$log" 2>&1
 cat "$log"
 # Stand-ins a test started and could not stop (the run ended early) are stopped here.
-pkill -f "YTUploader.Tests/bin/../../../stubs/" 2>/dev/null
+pkill -P 1 -f "YTUploader.Tests/bin/../../../stubs/" 2>/dev/null
 total=$(grep -oE 'Total: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
 failed=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
 errors=$(grep -oE 'Errors: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')

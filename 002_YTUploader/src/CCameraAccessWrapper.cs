@@ -21,24 +21,54 @@ public class CCameraAccessWrapper : IDisposable
 		m_CameraConnection = new CameraConnection(strTargetPath);
 	}
 
+	/// <summary>
+	/// Loads the camera library; false when it cannot be loaded.
+	/// </summary>
 	public bool Init(string strLibraryName)
 	{
-		throw new NotImplementedException("issue 8");
+		return m_CameraConnection.LoadLibrary(strLibraryName);
 	}
 
-	public BATTERY_STATUS_TYPE GetBatteryStatus()
+	/// <summary>
+	/// The camera's power: AC on the adaptor, otherwise by the battery's remaining bars (3 HIGH,
+	/// 2 MIDDLE, 1 or 0 LOW); UNKNOWN when the camera does not answer.
+	/// </summary>
+	public unsafe BATTERY_STATUS_TYPE GetBatteryStatus()
 	{
-		throw new NotImplementedException("issue 8");
+		ValueBlock batteryStatus = new ValueBlock();
+
+		if (m_CameraConnection.GetBatteryInfo(GetDriveNo(), &batteryStatus) == false)
+		{
+			return BATTERY_STATUS_TYPE.UNKNOWN;
+		}
+		if (batteryStatus.nPowerSource == ValueBlock.POWER_SOURCE_AC)
+		{
+			return BATTERY_STATUS_TYPE.AC;
+		}
+		switch (batteryStatus.nRemain)
+		{
+			case 3:
+				return BATTERY_STATUS_TYPE.HIGH;
+			case 2:
+				return BATTERY_STATUS_TYPE.MIDDLE;
+			case 1:
+			case 0:
+				return BATTERY_STATUS_TYPE.LOW;
+			default:
+				return BATTERY_STATUS_TYPE.UNKNOWN;
+		}
 	}
 
+	// 保存動画アプリ起動通知
 	public void SendYouTubeStartToCamera()
 	{
-		throw new NotImplementedException("issue 8");
+		m_CameraConnection.RequestAccess(GetDriveNo(), AccessCode.YouTubeStart);
 	}
 
+	// 保存動画アプリ終了通知
 	public void SendYouTubeEndToCamera()
 	{
-		throw new NotImplementedException("issue 8");
+		m_CameraConnection.RequestAccess(GetDriveNo(), AccessCode.YouTubeEnd);
 	}
 
 	public int GetDriveNo()
@@ -69,13 +99,19 @@ public enum AccessCode : int
 {
 	Read = 0,
 	Write = 1,
-	Format = 2
+	Format = 2,
+	YouTubeStart = 3,
+	YouTubeEnd = 4
 }
 
 /// <summary>
-/// The battery answer of the camera library.
+/// The battery answer of the camera library: the power source and the battery's remaining bars
+/// (0 to 3).
 /// </summary>
 public struct ValueBlock
 {
-	public int nStatus;
+	public const int POWER_SOURCE_AC = 1;
+
+	public int nPowerSource;
+	public int nRemain;
 }

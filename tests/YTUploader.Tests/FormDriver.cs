@@ -56,8 +56,10 @@ class DialogAnswerer : IDisposable
     public readonly List<string> Messages = new List<string>();
     public Func<string, DialogResult> Answer = text => DialogResult.OK;
     public Action<Form> Dialog = form => form.DialogResult = DialogResult.Cancel;
+    public int Delay;
     readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
     readonly HashSet<Form> handled = new HashSet<Form>();
+    readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
 
     public DialogAnswerer()
     {
@@ -67,6 +69,8 @@ class DialogAnswerer : IDisposable
             foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
             {
                 if (!form.Visible || !form.Modal || handled.Contains(form)) continue;
+                if (!seen.ContainsKey(form)) seen[form] = DateTime.Now;
+                if (DateTime.Now < seen[form].AddMilliseconds(Delay)) continue;
                 handled.Add(form);
                 if (form.GetType().Name == "MessageBoxForm")
                 {

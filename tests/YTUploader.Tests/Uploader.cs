@@ -8,15 +8,18 @@ using Lorvolin.DORTALOR.NWBG.CNG;
 using Microsoft.Win32;
 
 // What the form tests share: clips made with ffmpeg, the service's stand-in on a free port with
-// the registry pointing at it, and the main window opened as Program.Main opens it.
+// the registry pointing at it, and the main window opened as Program.Main opens it. A message
+// no test waits for is answered after a while, so that its test fails instead of hanging.
 public class Uploader : IDisposable
 {
     public readonly string Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
     public readonly string Uploads;
     readonly Process service;
+    readonly DialogAnswerer watchdog = new DialogAnswerer();
 
     public Uploader()
     {
+        watchdog.Delay = 20000;
         Uploads = Path.Combine(Folder, "service");
         Directory.CreateDirectory(Folder);
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -62,6 +65,7 @@ public class Uploader : IDisposable
 
     public void Dispose()
     {
+        watchdog.Dispose();
         if (!service.HasExited) service.Kill();
         service.WaitForExit();
         Directory.Delete(Folder, true);

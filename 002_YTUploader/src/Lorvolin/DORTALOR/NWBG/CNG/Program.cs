@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Lorvolin.DORTALOR.NWBG.CNG
@@ -27,7 +28,15 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 return;
             }
 
+            // 画面の表示時（Load 等）に失敗した場合も同じく表示して終了する
+            Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
             Application.Run(youTubeUploader);
+        }
+
+        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            MessageBox.Show(e.Exception.Message, e.Exception.Data["Caption"] as string, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            Application.Exit();
         }
     }
 }

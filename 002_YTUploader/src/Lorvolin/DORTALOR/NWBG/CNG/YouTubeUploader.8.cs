@@ -82,11 +82,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 Upload_BackgroundWorker.CancelAsync();
             }
         }
-
-        // The run's own workers report its end and the result; nothing is left to do here.
-        void BatteryCheck_BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
-        {
-        }
         #endregion
     }
 }

@@ -621,7 +621,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             this.BatteryCheck_BackgroundWorker.WorkerSupportsCancellation = true;
             this.BatteryCheck_BackgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.BatteryCheck_BackgroundWorker_DoWork);
             this.BatteryCheck_BackgroundWorker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.BatteryCheck_BackgroundWorker_ProgressChanged);
-            this.BatteryCheck_BackgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.BatteryCheck_BackgroundWorker_RunWorkerCompleted);
             //
             // ExtApp_BackgroundWorker
             //

@@ -41,13 +41,13 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             {
                 ValueType xfRet;
 
-                xfRet = this.xf;
+                xfRet = this.storedValue;
 
                 return xfRet;
             }
             set
             {
-                this.xf = value;
+                this.storedValue = value;
             }
         }
 
@@ -57,13 +57,13 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             {
                 int xgRet;
 
-                xgRet = this.xg;
+                xgRet = this.storedNumber;
 
                 return xgRet;
             }
             set
             {
-                this.xg = value;
+                this.storedNumber = value;
             }
         }
 
@@ -73,13 +73,13 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             {
                 string xhRet;
 
-                xhRet = this.xh;
+                xhRet = this.storedText;
 
                 return xhRet;
             }
             set
             {
-                this.xh = value;
+                this.storedText = value;
             }
         }
 

@@ -87,9 +87,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
         #region === フィールド ===
 
-        ValueType xf;
+        ValueType storedValue;
 
-        private int xg;
+        private int storedNumber;
 
         /// <summary>
         /// 編集ボタンを表示するか
@@ -116,7 +116,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private ExBackgroundWorker Encode_BackgroundWorker;
 
-        private string xh;
+        private string storedText;
 
         /// <summary>
         /// 多重起動防止用

@@ -5,7 +5,10 @@
 # under Mono, inside xvfb-run when there is no display.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-[ -f "$here/bin/YTUploader.exe" ] || "$here/build.sh"
+for built in bin/YTUploader.exe bin/libCameraConnect.so stubs/RegAdd/bin/RegAdd.exe stubs/VideoService/bin/VideoService.exe \
+             stubs/SceneEditor/bin/SceneEditor.exe stubs/Previewer/bin/Previewer.exe; do
+    [ -f "$here/$built" ] || { "$here/build.sh"; break; }
+done
 
 export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=${MONO_REGISTRY_PATH:-$HOME/.ytuploader/registry}

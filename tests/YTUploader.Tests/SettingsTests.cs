@@ -134,6 +134,7 @@ public class SettingsTests : IClassFixture<Uploader>
         using (Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader form = uploader.Open("-v", "-l", list))
         {
             answerer.Dialog = dialog => FormDriver.Call(dialog, "button2_Click", null, EventArgs.Empty);
+            Assert.Equal("0", FormDriver.Get<Label>(form, "numSelectedFile_Label").Text);
             FormDriver.Call(form, "network_Button_Click", null, EventArgs.Empty);
 
             Assert.Equal(new[] {

@@ -195,7 +195,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             this.numSelectedFile_Label.AutoSize = true;
             this.numSelectedFile_Label.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.numSelectedFile_Label.Name = "numSelectedFile_Label";
-            this.numSelectedFile_Label.Text = "numSelectedFile_Label";
+            this.numSelectedFile_Label.Text = "0";
             //
             // findFile_label
             //
@@ -473,7 +473,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             this.tableLayoutPanel5.Controls.Add(this.password_Label, 2, 0);
             this.tableLayoutPanel5.Controls.Add(this.password_MaskedTextBox, 3, 0);
             this.tableLayoutPanel5.Controls.Add(this.network_Button, 4, 0);
-            this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
             this.tableLayoutPanel5.AutoSize = true;
             //

@@ -18,10 +18,6 @@ namespace YTUploader
         {
         }
 
-        private void ExitInstance()
-        {
-        }
-
         /// <summary>
         /// An edited clip may be edited again; the editor starts over from the whole clip.
         /// </summary>
@@ -168,7 +164,7 @@ namespace YTUploader
         }
 
         /// <summary>
-        /// The .cont file goes into the media's temporary folder below the play list's folder.
+        /// The .cont file goes into the media's temporary folder below the base file's folder.
         /// </summary>
         public override string GetContFileName(string strBaseFilePath)
         {
@@ -197,25 +193,6 @@ namespace YTUploader
             retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
 
             return retVal;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    ExitInstance();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                base.Dispose(false);
-            }
         }
     }
 }

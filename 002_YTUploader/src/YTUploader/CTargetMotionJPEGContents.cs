@@ -16,10 +16,6 @@ namespace YTUploader
         {
         }
 
-        private void ExitInstance()
-        {
-        }
-
         /// <summary>
         /// A .mov file keeps no recording time of its own, so its last write time is used; this
         /// always returns true.
@@ -131,25 +127,6 @@ namespace YTUploader
             retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
 
             return retVal;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    ExitInstance();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                base.Dispose(false);
-            }
         }
     }
 }

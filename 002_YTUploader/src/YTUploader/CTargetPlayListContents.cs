@@ -17,10 +17,6 @@ namespace YTUploader
         {
         }
 
-        private void ExitInstance()
-        {
-        }
-
         public override bool IsPossibleToSceneEdit(CContentsComponent ContentsComponent)
         {
             bool retVal = false;
@@ -117,25 +113,6 @@ namespace YTUploader
             retVal = m_ContentsMediaBase.GetTmpEncodePathName(strBaseFilePath);
 
             return retVal;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    ExitInstance();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                base.Dispose(false);
-            }
         }
     }
 }

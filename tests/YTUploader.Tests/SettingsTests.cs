@@ -46,6 +46,14 @@ public class SettingsTests : IClassFixture<Uploader>
             userData.GetLoginData(ref user, ref password);
             Assert.Equal("alice", user);
             Assert.Equal("s3cret pass", password);
+
+            // The same password stored again gives another value; a value stored by the earlier
+            // cipher is still read.
+            userData.SetLoginData("alice", "s3cret pass");
+            Assert.NotEqual(stored, Registry.GetValue(@"HKEY_CURRENT_USER\Software\Lorvolin\" + app + @"\YouTube\Login", "Password", null));
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Lorvolin\" + app + @"\YouTube\Login", "Password", "HhsMr3YfybNdqbAjw8oVUA==");
+            userData.GetLoginData(ref user, ref password);
+            Assert.Equal("s3cret pass", password);
         }
     }
 

@@ -86,10 +86,12 @@ namespace Util.RegistryAccess
             {
                 if (string.Compare(subKeyName, strCheckKeyName) == 0)
                 {
+                    reg.Close();
                     return;
                 }
             }
-            reg.CreateSubKey(strCheckKeyName);
+            reg.CreateSubKey(strCheckKeyName).Close();
+            reg.Close();
         }
 
         /// <summary>
@@ -145,43 +147,71 @@ namespace Util.RegistryAccess
         }
 
         /// <summary>
-        /// DES with the default CBC mode and PKCS7 padding, returned as Base64. Padding always adds
-        /// bytes: 5 bytes become 8 (12 Base64 chars), and 8 bytes become 16 (24 chars).
+        /// Marks a value of Encrypt; a value without it was stored with DES by an earlier version.
+        /// </summary>
+        private const string AES_PREFIX = "AES:";
+
+        /// <summary>
+        /// AES-256 in CBC mode with PKCS7 padding and a new random IV for each value, the key being
+        /// the SHA-256 of the key text. The result is AES_PREFIX and the Base64 of the IV, the
+        /// encrypted data and their HMAC-SHA256 (32 bytes), so equal texts give different values.
         /// </summary>
         protected string Encrypt(string strOrgData, string strKeyData)
         {
             byte[] orgData = Encoding.UTF8.GetBytes(strOrgData);
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            AesCryptoServiceProvider aes = new AesCryptoServiceProvider();
             byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
-            des.Key = ResizeBytesArray(keyData, des.Key.Length);
-            // Key and IV both come from the same key text, so Decrypt must be given exactly that
-            // text.
-            des.IV = ResizeBytesArray(keyData, des.IV.Length);
+            aes.Key = new SHA256Managed().ComputeHash(keyData);
+            aes.GenerateIV();
             MemoryStream mStream = new MemoryStream();
-            ICryptoTransform encryptor = des.CreateEncryptor();
+            mStream.Write(aes.IV, 0, aes.IV.Length);
+            ICryptoTransform encryptor = aes.CreateEncryptor();
             CryptoStream cStream = new CryptoStream(
                             mStream, encryptor, CryptoStreamMode.Write);
 
             cStream.Write(orgData, 0, orgData.Length);
             // Writes the padded final block. Calling ToArray before this would leave it out.
             cStream.FlushFinalBlock();
+            byte[] macData = new HMACSHA256(keyData).ComputeHash(mStream.ToArray());
+            mStream.Write(macData, 0, macData.Length);
             byte[] encryptedData = mStream.ToArray();
             cStream.Close();
             mStream.Close();
-            return Convert.ToBase64String(encryptedData);
+            return AES_PREFIX + Convert.ToBase64String(encryptedData);
         }
 
         /// <summary>
-        /// Reverses Encrypt. A wrong key text usually fails on padding with CryptographicException,
-        /// and input that is not Base64 throws FormatException.
+        /// Reverses Encrypt, and reads a DES value of an earlier version (key and IV from the key
+        /// text). A wrong key text or a changed value throws CryptographicException, and input that
+        /// is not Base64 throws FormatException.
         /// </summary>
         protected string Decrypt(string strEncryptedData, string strKeyData)
         {
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            SymmetricAlgorithm des = new DESCryptoServiceProvider();
             byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
             des.Key = ResizeBytesArray(keyData, des.Key.Length);
             des.IV = ResizeBytesArray(keyData, des.IV.Length);
-            MemoryStream mStream = new MemoryStream(Convert.FromBase64String(strEncryptedData));
+            MemoryStream mStream = null;
+            if (strEncryptedData.StartsWith(AES_PREFIX))
+            {
+                byte[] encryptedData = Convert.FromBase64String(strEncryptedData.Substring(AES_PREFIX.Length));
+                des = new AesCryptoServiceProvider();
+                des.Key = new SHA256Managed().ComputeHash(keyData);
+                int nLength = encryptedData.Length - 32;
+                if (nLength < des.IV.Length ||
+                    Convert.ToBase64String(new HMACSHA256(keyData).ComputeHash(encryptedData, 0, nLength)) != Convert.ToBase64String(encryptedData, nLength, 32))
+                {
+                    throw new CryptographicException("The value does not match the key text.");
+                }
+                byte[] ivData = new byte[des.IV.Length];
+                Array.Copy(encryptedData, ivData, ivData.Length);
+                des.IV = ivData;
+                mStream = new MemoryStream(encryptedData, ivData.Length, nLength - ivData.Length);
+            }
+            else
+            {
+                mStream = new MemoryStream(Convert.FromBase64String(strEncryptedData));
+            }
             ICryptoTransform decryptor = des.CreateDecryptor();
             CryptoStream cStream = new CryptoStream(
                                 mStream, decryptor, CryptoStreamMode.Read);

@@ -98,7 +98,7 @@ public class CArgumentParser : IDisposable
         for (i = 0; i < m_Args.Length; i++)
         {
             // 基本としてオプション以外はターゲットパスとして処理
-            if (m_Args[i][0] == '-')
+            if (m_Args[i].StartsWith("-"))
             {
                 if (String.Compare(m_Args[i].ToUpper(), "-D") == 0 ||
                     String.Compare(m_Args[i].ToUpper(), "-L") == 0 ||

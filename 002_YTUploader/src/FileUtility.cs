@@ -109,11 +109,17 @@ public class CFileOperationUtil : IDisposable
                 // ディレクトリがある場合、その情報を全部削除
                 fsInfos = dirinfo.GetFileSystemInfos();
 
-                // Each entry is deleted non-recursively, so a subfolder that still has contents
-                // makes Delete throw and ends the loop.
+                // A subfolder is deleted with everything in it.
                 foreach (FileSystemInfo item in fsInfos)
                 {
-                    item.Delete();
+                    if (item is DirectoryInfo)
+                    {
+                        ((DirectoryInfo)item).Delete(true);
+                    }
+                    else
+                    {
+                        item.Delete();
+                    }
                 }
             }
         }
@@ -224,8 +230,9 @@ public class CFileOperationUtil : IDisposable
             DirString = @"PRIVATE\AVC_MP4";
 
             // The comparison starts at index 3 to skip a drive prefix such as "E:\". For example,
-            // "E:\PRIVATE\AVC_MP4\X" gives Ten, while "E:\VIDEO" gives Four.
-            if (String.Compare(DirName, 3, DirString, 0, DirString.Length) == 0)
+            // "E:\PRIVATE\AVC_MP4\X" gives Ten, while "E:\VIDEO" gives Four, as does a name
+            // with no folder.
+            if (DirName.Length >= 3 && String.Compare(DirName, 3, DirString, 0, DirString.Length) == 0)
             {
                 return tagFileContentsType.DCFMP4;
             }
@@ -310,12 +317,11 @@ public class CFileOperationUtil : IDisposable
         name = fi.Name;
         ext = fi.Extension;
 
-        sNewName = ext;
+        sNewName = name;
         if (String.Compare(new_ext, "") != 0)
         {
-            // Replace changes every occurrence of the extension text inside the name, not only the
-            // final one.
-            sNewName = name.Replace(ext, new_ext);
+            // Only the final extension is changed, and a name without one gets new_ext added.
+            sNewName = name.Substring(0, name.Length - ext.Length) + new_ext;
         }
 
         path_name = dir;
@@ -402,7 +408,7 @@ public class CFileOperationUtil : IDisposable
 
         sName = fi.Name;
         sExt = fi.Extension;
-        sNewName = sName.Replace(sExt, "");
+        sNewName = sName.Substring(0, sName.Length - sExt.Length);
 
         return sNewName;
     }
@@ -535,9 +541,8 @@ public class CFileOperationUtil : IDisposable
     {
         string str = null;
         DateTime now = DateTime.Now;
-        // The fields are not zero-padded, so the string's length varies with the time, for example
-        // between 9 and 10 past the hour.
-        str = string.Format("{0}{1}{2}{3}{4}{5}{6}",
+        // The fields are zero-padded, so each time gives its own string of a fixed length.
+        str = string.Format("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}",
                 now.Year,
                 now.Month,
                 now.Day,

@@ -395,6 +395,8 @@ using Util.Registry;
 		private void ReturnSettingData()
 		{
 			bool isTure = true;
+			// Without SetProxyData there is no settings object yet, so one is made for the choice.
+			if(this.mSetting_Data == null)	this.mSetting_Data = new tabProxySettingData();
 			// UseProxyServer comes only from the check box, whichever radio button is selected.
 			if(useProxyServer_CheckBox.Checked == isTure)this.mSetting_Data.UseProxyServer = true;
 			else											this.mSetting_Data.UseProxyServer = false;
@@ -544,7 +546,7 @@ using Util.Registry;
 		}
 		public void GetProxyData(ref tabProxySettingData _setting_Data)
 		{
-			// This hands back the stored reference, or null when SetSettings was never called and
+			// This hands back the stored reference, or null when SetProxyData was never called and
 			// OK was never pressed.
 			_setting_Data = this.mSetting_Data;
 		}

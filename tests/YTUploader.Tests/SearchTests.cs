@@ -78,9 +78,11 @@ public class SearchTests : IClassFixture<Uploader>
         {
             UploadFileInfo[] slots = Slots(form);
             Assert.Equal(10, slots.Count(slot => slot.thumbnailView.checkBox.Checked));
+            long size = FormDriver.Get<long>(form, "sizeSelected");
 
             slots[10].thumbnailView.checkBox.Checked = true;
             Assert.False(slots[10].thumbnailView.checkBox.Checked);
+            Assert.Equal(size, FormDriver.Get<long>(form, "sizeSelected"));
             Assert.Equal(new[] { string.Format(FormDriver.Call(form, "GetResourceString", "STRING_FORMAT_MAX_UPLOAD_FILES_ID").ToString(), 10) }, answerer.Messages);
 
             slots[0].contInfoTab.titleTextBox.Text = "kept title";
@@ -118,6 +120,7 @@ public class SearchTests : IClassFixture<Uploader>
     [InlineData("clip.mpg", tagFileContentsType.MPG, true)]
     [InlineData("clip.m2ts", tagFileContentsType.M2TS, true)]
     [InlineData("/tmp/clip.MP4", tagFileContentsType.MP4, true)]
+    [InlineData("clip.mp4", tagFileContentsType.MP4, true)]
     [InlineData("MOV001.MOD", tagFileContentsType.MOD, true)]
     [InlineData("clip.mov", tagFileContentsType.MOV, false)]
     [InlineData("clip.txt", tagFileContentsType.UNKNOWN, false)]
@@ -131,9 +134,10 @@ public class SearchTests : IClassFixture<Uploader>
     }
 
     [Theory]
-    [InlineData(new byte[] { 0, 0, 0, 0, 0, 0, 0x07, 0xDA, 3, 14, 15, 9, 0x04, 0xD2 }, "2010/03/14 15:09:01")]
-    [InlineData(new byte[] { 0, 0, 0, 0, 0, 0, 0x07, 0xDA, 13, 14 }, null)]
-    public void SdVideoTakesItsRecordedDateFromTheMoiElseTheFileTime(byte[] moi, string expected)
+    [InlineData(new byte[] { 0, 0, 0, 0, 0, 0, 0x07, 0xDA, 3, 14, 15, 9, 0x04, 0xD2 }, "2010/03/14 15:09:01", false)]
+    [InlineData(new byte[] { 0, 0, 0, 0, 0, 0, 0x07, 0xDA, 3, 14, 15, 9, 0x04, 0xD2 }, "2010/03/14 15:09:01", true)]
+    [InlineData(new byte[] { 0, 0, 0, 0, 0, 0, 0x07, 0xDA, 13, 14 }, null, false)]
+    public void SdVideoTakesItsRecordedDateFromTheMoiElseTheFileTime(byte[] moi, string expected, bool openElsewhere)
     {
         string folder = Path.Combine(uploader.Folder, Path.GetRandomFileName());
         Directory.CreateDirectory(folder);
@@ -141,6 +145,7 @@ public class SearchTests : IClassFixture<Uploader>
         File.Copy(uploader.Clip("a.mpg"), clip);
         File.WriteAllBytes(Path.Combine(folder, "MOV001.MOI"), moi);
         YTUploader.CStreamContents component = new YTUploader.CStreamContents(clip);
+        using (FileStream other = openElsewhere ? new FileStream(Path.Combine(folder, "MOV001.MOI"), FileMode.Open, FileAccess.Read, FileShare.Read) : null)
         using (CTargetContents target = new CTargetContents(null, new CContentsMediaHDD(), "YTUploader.exe"))
         {
             Assert.True(target.GetFileBaseInfo(component));
@@ -148,5 +153,20 @@ public class SearchTests : IClassFixture<Uploader>
         ValueType recorded = null;
         component.GetStreamFileRecorded(ref recorded);
         Assert.Equal(expected ?? File.GetLastWriteTime(clip).ToString("yyyy/MM/dd HH:mm:ss"), ((DateTime)recorded).ToString("yyyy/MM/dd HH:mm:ss"));
+    }
+
+    [Fact]
+    public void FileOperationsKeepTheClipsNameAndEmptyAWholeFolder()
+    {
+        Assert.Equal("clip", CFileOperationUtil.GetFileNameWithoutEXT("/tmp/clip"));
+        Assert.Equal("clip.mpg", CFileOperationUtil.GetFileNameWithoutEXT("/tmp/clip.mpg.mpg"));
+        Assert.Equal(@"/tmp\clip.mpg", CFileOperationUtil.CreateFilePath("/tmp/clip", ".mpg", ""));
+        Assert.Equal(@"/tmp\clip.m2ts", CFileOperationUtil.CreateFilePath("/tmp/clip.m2ts", "", ""));
+
+        string folder = Path.Combine(uploader.Folder, Path.GetRandomFileName());
+        Directory.CreateDirectory(Path.Combine(folder, "sub"));
+        File.WriteAllText(Path.Combine(folder, "sub", "left.mpg"), "x");
+        CFileOperationUtil.PrepareDirectory(Path.Combine(folder, "out.mpg"), true);
+        Assert.Empty(Directory.GetFileSystemEntries(folder));
     }
 }

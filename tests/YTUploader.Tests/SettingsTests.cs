@@ -104,6 +104,13 @@ public class SettingsTests : IClassFixture<Uploader>
             Assert.Equal("127.0.0.1", FormDriver.Get<TextBox>(reopened, "serverAdress_TextBox").Text);
             Assert.True(FormDriver.Get<RadioButton>(reopened, "useProxySetting_RadioButton").Checked);
             reopened.Dispose();
+
+            NetWorkSettingDlg unset = new NetWorkSettingDlg(resourceReader);
+            unset.Show();
+            Specify(unset, "127.0.0.2", "8081");
+            unset.GetProxyData(ref result);
+            Assert.Equal("127.0.0.2", result.ServerAddress);
+            unset.Dispose();
         }
     }
 

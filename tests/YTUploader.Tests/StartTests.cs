@@ -74,6 +74,23 @@ public class StartTests
     }
 
     [Fact]
+    public void AShortInstallerPathStillStarts()
+    {
+        string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Lorvolin\CNG";
+        string list = Path.GetTempFileName();
+        Microsoft.Win32.Registry.SetValue(key, "AppRootRegistryPath", @"SOFTWARE\L\YTU");
+        try
+        {
+            new Lorvolin.DORTALOR.NWBG.CNG.YouTubeUploader(new[] { "-v", "-l", list }).Dispose();
+        }
+        finally
+        {
+            Microsoft.Win32.Registry.SetValue(key, "AppRootRegistryPath", @"SOFTWARE\Lorvolin\CNG\YTUploader");
+            File.Delete(list);
+        }
+    }
+
+    [Fact]
     public void StringsFileHoldsEveryIdTheCodeAsksFor()
     {
         string sourceRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..");

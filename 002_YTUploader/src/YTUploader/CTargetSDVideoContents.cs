@@ -75,7 +75,8 @@ namespace YTUploader
                     {
                         // Opened with FileMode.Open, so a file that vanished after the Exists
                         // check throws here and goes to the fallback rather than being created.
-                        br = new BinaryReader(File.Open((idxFileName), FileMode.Open));
+                        // Read access shared with others lets a read-only or open file be read.
+                        br = new BinaryReader(File.Open((idxFileName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
 
                         int idxLength = (int)br.BaseStream.Length;  // MOIt@Cɓ߂΂傢
                         ushort year = 0;

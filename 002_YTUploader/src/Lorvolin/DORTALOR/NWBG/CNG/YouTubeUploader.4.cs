@@ -558,12 +558,14 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             if (checkBox.Checked == true)
             {
                 numSelected++;
+                /* 選択しているファイルの総容量を表示する */
+                sizeSelected += m_sizeCurrentFile;
 
                 if (numSelected > 10)
                 {
                     // Unchecking here re-enters this handler through the unchecked branch, which
-                    // decrements numSelected again. An eleventh tick goes 10 to 11 and back to 10,
-                    // so the counter is not restored by hand.
+                    // decrements numSelected and sizeSelected again. An eleventh tick goes 10 to
+                    // 11 and back to 10, so the counters are not restored by hand.
                     checkBox.Checked = false;
 
                     strMessageId = "STRING_MESSAGE_UPLOAD_CAPTION_ID";
@@ -576,7 +578,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 else if (focusedUpdateFileInfo.ContentsComponent.IsUploadProhibit() == true)
                 {
                     // As with the limit above, this re-enters the unchecked branch, which undoes
-                    // the increment made before the checks.
+                    // the increments made before the checks.
                     checkBox.Checked = false;
 
                     strCaptionId = "STRING_MESSAGE_UPLOAD_CAPTION_ID";
@@ -587,9 +589,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 {
                     /* 選択しているファイルの数を表示する */
                     UpdateNumSelectFilesLabel();
-
-                    /* 選択しているファイルの総容量を表示する */
-                    sizeSelected += m_sizeCurrentFile;
 
                     if (SearchFiles_BackgroundWorker.IsBusy == false && GetFileInfo_BackgroundWorker.IsBusy == false)
                     {

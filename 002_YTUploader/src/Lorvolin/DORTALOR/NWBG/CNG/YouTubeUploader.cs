@@ -322,9 +322,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
                 int index = appRootRegistryPath.IndexOf( @"\" );
                 string parentPath = appRootRegistryPath.Substring( 0, index );
-                int index2 = appRootRegistryPath.IndexOf( @"\", index );
-                string firstDirName = appRootRegistryPath.Substring( index + 1, index2 + 1 );
-                string secondDirName = appRootRegistryPath.Substring( index2 + index + 3, appRootRegistryPath.Length - index2 - index - 3 );
+                int index2 = appRootRegistryPath.IndexOf( @"\", index + 1 );
+                string firstDirName = appRootRegistryPath.Substring( index + 1, index2 - index - 1 );
+                string secondDirName = appRootRegistryPath.Substring( index2 + 1, appRootRegistryPath.Length - index2 - 1 );
                 char[] slash = { '\\' };
                 // addPath is the last backslash-separated part of the registry path. For example,
                 // "SOFTWARE\A\B" splits into { "SOFTWARE", "A", "B" } and gives "B". A path with
@@ -456,6 +456,11 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 {
                     // WindowsForms生成コンポーネントインスタンス解放
                     components.Dispose();
+                }
+                // The encode worker is built outside the container, so it is released here.
+                if (Encode_BackgroundWorker != null)
+                {
+                    Encode_BackgroundWorker.Dispose();
                 }
 
             }

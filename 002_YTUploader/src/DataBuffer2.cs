@@ -2,14 +2,14 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Owns unmanaged header, color and info blocks; only Close frees them, and Dispose releases
-/// nothing.
+/// Owns unmanaged header, color and info blocks; Close or Dispose frees them.
 /// </summary>
 public unsafe class DataBuffer2 : IDisposable
 {
     private const int HEADER_SIZE = 32;
     private const int COLOR_SIZE = 16;
-    private const int INFO_SIZE = 40;
+    // Ten pointer-sized slots: 40 bytes in a 32-bit process, 80 in a 64-bit one.
+    private static readonly int INFO_SIZE = 10 * IntPtr.Size;
 
     private ValueType m_firstValue;
     private long m_ticks;
@@ -61,7 +61,7 @@ public unsafe class DataBuffer2 : IDisposable
     /// </summary>
     private void ReleaseResources()
     {
-
+        Close();
     }
     #endregion
 
@@ -188,47 +188,47 @@ public unsafe class DataBuffer2 : IDisposable
 
     protected void SetInfoStrings(char* value1, char* value2, char* value3, char* value4, char* value5, char* value6)
     {
-        // Each string is copied to HGlobal as UTF-16, and its address is stored as a 32-bit int at
-        // byte offsets 36, 0, 4, 8, 20 and 12. ReleaseInfoStrings must use the same offsets; the
-        // other offsets stay zero.
+        // Each string is copied to HGlobal as UTF-16, and its address is stored pointer-sized in
+        // slots 9, 0, 1, 2, 5 and 3 (byte offsets 36, 0, 4, 8, 20 and 12 in a 32-bit process).
+        // ReleaseInfoStrings must use the same slots; the other slots stay zero.
         AllocateInfoBuffer();
-        *(int*)((byte*)m_pInfo + 36) = DuplicateString(value1);
-        *(int*)((byte*)m_pInfo + 0) = DuplicateString(value2);
-        *(int*)((byte*)m_pInfo + 4) = DuplicateString(value3);
-        *(int*)((byte*)m_pInfo + 8) = DuplicateString(value4);
-        *(int*)((byte*)m_pInfo + 20) = DuplicateString(value5);
-        *(int*)((byte*)m_pInfo + 12) = DuplicateString(value6);
+        ((IntPtr*)m_pInfo)[9] = DuplicateString(value1);
+        ((IntPtr*)m_pInfo)[0] = DuplicateString(value2);
+        ((IntPtr*)m_pInfo)[1] = DuplicateString(value3);
+        ((IntPtr*)m_pInfo)[2] = DuplicateString(value4);
+        ((IntPtr*)m_pInfo)[5] = DuplicateString(value5);
+        ((IntPtr*)m_pInfo)[3] = DuplicateString(value6);
     }
 
     protected void ReleaseInfoStrings()
     {
         if (m_pInfo != null)
         {
-            FreeString(*(int*)((byte*)m_pInfo + 36));
-            FreeString(*(int*)((byte*)m_pInfo + 0));
-            FreeString(*(int*)((byte*)m_pInfo + 4));
-            FreeString(*(int*)((byte*)m_pInfo + 8));
-            FreeString(*(int*)((byte*)m_pInfo + 20));
-            FreeString(*(int*)((byte*)m_pInfo + 12));
+            FreeString(((IntPtr*)m_pInfo)[9]);
+            FreeString(((IntPtr*)m_pInfo)[0]);
+            FreeString(((IntPtr*)m_pInfo)[1]);
+            FreeString(((IntPtr*)m_pInfo)[2]);
+            FreeString(((IntPtr*)m_pInfo)[5]);
+            FreeString(((IntPtr*)m_pInfo)[3]);
             FreeInfoBuffer();
         }
     }
 
-    private static int DuplicateString(char* source)
+    private static IntPtr DuplicateString(char* source)
     {
         // A null source stores 0, which FreeString skips.
         if (source == null)
         {
-            return 0;
+            return IntPtr.Zero;
         }
-        return Marshal.StringToHGlobalUni(new string(source)).ToInt32();
+        return Marshal.StringToHGlobalUni(new string(source));
     }
 
-    private static void FreeString(int address)
+    private static void FreeString(IntPtr address)
     {
-        if (address != 0)
+        if (address != IntPtr.Zero)
         {
-            Marshal.FreeHGlobal(new IntPtr(address));
+            Marshal.FreeHGlobal(address);
         }
     }
 

@@ -51,7 +51,7 @@ public partial class ModMoiHandler : MediaFormatHandler
                 {
                     try
                     {
-                        binaryReader = new BinaryReader(File.Open(wsMiFileName, FileMode.Open));
+                        binaryReader = new BinaryReader(File.Open(wsMiFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                         int wnLength = (int)binaryReader.BaseStream.Length;
 
                         byte month;

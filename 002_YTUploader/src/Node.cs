@@ -700,8 +700,16 @@ public class Folder : Node
 		}
 	}
 
-	private void Cleanup()
+	/// <summary>
+	/// Frees the native copy that Flush has not freed yet, so disposing without Flush leaks nothing.
+	/// </summary>
+	private unsafe void Cleanup()
 	{
+		if (nativeHandle != null)
+		{
+			Module1.FreeMemory((void*)nativeHandle);
+			nativeHandle = (NativeStruct*)0;
+		}
 	}
 
 	/// <summary>
@@ -1227,8 +1235,8 @@ public class Folder : Node
 	}
 	
 	/// <summary>
-	/// Unlike ReadValue, this reads only from a Document and ignores any Attachment. The result of
-	/// the Document call is discarded, so Code.None is always returned.
+	/// Unlike ReadValue, this reads only from a Document and ignores any Attachment. The Document's
+	/// code is returned, and Code.None when there is no Document.
 	/// </summary>
 	public override Code FetchValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
@@ -1241,7 +1249,7 @@ public class Folder : Node
 		if (coMFileAccess != null)
 		{
 			// Get the information about the file
-			coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+			hr = coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
 			
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
 		}
@@ -1267,11 +1275,11 @@ public class Folder : Node
 	    coMFileAccess = this.FindDocument();
 		
 		// If neither an Attachment nor a Document is found, the ref argument is left unchanged and
-		// Code.None is still returned.
+		// Code.None is returned; else the child's code.
 		if (pcoMFileAccess != null)
 		{
 			// Get the information about the file
-	        pcoMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+	        hr = pcoMFileAccess.ReadValue(ref dateTimeOfFileCreation);
 
 			// Set the return value
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
@@ -1279,7 +1287,7 @@ public class Folder : Node
         else if (coMFileAccess != null)
         {
     		// Get the information about the file
-    		coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+    		hr = coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
 			
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
 		}
@@ -1288,8 +1296,8 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// Same precedence as ReadValue: a direct Attachment is used before any Document. Child codes
-	/// are discarded and Code.None is returned.
+	/// Same precedence as ReadValue: a direct Attachment is used before any Document, and its code
+	/// is returned.
 	/// </summary>
 	public override Code ReadData(ref ValueType numberOfLostFrames)
 	{
@@ -1308,14 +1316,14 @@ public class Folder : Node
 		if (pcoMFileAccess != null)
 		{
 			// Get the information about the file
-	        pcoMFileAccess.ReadData(ref lostFrames);
+	        hr = pcoMFileAccess.ReadData(ref lostFrames);
 
 			numberOfLostFrames = lostFrames;
 		}
 		else if (coMFileAccess != null)
 		{
 			// Get the information about the file
-			coMFileAccess.ReadData(ref lostFrames);
+			hr = coMFileAccess.ReadData(ref lostFrames);
 
 			numberOfLostFrames = lostFrames;
 		}

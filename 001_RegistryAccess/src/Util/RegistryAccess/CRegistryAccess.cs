@@ -187,10 +187,8 @@ namespace Util.RegistryAccess
         /// </summary>
         protected string Decrypt(string strEncryptedData, string strKeyData)
         {
-            SymmetricAlgorithm des = new DESCryptoServiceProvider();
+            SymmetricAlgorithm des = null;
             byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
-            des.Key = ResizeBytesArray(keyData, des.Key.Length);
-            des.IV = ResizeBytesArray(keyData, des.IV.Length);
             MemoryStream mStream = null;
             if (strEncryptedData.StartsWith(AES_PREFIX))
             {
@@ -210,6 +208,9 @@ namespace Util.RegistryAccess
             }
             else
             {
+                des = new DESCryptoServiceProvider();
+                des.Key = ResizeBytesArray(keyData, des.Key.Length);
+                des.IV = ResizeBytesArray(keyData, des.IV.Length);
                 mStream = new MemoryStream(Convert.FromBase64String(strEncryptedData));
             }
             ICryptoTransform decryptor = des.CreateDecryptor();

@@ -450,17 +450,18 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                     m_Mutex = null;
                 }
 
+                // The encode worker is built outside the container, so it is released here.
+                if (Encode_BackgroundWorker != null)
+                {
+                    Encode_BackgroundWorker.Dispose();
+                }
+
                 // The designer-generated container is released after the application's own helpers
                 // and just before the base Form.
                 if (components != null)
                 {
                     // WindowsForms生成コンポーネントインスタンス解放
                     components.Dispose();
-                }
-                // The encode worker is built outside the container, so it is released here.
-                if (Encode_BackgroundWorker != null)
-                {
-                    Encode_BackgroundWorker.Dispose();
                 }
 
             }

@@ -95,7 +95,7 @@ public class StartTests
     {
         string sourceRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..");
         string[] ids = Directory.GetFiles(sourceRoot, "*.cs", SearchOption.AllDirectories)
-            .Where(path => path.Contains("002_YTUploader") || path.Contains("001_RegistryAccess"))
+            .Where(path => path.Contains(Path.DirectorySeparatorChar + "src" + Path.DirectorySeparatorChar))
             .SelectMany(path => Regex.Matches(File.ReadAllText(path), "\"((?:STRING|IDS)_[A-Z0-9_]+)\"").Cast<Match>())
             .Select(match => match.Groups[1].Value)
             .Distinct().ToArray();

@@ -125,13 +125,12 @@ namespace movieep
 		[return : MarshalAs(UnmanagedType.U1)]
 		public bool GetFileInfo(CContentsComponent ContentsComponent, ValueType ThumbnailSize, ref Image thumbnailData)
 		{
-			bool retValue = true;
 			bool Result = false;
 
 			//  情報ﾃﾞｰﾀ取得
 			Result = this.GetFileBaseInfo(ContentsComponent);
 			// The thumbnail is tried only after the base info succeeds.
-			if (Result == retValue) {
+			if (Result == true) {
 				// A failed thumbnail does not fail the call; it only clears the image.
 				if (this.GetThumbnailData(ContentsComponent, ThumbnailSize, ref thumbnailData) == false) {
 					thumbnailData = null;

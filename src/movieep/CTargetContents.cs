@@ -382,10 +382,10 @@ namespace movieep
 		//  Disposeメソッド
 		//  必要に応じてインスタンス化したラッパークラスのノカタ付けを行う
 		//////////////////////////////////////////////////////////////////////////
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Param)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Only the true path releases the wrapper instances.
-			if (Param == true)
+			if (disposing == true)
 			{
 				//  Create関数でインスタンス化したラッパークラスを
 				//  Dispose()にてアンロードしておく

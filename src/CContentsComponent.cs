@@ -30,7 +30,7 @@ public abstract class CContentsComponent : IDisposable
 	}
 
 
-	private void vf()
+	private void ReleaseManaged()
 	{
 	}
 
@@ -397,7 +397,7 @@ public abstract class CContentsComponent : IDisposable
 	{
 		if (disposing)
 		{
-			this.vf();
+			this.ReleaseManaged();
 			return;
 		}
 	}

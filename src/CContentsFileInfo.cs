@@ -76,7 +76,7 @@ public class CContentsFileInfo : System.IDisposable
 	}
 
 
-	private void vd()
+	private void ReleaseManaged()
 	{
 	}
 
@@ -257,7 +257,7 @@ public class CContentsFileInfo : System.IDisposable
 	{
 		if (disposing)
 		{
-			this.vd();
+			this.ReleaseManaged();
 			return;
 		}
 	}

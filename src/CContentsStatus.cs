@@ -40,7 +40,7 @@ public class CContentsStatus : IDisposable
 	}
 
 
-	private void ve()
+	private void ReleaseManaged()
 	{
 	}
 
@@ -86,7 +86,7 @@ public class CContentsStatus : IDisposable
 	{
 		if (disposing)
 		{
-			this.ve();
+			this.ReleaseManaged();
 			return;
 		}
 	}

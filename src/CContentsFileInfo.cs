@@ -25,10 +25,10 @@ public class CContentsFileInfo : System.IDisposable
 	    : base()
 	{
 		this.recordedDateTime = null;
-		this.llDuration = (long)0L;
+		this.llDuration = 0L;
 		this.fileSize = null;
-		this.dwFileType = (uint)0u;
-		this.dwStrmType = (uint)0u;
+		this.dwFileType = 0u;
+		this.dwStrmType = 0u;
 		this.pVideoInfo = null;
 		this.pAudioInfo = null;
 		this.pUploadUserData = null;
@@ -138,8 +138,8 @@ public class CContentsFileInfo : System.IDisposable
 		this.dwStrmType = dwStrmType;
 		// The 32 and 16 byte copies must match the sizes allocated in CreateCI_AV_INFO. The
 		// caller's structs are copied, not kept.
-		Module1.memcpy_s(this.pVideoInfo, 32u, pVideoInfo, 32u);
-		Module1.memcpy_s(this.pAudioInfo, 16u, pAudioInfo, 16u);
+		Module1.memcpy_s(this.pVideoInfo, (uint)sizeof(_CI_VIDEO_INFO), pVideoInfo, (uint)sizeof(_CI_VIDEO_INFO));
+		Module1.memcpy_s(this.pAudioInfo, (uint)sizeof(_CI_AUDIO_INFO), pAudioInfo, (uint)sizeof(_CI_AUDIO_INFO));
 		return enumERR_RESULT_CODE.ERR_RESULT_OK;
 	}
 
@@ -173,15 +173,15 @@ public class CContentsFileInfo : System.IDisposable
 	{
 		// Releasing the old blocks first means a repeat call does not leak them.
 		this.DestroyCI_AV_INFO();
-		this.pVideoInfo = (_CI_VIDEO_INFO*)Module1.@new(32u);
-		this.pAudioInfo = (_CI_AUDIO_INFO*)Module1.@new(16u);
+		this.pVideoInfo = (_CI_VIDEO_INFO*)Module1.@new((uint)sizeof(_CI_VIDEO_INFO));
+		this.pAudioInfo = (_CI_AUDIO_INFO*)Module1.@new((uint)sizeof(_CI_AUDIO_INFO));
 		if (this.pVideoInfo != null)
 		{
-			Module1.memset(this.pVideoInfo, 0, 32u);
+			Module1.memset(this.pVideoInfo, 0, (uint)sizeof(_CI_VIDEO_INFO));
 		}
 		if (this.pAudioInfo != null)
 		{
-			Module1.memset(this.pAudioInfo, 0, 16u);
+			Module1.memset(this.pAudioInfo, 0, (uint)sizeof(_CI_AUDIO_INFO));
 		}
 	}
 

@@ -73,15 +73,13 @@ namespace YTUploader {
         /// to null makes a second call free nothing twice at this level.
         /// </summary>
         public override unsafe void FreeUnmanagedMemory() {
-            CContentsComponent content = null;
             if (pcBaseInfo != null) {
                 C.delete(pcBaseInfo);
                 pcBaseInfo = null;
             }
 
             foreach (CContentsComponent item in ChildList) {
-                content = item as CContentsComponent;
-                content.FreeUnmanagedMemory();
+                item.FreeUnmanagedMemory();
             }
         }
 
@@ -113,10 +111,8 @@ namespace YTUploader {
         /// </summary>
         public CPlayListContents GetPlayListContents() {
             CPlayListContents playList = null;
-            CContentsComponent content = null;
             foreach (CContentsComponent item in ChildList) {
-                content = item as CContentsComponent;
-                playList = content as CPlayListContents;
+                playList = item as CPlayListContents;
                 if (playList != null) {
                     return playList;
                 }
@@ -134,12 +130,10 @@ namespace YTUploader {
             if(null == pcBaseInfo) {
                 ret = enumERR_RESULT_CODE.ERR_RESULT_ERROR;
             } else {
-                _CI_BASE_INFO *_pcBaseInfo;
                 if(null == this.pcBaseInfo) {
-                    _pcBaseInfo = (_CI_BASE_INFO*)C.@new(664);
-                    this.pcBaseInfo = _pcBaseInfo;
+                    this.pcBaseInfo = (_CI_BASE_INFO*)C.@new((uint)sizeof(_CI_BASE_INFO));
                 }
-                C.memcpy_s(this.pcBaseInfo, 664, pcBaseInfo, 664);
+                C.memcpy_s(this.pcBaseInfo, (uint)sizeof(_CI_BASE_INFO), pcBaseInfo, (uint)sizeof(_CI_BASE_INFO));
             }
             return ret;
         }
@@ -167,8 +161,7 @@ namespace YTUploader {
         /// </summary>
         public override enumERR_RESULT_CODE RemoveContentsItem(CContentsComponent item) {
             enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
-            bool boolRet;
-            boolRet = this.ChildList.Remove(item);
+            this.ChildList.Remove(item);
             item.SetContentsParent(null);
             return ret;
         }
@@ -272,7 +265,7 @@ namespace YTUploader {
         }
         public override unsafe enumERR_RESULT_CODE GetContentType(uint* pdwContentType) {
             enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
-            *pdwContentType = (uint)dwContentType;
+            *pdwContentType = dwContentType;
 
             return ret;
         }

@@ -14,20 +14,20 @@ public class CCompositeContents : CContentsComponent
 	public CCompositeContents(string orgFilePath)
 		: base(orgFilePath)
 	{
-		// flag becomes true only after every field is set; if any step throws, the finally block
+		// bSuccess becomes true only after every field is set; if any step throws, the finally block
 		// disposes the base before the exception leaves the constructor.
-		bool flag = false;
+		bool bSuccess = false;
 		try
 		{
 			ChildList = new List<CContentsComponent>();
 			findFilesCompleted = false;
 			numThumbnails = 0;
 			getThumbnailsCompleted = false;
-			flag = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!bSuccess)
 			{
 				base.Dispose(true);
 			}
@@ -117,7 +117,7 @@ public class CCompositeContents : CContentsComponent
 		enumERR_RESULT_CODE result = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		// The Remove result is not checked: the item is detached from its parent and OK is
 		// returned even when it was not in this list.
-		bool flag = ChildList.Remove(item);
+		ChildList.Remove(item);
 		item.SetContentsParent(null);
 		return result;
 	}

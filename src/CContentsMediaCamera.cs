@@ -40,14 +40,14 @@ public class CContentsMediaCamera : CContentsMediaBase
 	public override bool GetTabName(string strFileName, ref string strTabName)
 	{
 		string strName = null;
-		string strExt = null;
+		string strFolderNo = null;
 		int nPos;
 
 		strName = CFileOperationUtil.GetFileName(strFileName);
 		nPos = strFileName.ToUpper().IndexOf("PRG");
 		if (nPos >= 0)
 		{
-			strExt = strFileName.Substring(nPos + 3, 3);
+			strFolderNo = strFileName.Substring(nPos + 3, 3);
 			strName = strName.ToUpper().Replace("MOV", "");
 			strName = strName.ToUpper().Replace(".MOD", "");
 		}
@@ -56,19 +56,19 @@ public class CContentsMediaCamera : CContentsMediaBase
 			nPos = strFileName.ToUpper().IndexOf("AVC_MP4");
 			if (nPos >= 0)
 			{
-				strExt = strFileName.Substring(nPos + 8, 3);
+				strFolderNo = strFileName.Substring(nPos + 8, 3);
 				strName = strName.ToUpper().Replace(".MP4", "");
 				strName = strName.Substring(5);
 			}
 		}
 
-		if (strExt == null)
+		if (strFolderNo == null)
 		{
 			strTabName = "No Name";
 			return false;
 		}
 
-		strTabName = string.Format("{0}-{1}", strExt, strName);
+		strTabName = string.Format("{0}-{1}", strFolderNo, strName);
 		return true;
 	}
 

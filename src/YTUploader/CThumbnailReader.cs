@@ -43,19 +43,19 @@ public partial class CThumbnailReader: IDisposable
         public unsafe CThumbnailReader GetInstance(CContentsComponent ContentsComponent)
         {
 
-            CThumbnailReader m_CThumbnailReader;
-            string tClipInfoExtention = null;
+            CThumbnailReader ThumbnailReader;
+            string strThumbnailFilePath = null;
             tagFileContentsType eFileContentsType = tagFileContentsType.TMB;
 
-            tClipInfoExtention = ContentsComponent.GetThumbnailFilePath();
+            strThumbnailFilePath = ContentsComponent.GetThumbnailFilePath();
 
-			eFileContentsType = CFileOperationUtil.GetFileContentType(tClipInfoExtention);
+			eFileContentsType = CFileOperationUtil.GetFileContentType(strThumbnailFilePath);
 
             switch (eFileContentsType) {
 
 			// Unknown types give no reader, so GetThumbnailData returns false for them.
 			default:
-				m_CThumbnailReader = null;
+				ThumbnailReader = null;
 				break;
 			case tagFileContentsType.MPG:
 			case tagFileContentsType.M2TS:
@@ -63,15 +63,15 @@ public partial class CThumbnailReader: IDisposable
             case tagFileContentsType.MP4:
             case tagFileContentsType.MOV:
             case tagFileContentsType.HPL:
-                    m_CThumbnailReader = new CMpegThumbnailReader(m_AppFileName, m_pStreamInfoReader, m_pContentInfoReader);
+                    ThumbnailReader = new CMpegThumbnailReader(m_AppFileName, m_pStreamInfoReader, m_pContentInfoReader);
 				break;
 			case tagFileContentsType.MOD:
 			case tagFileContentsType.JPG:
-                    m_CThumbnailReader = new CJpegThumbnailReader(m_AppFileName, m_pStreamInfoReader, m_pContentInfoReader);
+                    ThumbnailReader = new CJpegThumbnailReader(m_AppFileName, m_pStreamInfoReader, m_pContentInfoReader);
 				break;
 
 			}
-			return m_CThumbnailReader;
+			return ThumbnailReader;
         }
 
         /// <summary>
@@ -80,11 +80,11 @@ public partial class CThumbnailReader: IDisposable
         /// </summary>
         public virtual bool GetThumbnailData(CContentsComponent ContentsComponent, ValueType ThumbnailSize, ref Image thumbnailData)
         {
-            CThumbnailReader m_ResolverCThumbnailReader = null;
+            CThumbnailReader ThumbnailReader = null;
 
-			m_ResolverCThumbnailReader = GetInstance(ContentsComponent);
-			if (m_ResolverCThumbnailReader == null) return false;
-            return m_ResolverCThumbnailReader.GetThumbnailData(ContentsComponent, ThumbnailSize, ref thumbnailData);
+			ThumbnailReader = GetInstance(ContentsComponent);
+			if (ThumbnailReader == null) return false;
+            return ThumbnailReader.GetThumbnailData(ContentsComponent, ThumbnailSize, ref thumbnailData);
         }
 
         #region IDisposable Members

@@ -277,7 +277,7 @@ using Util.Registry;
 			this.tableLayoutPanel3.Size = new System.Drawing.Size(388, 31);
 			this.tableLayoutPanel3.TabIndex = 0;
 			//
-			// NetworkSettingsDialog
+			// NetWorkSettingDlg
 			//
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -333,7 +333,7 @@ using Util.Registry;
 
 				MessageBox.Show(dialogText2,caption,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 			}else{
-				// The settings are copied out before the dialog closes, so GetSettings returns
+				// The settings are copied out before the dialog closes, so GetProxyData returns
 				// what was confirmed with OK.
 				ReturnSettingData();
 				this.DialogResult=DialogResult.OK;	
@@ -394,23 +394,22 @@ using Util.Registry;
 		//設定内容を返す
 		private void ReturnSettingData()
 		{
-			bool isTure = true;
 			// Without SetProxyData there is no settings object yet, so one is made for the choice.
 			if(this.mSetting_Data == null)	this.mSetting_Data = new tabProxySettingData();
 			// UseProxyServer comes only from the check box, whichever radio button is selected.
-			if(useProxyServer_CheckBox.Checked == isTure)this.mSetting_Data.UseProxyServer = true;
+			if(useProxyServer_CheckBox.Checked == true)this.mSetting_Data.UseProxyServer = true;
 			else											this.mSetting_Data.UseProxyServer = false;
 
 			// When the browser setting is chosen, the address and port are stored empty even if
 			// the text boxes hold text.
-			if(useIESetting_RadioButton.Checked == isTure)
+			if(useIESetting_RadioButton.Checked == true)
 			{
 				this.mSetting_Data.UseIEProxySetting	= true;
 				this.mSetting_Data.ServerAddress		= "";
 				this.mSetting_Data.Port					= "";
 			}else{
 				this.mSetting_Data.UseIEProxySetting	= false;
-				if(useProxyServer_CheckBox.Checked == isTure)
+				if(useProxyServer_CheckBox.Checked == true)
 				{
 					this.mSetting_Data.ServerAddress	= this.serverAdress_TextBox.Text;
 					this.mSetting_Data.Port				= this.serverPort_TextBoxt.Text;
@@ -423,15 +422,14 @@ using Util.Registry;
 		//現設定をセットする
 		private void InitSettingData()
 		{
-			bool isTure = true;
-			if(this.mSetting_Data.UseProxyServer == isTure)
+			if(this.mSetting_Data.UseProxyServer == true)
 				useProxyServer_CheckBox.Checked=true;
 			else
 				useProxyServer_CheckBox.Checked=false;
 
 			// The radio buttons are set in pairs, and text is loaded only for manual settings with
 			// a proxy in use, the same way ReturnSettingData saves it.
-			if(this.mSetting_Data.UseIEProxySetting == isTure)
+			if(this.mSetting_Data.UseIEProxySetting == true)
 			{
 				useIESetting_RadioButton.Checked=true;
 				useProxySetting_RadioButton.Checked=false;
@@ -440,7 +438,7 @@ using Util.Registry;
 			}else{
 				useIESetting_RadioButton.Checked=false;
 				useProxySetting_RadioButton.Checked=true;
-				if(this.mSetting_Data.UseProxyServer == isTure)
+				if(this.mSetting_Data.UseProxyServer == true)
 				{
 					this.serverAdress_TextBox.Text	= this.mSetting_Data.ServerAddress;
 					this.serverPort_TextBoxt.Text	= this.mSetting_Data.Port;
@@ -453,10 +451,9 @@ using Util.Registry;
 		//入力されたIPアドレスが正確かどうか
 		private bool CheckIPAddress()
 		{
-			bool isTure =true;
 			// The address is checked only when a proxy server is used and manual settings are
 			// chosen; in every other case the text is ignored and this returns true.
-			if(useProxyServer_CheckBox.Checked== isTure&&useProxySetting_RadioButton.Checked == isTure)
+			if(useProxyServer_CheckBox.Checked== true&&useProxySetting_RadioButton.Checked == true)
 			{
 				string strIP = serverAdress_TextBox.Text;
 				char[] StrSepara =new char[]{'.'};
@@ -489,8 +486,7 @@ using Util.Registry;
 		//入力されたポートが正確かどうか
 		private bool CheckPort()
 		{
-			bool isTure=true;
-			if(useProxyServer_CheckBox.Checked== isTure&&useProxySetting_RadioButton.Checked == isTure)
+			if(useProxyServer_CheckBox.Checked== true&&useProxySetting_RadioButton.Checked == true)
 			{
 				try
 				{
@@ -516,12 +512,11 @@ using Util.Registry;
 		//サーバーへのアクセス方法を変更する
 		private void ProxyServerUseChanged()
 		{
-			bool isTure=true;
 			// The address and port are enabled only when the check box is checked and manual
 			// settings are selected.
-			if(useProxyServer_CheckBox.Checked==isTure){
+			if(useProxyServer_CheckBox.Checked==true){
 				ProxySetRadioButtonChanged(true);
-				if(useProxySetting_RadioButton.Checked==isTure)
+				if(useProxySetting_RadioButton.Checked==true)
 					ProxySettingChanged(true);
 				else
 					ProxySettingChanged(false);
@@ -533,10 +528,9 @@ using Util.Registry;
 		//サーバーアドレス、ポートの有効、無効化を行う
 		private void useProxySetChanged()
 		{
-			bool isTure=true;
-			if(useProxySetting_RadioButton.Checked==isTure)
+			if(useProxySetting_RadioButton.Checked==true)
 			{
-				if(useProxyServer_CheckBox.Checked==isTure)
+				if(useProxyServer_CheckBox.Checked==true)
 					ProxySettingChanged(true);
 				else
 					ProxySettingChanged(false);
@@ -558,7 +552,7 @@ using Util.Registry;
 
 		private void NetWorkSettingDlg_Shown(object sender, System.EventArgs e)
 		{
-			// Without SetSettings the designer defaults stay in place, with the proxy check box
+			// Without SetProxyData the designer defaults stay in place, with the proxy check box
 			// checked and the browser setting selected.
 			if(mSetting_Data != null)
 			{

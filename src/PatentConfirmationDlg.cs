@@ -175,7 +175,7 @@ using Util.Resource;
 				this.button_OK.UseVisualStyleBackColor = true;
 	
 				//
-				//PatentConfirmationDialog
+				//PatentConfirmationDlg
 				//
 				this.AutoScaleDimensions 		= new System.Drawing.SizeF(6F, 12F);
 				this.AutoScaleMode 				= System.Windows.Forms.AutoScaleMode.Font;

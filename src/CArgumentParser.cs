@@ -15,15 +15,15 @@ public class CArgumentParser : IDisposable
     private String[] m_Args;
     private Dictionary<enumOPT_KEY_NAME, bool> m_optFlags;
     private String m_targetPath;
-    public uint Width;
-    public uint Mode;
+    public uint ParentWindow;
+    public uint NotifyMessage;
 
     /// <summary>
     /// -W で渡された親ウィンドウハンドル（指定なしは null）
     /// </summary>
     public unsafe HWND__* m_ParentWindowHandle
     {
-        get { return (HWND__*)Width; }
+        get { return (HWND__*)ParentWindow; }
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public class CArgumentParser : IDisposable
     /// </summary>
     public uint m_NotifyShowMessage
     {
-        get { return Mode; }
+        get { return NotifyMessage; }
     }
 
     /// <summary>
@@ -44,8 +44,8 @@ public class CArgumentParser : IDisposable
         m_Args = args;
         m_optFlags = new Dictionary<enumOPT_KEY_NAME, bool>();
         m_targetPath = "";
-        Width = 0;
-        Mode = 0;
+        ParentWindow = 0;
+        NotifyMessage = 0;
         ResourceReader = cResource;
     }
 
@@ -124,19 +124,19 @@ public class CArgumentParser : IDisposable
                     // The value is taken from the next argument, so a missing one throws
                     // IndexOutOfRangeException and a non-numeric one throws FormatException.
                     i = i + 1;
-                    Width = UInt32.Parse(m_Args[i]);
+                    ParentWindow = UInt32.Parse(m_Args[i]);
 
-                    // -W sets Mode to 1147 only when no -M came before it; a later -M overrides
-                    // it.
-                    if (Mode == 0)
+                    // -W sets NotifyMessage to 1147 only when no -M came before it; a later -M
+                    // overrides it.
+                    if (NotifyMessage == 0)
                     {
-                        Mode = 1147;
+                        NotifyMessage = 1147;
                     }
                 }
                 else if (String.Compare(m_Args[i].ToUpper(), "-M") == 0)
                 {
                     i = i + 1;
-                    Mode = UInt32.Parse(m_Args[i]);
+                    NotifyMessage = UInt32.Parse(m_Args[i]);
                 }
                 else
                 {
@@ -158,7 +158,7 @@ public class CArgumentParser : IDisposable
             throw CreateArgumentException(msg);
         }
 
-        // Add throws if the key is already present, so ParseArguments can run only once per
+        // Add throws if the key is already present, so CheckArgs can run only once per
         // instance.
         this.OptFlags.Add(enumOPT_KEY_NAME.CAMERA, Array.Exists(m_Args, isC));
         this.OptFlags.Add(enumOPT_KEY_NAME.VIDEO, Array.Exists(m_Args, isV));
@@ -222,7 +222,7 @@ public class CArgumentParser : IDisposable
     public bool GetOptEnable(enumOPT_KEY_NAME type)
     {
         bool ret;
-        // Throws KeyNotFoundException if called before ParseArguments has filled the flags.
+        // Throws KeyNotFoundException if called before CheckArgs has filled the flags.
         ret = OptFlags[type];
         return ret;
     }

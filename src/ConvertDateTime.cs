@@ -140,7 +140,7 @@ public partial class ConvertDateTime : IDisposable
         Int64 Ticks = 10;
         // 60 × 10 × 1000 × 1000 × 10 = 6,000,000,000 ticks, which is 600 seconds, i.e. 10 minutes
         // after tick 0. Values are treated as durations, and true means longer than 10 minutes.
-        Int64 SumTicks =(Int64)( ((Int64)Second) * Ticks * Millsecond * Microsecond * Ticks);
+        Int64 SumTicks = Second * Ticks * Millsecond * Microsecond * Ticks;
         maxTime = new DateTime(SumTicks, DateTimeKind.Local);
 
         if ((DateTime)(dateTime) > maxTime)

@@ -230,7 +230,7 @@ public class CFileOperationUtil : IDisposable
             DirString = @"PRIVATE\AVC_MP4";
 
             // The comparison starts at index 3 to skip a drive prefix such as "E:\". For example,
-            // "E:\PRIVATE\AVC_MP4\X" gives Ten, while "E:\VIDEO" gives Four, as does a name
+            // "E:\PRIVATE\AVC_MP4\X" gives DCFMP4, while "E:\VIDEO" gives MP4, as does a name
             // with no folder.
             if (DirName.Length >= 3 && String.Compare(DirName, 3, DirString, 0, DirString.Length) == 0)
             {
@@ -423,9 +423,8 @@ public class CFileOperationUtil : IDisposable
         DriveInfo driveInfo = null;
 
         driveInfo = new DriveInfo(path);
-        long drvInfo = driveInfo.TotalFreeSpace;
 
-        return drvInfo;
+        return driveInfo.TotalFreeSpace;
     }
 
     /// <summary>
@@ -514,11 +513,9 @@ public class CFileOperationUtil : IDisposable
 
         if (file_size <= 0)
         {
-            object[] args = {
-                       };
             // The format string has no placeholders, so the result is always "--" for sizes of
             // zero or less.
-            size_s = String.Format("--", args);
+            size_s = String.Format("--");
         }
         else
         {
@@ -589,7 +586,7 @@ public class CFileOperationUtil : IDisposable
     /// エンコード実行用パスを作る
     /// </summary>
     /// <returns>エンコード実行パス</returns>
-    public static string GetEncodeTmpFolderName(string source, string exe, string clip_key)
+    public static string GetEncodeTmpFolderName(string source, string new_ext, string clip_key)
     {
         string path;
         string dir;
@@ -604,8 +601,8 @@ public class CFileOperationUtil : IDisposable
 
         path = Path.Combine(path, Path.GetFileName(source));
 
-        // exe is used as the new extension for the source's file name.
-        path = Path.ChangeExtension(path, exe);
+        // new_ext is used as the new extension for the source's file name.
+        path = Path.ChangeExtension(path, new_ext);
 
         return path;
     }

@@ -132,11 +132,11 @@ public class CameraConnection : IDisposable
         // 'e' - 'a' = 4. A path with no colon throws.
         chars = m_TargetPath.ToLower().ToCharArray(m_TargetPath.IndexOf(":") - 1, 1);
 
-        int driver;
+        int drv_index;
 
-        driver = chars[0] - (char)'a';
+        drv_index = chars[0] - 'a';
 
-        return driver;
+        return drv_index;
     }
 
     public bool RequestReadAccess()

@@ -78,7 +78,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
               if (strArrayKey[1].CompareTo(resourceIDStr) != 0)
                 continue;
               
-              resourceID = (uint)UInt32.Parse(strArrayKey[2]);
+              resourceID = UInt32.Parse(strArrayKey[2]);
               return true;
             }
             else

@@ -21,7 +21,7 @@ namespace Util.RegistryAccess
         protected string m_SoftwareNameSubKeyName;
         protected string m_SoftwareNameSubKeyNameUsedYouTube;
         protected string[] m_SubKeyNames;
-        protected string[] m_SubKeyNames2;
+        protected string[] m_CommonSettingsSubKeyNames;
 
         public CRegistryAccess()
         {
@@ -123,7 +123,7 @@ namespace Util.RegistryAccess
 
         /// <summary>
         /// Same layout as GetKeys, but it ends with m_SoftwareNameSubKeyNameUsedYouTube and the
-        /// m_SubKeyNames2 list.
+        /// m_CommonSettingsSubKeyNames list.
         /// </summary>
         protected string GetCommonSeetingsKeys()
         {
@@ -136,9 +136,9 @@ namespace Util.RegistryAccess
                       m_CompanySubKeyName +
                       "\\" +
                       m_SoftwareNameSubKeyNameUsedYouTube;
-            if (null != m_SubKeyNames2)
+            if (null != m_CommonSettingsSubKeyNames)
             {
-                foreach (string strTmp in m_SubKeyNames2)
+                foreach (string strTmp in m_CommonSettingsSubKeyNames)
                 {
                     strKeys = strKeys + "\\" + strTmp;
                 }
@@ -187,33 +187,33 @@ namespace Util.RegistryAccess
         /// </summary>
         protected string Decrypt(string strEncryptedData, string strKeyData)
         {
-            SymmetricAlgorithm des = null;
+            SymmetricAlgorithm crypto = null;
             byte[] keyData = Encoding.UTF8.GetBytes(strKeyData); 
             MemoryStream mStream = null;
             if (strEncryptedData.StartsWith(AES_PREFIX))
             {
                 byte[] encryptedData = Convert.FromBase64String(strEncryptedData.Substring(AES_PREFIX.Length));
-                des = new AesCryptoServiceProvider();
-                des.Key = new SHA256Managed().ComputeHash(keyData);
+                crypto = new AesCryptoServiceProvider();
+                crypto.Key = new SHA256Managed().ComputeHash(keyData);
                 int nLength = encryptedData.Length - 32;
-                if (nLength < des.IV.Length ||
+                if (nLength < crypto.IV.Length ||
                     Convert.ToBase64String(new HMACSHA256(keyData).ComputeHash(encryptedData, 0, nLength)) != Convert.ToBase64String(encryptedData, nLength, 32))
                 {
                     throw new CryptographicException("The value does not match the key text.");
                 }
-                byte[] ivData = new byte[des.IV.Length];
+                byte[] ivData = new byte[crypto.IV.Length];
                 Array.Copy(encryptedData, ivData, ivData.Length);
-                des.IV = ivData;
+                crypto.IV = ivData;
                 mStream = new MemoryStream(encryptedData, ivData.Length, nLength - ivData.Length);
             }
             else
             {
-                des = new DESCryptoServiceProvider();
-                des.Key = ResizeBytesArray(keyData, des.Key.Length);
-                des.IV = ResizeBytesArray(keyData, des.IV.Length);
+                crypto = new DESCryptoServiceProvider();
+                crypto.Key = ResizeBytesArray(keyData, crypto.Key.Length);
+                crypto.IV = ResizeBytesArray(keyData, crypto.IV.Length);
                 mStream = new MemoryStream(Convert.FromBase64String(strEncryptedData));
             }
-            ICryptoTransform decryptor = des.CreateDecryptor();
+            ICryptoTransform decryptor = crypto.CreateDecryptor();
             CryptoStream cStream = new CryptoStream(
                                 mStream, decryptor, CryptoStreamMode.Read);
             StreamReader sReader = new StreamReader(cStream, Encoding.UTF8);
@@ -266,7 +266,7 @@ namespace Util.RegistryAccess
 
         protected void SetCommonSeetingsSubKeys(string[] strSubKeyNames)
         {
-            m_SubKeyNames2 = strSubKeyNames;
+            m_CommonSettingsSubKeyNames = strSubKeyNames;
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ using Util.Registry;
 		{
 			if(components!=null)
 			{
-				IDisposable disposable = (IDisposable)components;
+				IDisposable disposable = components;
 				if(disposable!=null)
 				{
 					disposable.Dispose();

@@ -51,7 +51,7 @@ using Util.Resource;
 		{
 			if(components!=null)
 			{
-				IDisposable disposable = (IDisposable)components;
+				IDisposable disposable = components;
 				if(disposable!=null)
 				{
 					disposable.Dispose();

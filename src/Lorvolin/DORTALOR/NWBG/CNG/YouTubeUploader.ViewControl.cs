@@ -39,15 +39,15 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             get
             {
-                ValueType xfRet;
+                ValueType ThumbnailSizeRet;
 
-                xfRet = this.storedValue;
+                ThumbnailSizeRet = this.m_ThumbnailSize;
 
-                return xfRet;
+                return ThumbnailSizeRet;
             }
             set
             {
-                this.storedValue = value;
+                this.m_ThumbnailSize = value;
             }
         }
 
@@ -55,15 +55,15 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             get
             {
-                int xgRet;
+                int ThumnialMarginRet;
 
-                xgRet = this.storedNumber;
+                ThumnialMarginRet = this.m_ThumbnailMargin;
 
-                return xgRet;
+                return ThumnialMarginRet;
             }
             set
             {
-                this.storedNumber = value;
+                this.m_ThumbnailMargin = value;
             }
         }
 
@@ -71,15 +71,15 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             get
             {
-                string xhRet;
+                string SearchTargetRet;
 
-                xhRet = this.storedText;
+                SearchTargetRet = this.m_SearchTarget;
 
-                return xhRet;
+                return SearchTargetRet;
             }
             set
             {
-                this.storedText = value;
+                this.m_SearchTarget = value;
             }
         }
 

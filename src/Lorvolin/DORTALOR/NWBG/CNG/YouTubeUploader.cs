@@ -87,9 +87,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
         #region === フィールド ===
 
-        ValueType storedValue;
+        ValueType m_ThumbnailSize;
 
-        private int storedNumber;
+        private int m_ThumbnailMargin;
 
         /// <summary>
         /// 編集ボタンを表示するか
@@ -116,7 +116,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private ExBackgroundWorker Encode_BackgroundWorker;
 
-        private string storedText;
+        private string m_SearchTarget;
 
         /// <summary>
         /// 多重起動防止用

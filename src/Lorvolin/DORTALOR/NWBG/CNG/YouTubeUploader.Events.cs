@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using Lorvolin.DORTALOR.NWBG.CNG;
 using Microsoft.Win32;
 using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
 using Util.Registry;

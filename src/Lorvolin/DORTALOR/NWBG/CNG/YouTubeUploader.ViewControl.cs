@@ -8,7 +8,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
     using System.Runtime.InteropServices;
     using System.Threading;
     using System.Windows.Forms;
-    using CNG;
     using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
     using Util.Registry;
     using movieep;

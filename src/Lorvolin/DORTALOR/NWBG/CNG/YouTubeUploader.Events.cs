@@ -25,9 +25,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         // ロードイベント(フォーム表示前)
         private void YouTubeUploader_Load( object sender, EventArgs e )
         {
-            // Init's result is compared with this value, so any result other than true counts as
-            // failure.
-            bool                eRet = true;
             Exception           ex = null;
             string              strMessageId, strCaptionId;
             string[]	        arCategory = null;
@@ -44,7 +41,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             if ( CameraAccess != null )
             {
                     // DLL常駐プロセスが未起動の場合は、初期化に失敗する
-                    if( eRet != CameraAccess.Init( "CameraConnect.dll" ))
+                    if( CameraAccess.Init( "CameraConnect.dll" ) == false )
                     {
                             // 初期化(DLL常駐プロセス起動)に失敗した場合、エラーメッセージを表示する
                             strMessageId = "STRING_MESSAGE_EXECUTE_ERROR_INSTALL_ID";

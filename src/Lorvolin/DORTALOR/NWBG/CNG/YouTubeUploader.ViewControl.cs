@@ -454,9 +454,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private void UpdateEnableTabCtrlBySelect([MarshalAs(UnmanagedType.U1)] bool bEnable)
         {
-            bool bSelected = true;
-
-            if (bEnable == bSelected)
+            if (bEnable == true)
             {
                 if (numSelected == 0)
                 {
@@ -464,7 +462,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 }
             }
             this.info_TabControl.Enabled = bEnable;
-            if (bEnable == bSelected)
+            if (bEnable == true)
             {
                 SetFocusTabCtrl();
             }
@@ -475,9 +473,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private void UpdateEnableUploadButtonCtrlBySelect([MarshalAs(UnmanagedType.U1)] bool bEnable)
         {
-            bool bSelected = true;
-
-            if (bEnable == bSelected)
+            if (bEnable == true)
             {
                 if (numSelected == 0)
                 {
@@ -492,9 +488,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private void UpdateEnableCopyItemsButtonCtrlBySelect([MarshalAs(UnmanagedType.U1)] bool bEnable)
         {
-            bool bSelected = true;
-
-            if (bEnable == bSelected)
+            if (bEnable == true)
             {
                 if (numSelected <= 1)
                 {
@@ -794,7 +788,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         private void ShowResult([MarshalAs(UnmanagedType.U1)] bool bCancelled)
         {
             IEnumerator enumListObject;
-            bool bEnable = true;
             ArrayList sortedArray = null;
             UploadFileInfo uploadFileInfo;
             IEnumerator enumListObjectSorted = null;
@@ -815,10 +808,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 {
                     theObject = enumListObjectSorted.Current;
                     uploadFileInfo = theObject as UploadFileInfo;
-                    // bEnable is true here, so an item is kept if either its encode or its upload
-                    // failed.
-                    if ((uploadFileInfo.ContentsComponent.IsEncodedError() == bEnable) ||
-                        (uploadFileInfo.ContentsComponent.IsUploadedError() == bEnable))
+                    // An item is kept if either its encode or its upload failed.
+                    if ((uploadFileInfo.ContentsComponent.IsEncodedError() == true) ||
+                        (uploadFileInfo.ContentsComponent.IsUploadedError() == true))
                     {
                         sortedArray.Add(uploadFileInfo);
                     }
@@ -949,11 +941,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private void SetEnableMainFormView([MarshalAs(UnmanagedType.U1)] bool bEnable)
         {
-            bool bEnableSet = true;
-
             this.Enabled = bEnable;
 
-            if (bEnable == bEnableSet)
+            if (bEnable == true)
             {
                 TopMost = false;
             }
@@ -966,8 +956,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         /// </summary>
         private void SetThumbnailImage(int nNumThumbnails, object UserState)
         {
-            bool bEnable = true;
-
             UploadFileInfo tempUpLoadFileInfo = null;
             Image dummyImage = null;
 
@@ -994,7 +982,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 if (YouTubeAccess.GetNetworkError() == false)
                 {
                     SetEnableThumbnailView(tempUpLoadFileInfo.thumbnailView, true);
-                    if (ContentsMediaBase.IsDefaultCheckedThumbnailCheckBox() == bEnable)
+                    if (ContentsMediaBase.IsDefaultCheckedThumbnailCheckBox() == true)
                     {
                         // Auto-checking stops once 10 items are selected, so later results appear
                         // unchecked.

@@ -415,7 +415,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             }
 
             thumbnailPanel = pictureBox.Parent as ThumbnailPanel;
-            thumbnailView = thumbnailPanel.thumbnailView as ThumbnailView;
+            thumbnailView = thumbnailPanel.thumbnailView;
             focusedUpdateFileInfo = thumbnailView.parent as UploadFileInfo;
 
             // The focus still moves while searching. Only the scene edit button waits until both
@@ -472,7 +472,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             pictureBox = sender as PictureBox;
 
             thumbnailPanel = pictureBox.Parent as ThumbnailPanel;
-            thumbnailView = thumbnailPanel.thumbnailView as ThumbnailView;
+            thumbnailView = thumbnailPanel.thumbnailView;
             focusedUpdateFileInfo = thumbnailView.parent as UploadFileInfo;
 
             if (SearchFiles_BackgroundWorker.IsBusy == false && GetFileInfo_BackgroundWorker.IsBusy == false)

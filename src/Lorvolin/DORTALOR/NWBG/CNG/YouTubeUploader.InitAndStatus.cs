@@ -39,7 +39,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             int nRetMessage = 0;
             foreach (UploadFileInfo uploadFileInfoInFor in uploadFileInfoList)
             {
-                uploadFileInfo = uploadFileInfoInFor as UploadFileInfo;
+                uploadFileInfo = uploadFileInfoInFor;
                 if (uploadFileInfo.ContentsComponent.IsSelected() == true)
                 {
                     // 自動エンコードしないように設定
@@ -155,7 +155,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             // auto-encode choice; this one checks the typed entries and counts the clips.
             foreach (UploadFileInfo uploadFileInfoInFor in uploadFileInfoList)
             {
-                uploadFileInfo = uploadFileInfoInFor as UploadFileInfo;
+                uploadFileInfo = uploadFileInfoInFor;
                 // The caller's counter is raised only after this clip passes every check below,
                 // including each of its tags.
                 if (uploadFileInfo.ContentsComponent.IsSelected() == true)

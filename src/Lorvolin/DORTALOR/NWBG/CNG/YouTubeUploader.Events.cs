@@ -28,14 +28,14 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             Exception           ex = null;
             string              strMessageId, strCaptionId;
             string[]	        arCategory = null;
-            string              strField, strMessage, strCaption;
-            string              strUserData1 = "";
-            string              strUserData2 = "";
+            string              strMessage, strCaption;
+            string              strUserName = "";
+            string              strPassword = "";
 
             //レジストリ情報の取得
-            UserData.GetLoginData(ref strUserData1, ref strUserData2);
-            userName_TextBox.Text = strUserData1;
-            password_MaskedTextBox.Text = strUserData2;
+            UserData.GetLoginData(ref strUserName, ref strPassword);
+            userName_TextBox.Text = strUserName;
+            password_MaskedTextBox.Text = strPassword;
 
             // 保存動画アクセス初期化	
             if ( CameraAccess != null )
@@ -103,12 +103,12 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             else
             {
                 // The two resource strings are joined with a blank line between them.
-                strField = string.Format("{0}\n\n{1}",
+                strMessage = string.Format("{0}\n\n{1}",
                     GetResourceString("STRING_MESSAGE_EXECUTE_GET_ERROR_YOUTUBE_CATEGORY_ID"),
                     GetResourceString("STRING_MESSAGE_UPLOAD_ERROR_OTHER_ID"));
                 strCaption = GetResourceString("STRING_MESSAGE_NETWORK_ERROR_CAPTION_ID");
 
-                MessageBox.Show(strField, strCaption, MessageBoxButtons.OK,MessageBoxIcon.Warning);
+                MessageBox.Show(strMessage, strCaption, MessageBoxButtons.OK,MessageBoxIcon.Warning);
             }
         }
 
@@ -536,13 +536,13 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             int                     i, j;
             UploadFileInfo          updateFileInfo;
-            int                     numFiles;
+            int                     nFileIndex;
             string                  strCaptionId;
             string                  titleTab = null;
             CheckBox                checkBox = null;
             PictureBox              pictureBox = null;
             string                  strMessage, strCaption;
-            string                  strMessageId, strCaptionId2;
+            string                  strMessageId;
 
             checkBox = sender as CheckBox;
             pictureBox = checkBox.Parent as PictureBox;
@@ -564,11 +564,11 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                     // 11 and back to 10, so the counters are not restored by hand.
                     checkBox.Checked = false;
 
-                    strMessageId = "STRING_MESSAGE_UPLOAD_CAPTION_ID";
-                    strCaptionId2 = "STRING_FORMAT_MAX_UPLOAD_FILES_ID";
+                    strCaptionId = "STRING_MESSAGE_UPLOAD_CAPTION_ID";
+                    strMessageId = "STRING_FORMAT_MAX_UPLOAD_FILES_ID";
                     // The number shown in the message must match the limit checked above.
-                    strMessage = string.Format(GetResourceString(strCaptionId2), 10);
-                    strCaption = GetResourceString(strMessageId);
+                    strMessage = string.Format(GetResourceString(strMessageId), 10);
+                    strCaption = GetResourceString(strCaptionId);
                     MessageBox.Show(strMessage, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 else if (focusedUpdateFileInfo.ContentsComponent.IsUploadProhibit() == true)
@@ -620,15 +620,15 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                     focusedUpdateFileInfo.contInfoTab.uploadFileInfo = focusedUpdateFileInfo;
 
                     // 登録先決定
-                    numFiles = uploadFileInfoList.IndexOf(focusedUpdateFileInfo);
-                    if (numFiles < 0)
+                    nFileIndex = uploadFileInfoList.IndexOf(focusedUpdateFileInfo);
+                    if (nFileIndex < 0)
                     {
                         info_TabControl.TabPages.Add(focusedUpdateFileInfo.contInfoTab);
                     }
                     else
                     {
                         j = 0;
-                        for (i = 0; i < numFiles; i++)
+                        for (i = 0; i < nFileIndex; i++)
                         {
                             updateFileInfo = uploadFileInfoList[i] as UploadFileInfo;
                             if (updateFileInfo.ContentsComponent.IsSelected() == true)

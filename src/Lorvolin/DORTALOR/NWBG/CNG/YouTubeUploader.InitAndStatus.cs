@@ -202,13 +202,13 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
 
                     // タグのデータチェック
-                    char[] nonLeft = { ',' };
+                    char[] tagSeparator = { ',' };
                     // Spaces and commas both separate tags. "cat, dog" becomes "cat,,dog" and
                     // splits into "cat", "" and "dog". The empty item fails the length test, so a
                     // comma followed by a space is rejected, and so is a leading or trailing
                     // separator.
                     string strTag = uploadFileInfo.contInfoTab.tagsTextBox.Text.Replace(" ", ",");
-                    string[] itemTag = strTag.Split(nonLeft);
+                    string[] itemTag = strTag.Split(tagSeparator);
 
                     // Every tag must be 2 to 25 characters long. A single-character tag gets the
                     // same empty-tag message as an empty one.
@@ -834,7 +834,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             // 操作対象ファイル情報メッセージ表示
             object[] paramText = { };
             DoSetMessageLabelDelegate(string.Format(GetResourceString("STRING_PROGRESS_DLG_LABEL_COPING_ID"), paramText));
-            operationCurrentFileInfo.GetStreamFileInfo(ref durationTime, ref recDateTime, ref fileSize);
+            operationCurrentFileInfo.GetStreamFileInfo(ref recDateTime, ref durationTime, ref fileSize);
 
             // Converts the part of the file the percent covers into megabytes for the amount
             // display.
@@ -941,7 +941,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 // 操作対象ファイル情報メッセージ表示
                 object[] paramText = { };
                 DoSetMessageLabelDelegate(string.Format(GetResourceString("STRING_PROGRESS_DLG_LABEL_ENCODING_ID"), paramText));
-                encodeCurrentFileInfo.GetStreamFileInfo(ref durationTime, ref recDateTime, ref fileSize);
+                encodeCurrentFileInfo.GetStreamFileInfo(ref recDateTime, ref durationTime, ref fileSize);
               
                 lFileSize = CFileOperationUtil.ConvertFileSizeByteToMByte((long)fileSize, (uint)nEncodeStatus);
 
@@ -1085,7 +1085,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 }
 
                 //　ファイルサイズ情報の更新
-                uploadCurrentFileInfo.GetStreamFileInfo(ref durationTime, ref recDateTime, ref fileSize);
+                uploadCurrentFileInfo.GetStreamFileInfo(ref recDateTime, ref durationTime, ref fileSize);
 
                 // The connecting status counts as zero bytes sent, since a negative value cannot
                 // be cast to uint as a size.

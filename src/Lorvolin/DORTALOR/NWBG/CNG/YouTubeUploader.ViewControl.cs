@@ -17,20 +17,20 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
     {
         private void TEST_DEBUG_PRINT()
         {
-            tabProxySettingData darg;
+            tabProxySettingData stProxyData;
             long remain;
             DateTime now;
-            string empty;
-            string anotherEmpty;
+            string strUserName;
+            string strPassword;
 
-            empty = null;
-            anotherEmpty = null;
+            strUserName = null;
+            strPassword = null;
 
             now = DateTime.Now;
-            darg = new tabProxySettingData();
+            stProxyData = new tabProxySettingData();
 
-            UserData.GetLoginData(ref empty, ref anotherEmpty);
-            UserData.GetProxyDataFromApri(ref darg);
+            UserData.GetLoginData(ref strUserName, ref strPassword);
+            UserData.GetProxyDataFromApri(ref stProxyData);
             remain = Lorvolin.DORTALOR.NWBG.CNG.CFileOperationUtil.GetRemainDriveSpace(Application.ExecutablePath);
         }
 
@@ -576,10 +576,10 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             if (bEnable == false)
             {
                 strText = "";
-                object[] vsoneCoronasAreBetter = new object[] { };
-                this.numFindFile_Label.Text = String.Format(strText, vsoneCoronasAreBetter);
-                object[] numFinds = new object[] { };
-                this.findFile_label.Text = String.Format(strText, numFinds);
+                object[] paramNumFindFile = new object[] { };
+                this.numFindFile_Label.Text = String.Format(strText, paramNumFindFile);
+                object[] paramFindFile = new object[] { };
+                this.findFile_label.Text = String.Format(strText, paramFindFile);
             }
             else
             {
@@ -788,46 +788,46 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         private void ShowResult([MarshalAs(UnmanagedType.U1)] bool bCancelled)
         {
             IEnumerator enumListObject;
-            ArrayList sortedArray = null;
+            ArrayList failedArray = null;
             UploadFileInfo uploadFileInfo;
-            IEnumerator enumListObjectSorted = null;
-            IDisposable disposeEnum, disposeEnumSorted;
+            IEnumerator enumListObjectAll = null;
+            IDisposable disposeEnum, disposeEnumAll;
             object theObject = null;
             object anObject = null;
             uploadFileInfo = null;
-            string enumErrorCode;
+            string strTopErrorCode;
 
             UploadFileInfo UploadFileInfoFinal = null;
-            enumErrorCode = null;
-            sortedArray = new ArrayList();
+            strTopErrorCode = null;
+            failedArray = new ArrayList();
 
-            enumListObjectSorted = uploadFileInfoList.GetEnumerator();
+            enumListObjectAll = uploadFileInfoList.GetEnumerator();
             try
             {
-                while (enumListObjectSorted.MoveNext())
+                while (enumListObjectAll.MoveNext())
                 {
-                    theObject = enumListObjectSorted.Current;
+                    theObject = enumListObjectAll.Current;
                     uploadFileInfo = theObject as UploadFileInfo;
                     // An item is kept if either its encode or its upload failed.
                     if ((uploadFileInfo.ContentsComponent.IsEncodedError() == true) ||
                         (uploadFileInfo.ContentsComponent.IsUploadedError() == true))
                     {
-                        sortedArray.Add(uploadFileInfo);
+                        failedArray.Add(uploadFileInfo);
                     }
                 }
             }
             finally
             {
-                disposeEnumSorted = enumListObjectSorted as IDisposable;
-                if (disposeEnumSorted != null)
+                disposeEnumAll = enumListObjectAll as IDisposable;
+                if (disposeEnumAll != null)
                 {
-                    disposeEnumSorted.Dispose();
+                    disposeEnumAll.Dispose();
                 }
             }
 
             // After this loop UploadFileInfoFinal refers to the last failed item, or stays null
             // when none failed.
-            enumListObject = sortedArray.GetEnumerator();
+            enumListObject = failedArray.GetEnumerator();
             try
             {
                 while (enumListObject.MoveNext())
@@ -845,7 +845,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                 }
             }
 
-            enumErrorCode = Enum.Format(typeof(enumERR_RESULT_CODE),
+            strTopErrorCode = Enum.Format(typeof(enumERR_RESULT_CODE),
                 this.ErrorCodeList.GetTopPriorityErrorCode(), "d");
 
             enumERR_RESULT_CODE topErrorCode = ErrorCodeList.GetTopPriorityErrorCode();
@@ -957,7 +957,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         private void SetThumbnailImage(int nNumThumbnails, object UserState)
         {
             UploadFileInfo tempUpLoadFileInfo = null;
-            Image dummyImage = null;
+            Image thumbnailImage = null;
 
             try
             {
@@ -966,16 +966,16 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
 
                 if (UserState == null)
                 {
-                    dummyImage = ResourceReader.GetFailThumbnailImage();
+                    thumbnailImage = ResourceReader.GetFailThumbnailImage();
                 }
                 else
                 {
-                    dummyImage = UserState as Image;
+                    thumbnailImage = UserState as Image;
                 }
 
                 if (tempUpLoadFileInfo != null)
                 {
-                    tempUpLoadFileInfo.thumbnailView.pictureBox.Image = dummyImage;
+                    tempUpLoadFileInfo.thumbnailView.pictureBox.Image = thumbnailImage;
                 }
 
                 // On a network error the slot stays disabled, as the placeholder left it.
@@ -1045,7 +1045,7 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             bool tmpNeededEncode;
             bool tmpbSelected;
-            Image tmpMissedThumbnailImage = null;
+            Image tmpThumbnailImage = null;
             object[] args;
 
             tmpbSelected = focusedUpdateFileInfo.ContentsComponent.IsSelected();
@@ -1054,9 +1054,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             focusedUpdateFileInfo.ContentsComponent = ContentsComponentNewCont;
 
             DesignationContentsBase.TargetContents.GetFileInfo(ContentsComponentNewCont,
-                ThumbnailSize, ref tmpMissedThumbnailImage);
+                ThumbnailSize, ref tmpThumbnailImage);
 
-            focusedUpdateFileInfo.thumbnailView.pictureBox.Image = tmpMissedThumbnailImage;
+            focusedUpdateFileInfo.thumbnailView.pictureBox.Image = tmpThumbnailImage;
             ContentsComponentNewCont.SetSelected(tmpbSelected);
             ContentsComponentNewCont.SetNeededEncode(tmpNeededEncode);
 

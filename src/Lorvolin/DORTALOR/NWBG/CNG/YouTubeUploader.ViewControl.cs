@@ -1077,8 +1077,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             YouTubeContInfoTab YoutubeContInfoTabRet = null;
             YouTubeContInfoTab YouTubeContInfoTabLoc;
-            Size SizeLoc;
-            Padding PaddingLoc;
 
             YouTubeContInfoTabLoc = new YouTubeContInfoTab();
 
@@ -1094,12 +1092,9 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
             YouTubeContInfoTabLoc.InitPublicRadioButton(public_RadioButton);
             YouTubeContInfoTabLoc.InitTableLayoutPanel(this.tableLayoutPanel11, this.tableLayoutPanel7);
 
-            Point pointLoc = info_TabPage1.Location;
-            YouTubeContInfoTabLoc.Location = pointLoc;
-            PaddingLoc = info_TabPage1.Padding;
-            YouTubeContInfoTabLoc.Padding = PaddingLoc;
-            SizeLoc = info_TabPage1.Size;
-            YouTubeContInfoTabLoc.Size = SizeLoc;
+            YouTubeContInfoTabLoc.Location = info_TabPage1.Location;
+            YouTubeContInfoTabLoc.Padding = info_TabPage1.Padding;
+            YouTubeContInfoTabLoc.Size = info_TabPage1.Size;
 
             YoutubeContInfoTabRet = YouTubeContInfoTabLoc;
 

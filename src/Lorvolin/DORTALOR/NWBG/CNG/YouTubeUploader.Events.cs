@@ -117,7 +117,6 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
         {
             tabProxySettingData stProxyData = null;
             RegistryUtil cRegUtil = null;
-            Exception       ex = null;
             string          strRegApriRootPath = null;
 
             sceneEdit_Button.Visible = showSceneEditButton;
@@ -139,9 +138,8 @@ namespace Lorvolin.DORTALOR.NWBG.CNG
                     DoSearchContents();
                 }
             }
-            catch(Exception ex2)
+            catch(Exception ex)
             {
-                ex=ex2;
                 throw ex;
             }
 

@@ -1,6 +1,6 @@
 // Stand-in for the C runtime and window-menu functions the program called from its native part
-// (Module1, also reached under the name C). The memory and string functions do the real work on
-// the process heap; the window-menu pair has no counterpart under Mono and does nothing.
+// (Module1). The memory and string functions do the real work on the process heap; the
+// window-menu pair has no counterpart under Mono and does nothing.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using C = Lorvolin.DORTALOR.NWBG.CNG.Module1;
+using Lorvolin.DORTALOR.NWBG.CNG;
 
 namespace YTUploader {
     /// <summary>
@@ -11,7 +11,7 @@ namespace YTUploader {
     public class CContContents : CContentsComponent {
         private List<CContentsComponent> ChildList;
         /// <summary>
-        /// Native block of 664 bytes allocated through C.@new, owned by this object and released
+        /// Native block of 664 bytes allocated through Module1.@new, owned by this object and released
         /// only in FreeUnmanagedMemory.
         /// </summary>
         private unsafe _CI_BASE_INFO *pcBaseInfo;
@@ -74,7 +74,7 @@ namespace YTUploader {
         /// </summary>
         public override unsafe void FreeUnmanagedMemory() {
             if (pcBaseInfo != null) {
-                C.delete(pcBaseInfo);
+                Module1.delete(pcBaseInfo);
                 pcBaseInfo = null;
             }
 
@@ -131,9 +131,9 @@ namespace YTUploader {
                 ret = enumERR_RESULT_CODE.ERR_RESULT_ERROR;
             } else {
                 if(null == this.pcBaseInfo) {
-                    this.pcBaseInfo = (_CI_BASE_INFO*)C.@new((uint)sizeof(_CI_BASE_INFO));
+                    this.pcBaseInfo = (_CI_BASE_INFO*)Module1.@new((uint)sizeof(_CI_BASE_INFO));
                 }
-                C.memcpy_s(this.pcBaseInfo, (uint)sizeof(_CI_BASE_INFO), pcBaseInfo, (uint)sizeof(_CI_BASE_INFO));
+                Module1.memcpy_s(this.pcBaseInfo, (uint)sizeof(_CI_BASE_INFO), pcBaseInfo, (uint)sizeof(_CI_BASE_INFO));
             }
             return ret;
         }

@@ -9,14 +9,14 @@ public class OptionSet : IDisposable
     /// </summary>
     public OptionSet()
     {
-        m_info = new Dictionary<Step, bool>();
-        m_info.Add(Step.Zero, false);
-        m_info.Add(Step.One, false);
-        m_info.Add(Step.Two, false);
-        m_info.Add(Step.Three, false);
-        m_info.Add(Step.Four, false);
-        m_info.Add(Step.Five, false);
-        m_info.Add(Step.Six, false);
+        m_info = new Dictionary<enumSTATUS_KEY_NAME, bool>();
+        m_info.Add(enumSTATUS_KEY_NAME.SELECTED, false);
+        m_info.Add(enumSTATUS_KEY_NAME.NEEDED_ENCODE, false);
+        m_info.Add(enumSTATUS_KEY_NAME.ENCODED, false);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOADED, false);
+        m_info.Add(enumSTATUS_KEY_NAME.ENCODED_ERROR, false);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOADED_ERROR, false);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT, false);
     }
     #endregion
 
@@ -25,16 +25,16 @@ public class OptionSet : IDisposable
     /// Copies values into a new dictionary, so later changes to either instance do not affect the
     /// other.
     /// </summary>
-    public OptionSet(OptionSet b)
+    public OptionSet(OptionSet src)
     {
-        m_info = new Dictionary<Step, bool>();
-        m_info.Add(Step.Zero, b.m_info[Step.Zero]);
-        m_info.Add(Step.One, b.m_info[Step.One]);
-        m_info.Add(Step.Two, b.m_info[Step.Two]);
-        m_info.Add(Step.Three, b.m_info[Step.Three]);
-        m_info.Add(Step.Four, b.m_info[Step.Four]);
-        m_info.Add(Step.Five, b.m_info[Step.Five]);
-        m_info.Add(Step.Six, b.m_info[Step.Six]);
+        m_info = new Dictionary<enumSTATUS_KEY_NAME, bool>();
+        m_info.Add(enumSTATUS_KEY_NAME.SELECTED, src.m_info[enumSTATUS_KEY_NAME.SELECTED]);
+        m_info.Add(enumSTATUS_KEY_NAME.NEEDED_ENCODE, src.m_info[enumSTATUS_KEY_NAME.NEEDED_ENCODE]);
+        m_info.Add(enumSTATUS_KEY_NAME.ENCODED, src.m_info[enumSTATUS_KEY_NAME.ENCODED]);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOADED, src.m_info[enumSTATUS_KEY_NAME.UPLOADED]);
+        m_info.Add(enumSTATUS_KEY_NAME.ENCODED_ERROR, src.m_info[enumSTATUS_KEY_NAME.ENCODED_ERROR]);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOADED_ERROR, src.m_info[enumSTATUS_KEY_NAME.UPLOADED_ERROR]);
+        m_info.Add(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT, src.m_info[enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT]);
     }
     #endregion
 
@@ -75,14 +75,14 @@ public class OptionSet : IDisposable
     /// サービスの状況を取得する
     /// </summary>
     /// <returns>機能情報</returns>
-    public bool IsEnabled(Step key)
+    public bool IsEnabled(enumSTATUS_KEY_NAME key)
     {
         bool b_ret;
         b_ret = m_info[key];
         return b_ret;
     }
 
-    public void GetFlags(ref Dictionary<Step, bool> dic)
+    public void GetFlags(ref Dictionary<enumSTATUS_KEY_NAME, bool> dic)
     {
         // Returns the internal dictionary itself, so a caller's changes alter this instance.
         dic = m_info;
@@ -93,12 +93,12 @@ public class OptionSet : IDisposable
     /// <summary>
     /// サービスの状況を設定する
     /// </summary>
-    public void SetFlag(Step key, bool b)
+    public void SetFlag(enumSTATUS_KEY_NAME key, bool b)
     {
         m_info[key] = b;
     }
 
-    public void SetFlags(Dictionary<Step, bool> dic)
+    public void SetFlags(Dictionary<enumSTATUS_KEY_NAME, bool> dic)
     {
         foreach (var item1 in dic)
         {
@@ -108,5 +108,5 @@ public class OptionSet : IDisposable
         }
     }
     #endregion
-    private Dictionary<Step, bool> m_info;
+    private Dictionary<enumSTATUS_KEY_NAME, bool> m_info;
 }

@@ -74,7 +74,7 @@ public class MovHandler : MediaFormatHandler
 			edo.SetLocation(edo.GetParent());
 			edo.TransformValue(timeorder, wdLength, dUniquecnt);
             // Always false, since CanRename never allows it for MOV.
-            edo.SetFlagF(this.CanRename(wfiMOI)); 
+            edo.SetNeededEncode(this.CanRename(wfiMOI)); 
 			wb = true;
 		}
 		bool result = wb;

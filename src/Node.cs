@@ -103,7 +103,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagG()
+	public virtual bool IsSelected()
 	{
 		bool isSet = false;
 		
@@ -111,7 +111,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagF()
+	public virtual bool IsNeededEncode()
 	{
 		bool isSet = false;
 		
@@ -119,7 +119,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagE()
+	public virtual bool IsEncoded()
 	{
 		bool isSet = false;
 		
@@ -127,7 +127,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagD()
+	public virtual bool IsUploaded()
 	{
 		bool isSet = false;
 		
@@ -135,7 +135,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagC()
+	public virtual bool IsEncodedError()
 	{
 		bool isSet = false;
 		
@@ -143,7 +143,7 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagB()
+	public virtual bool IsUploadedError()
 	{
 		bool isSet = false;
 		
@@ -151,54 +151,54 @@ public abstract class Node : IDisposable
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public virtual bool GetFlagA()
+	public virtual bool IsUploadProhibit()
 	{
 		bool isSet = false;
 		
 		return isSet;
 	}
 
-	public virtual void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	public virtual void SetSelected([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 
-	public virtual void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	public virtual void SetNeededEncode([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 
-	public virtual void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	public virtual void SetEncoded([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 	
-    public virtual void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+    public virtual void SetUploaded([MarshalAs(UnmanagedType.U1)] bool v)
     {
 		// nothing to do
     }
 
-    public virtual void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+    public virtual void SetEncodedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 
-	public virtual void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	public virtual void SetUploadedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 
-	public virtual void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	public virtual void SetUploadProhibit([MarshalAs(UnmanagedType.U1)] bool v)
 	{
 		// nothing to do
 	}
 
-	public virtual void ReadFlags(ref Dictionary<Step, bool> flags)
+	public virtual void ReadFlags(ref Dictionary<enumSTATUS_KEY_NAME, bool> flags)
 	{
 		// nothing to do
 	}
 
-	public virtual void WriteFlags(Dictionary<Step, bool> flags)
+	public virtual void WriteFlags(Dictionary<enumSTATUS_KEY_NAME, bool> flags)
 	{
 		// nothing to do
 	}
@@ -926,110 +926,110 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// Each Flag letter maps to its own Step: G to Zero, F to One, and so on through A to Six.
-	/// Document uses the same mapping.
+	/// Each flag maps to its own status key: IsSelected to SELECTED, and so on through
+	/// IsUploadProhibit to UPLOAD_PROHIBIT. Document uses the same mapping.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagG()
+	public override bool IsSelected()
 	{
-		bool isSet = this.options.IsEnabled(Step.Zero);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.SELECTED);
 
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagF()
+	public override bool IsNeededEncode()
 	{
-		bool isSet = this.options.IsEnabled(Step.One);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.NEEDED_ENCODE);
 
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagE()
+	public override bool IsEncoded()
 	{
-		bool isSet = this.options.IsEnabled(Step.Two);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.ENCODED);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagD()
+	public override bool IsUploaded()
 	{
-		bool isSet = this.options.IsEnabled(Step.Three);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOADED);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagC()
+	public override bool IsEncodedError()
 	{
-		bool isSet = this.options.IsEnabled(Step.Four);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.ENCODED_ERROR);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagB()
+	public override bool IsUploadedError()
 	{
-		bool isSet = this.options.IsEnabled(Step.Five);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOADED_ERROR);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagA()
+	public override bool IsUploadProhibit()
 	{
-		bool isSet = this.options.IsEnabled(Step.Six);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT);
 		
 		return isSet;
 	}
 
-	public override void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetSelected([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Zero, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.SELECTED, v);
 	}
 
-	public override void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetNeededEncode([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.One, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.NEEDED_ENCODE, v);
 	}
 
-	public override void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetEncoded([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Two, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.ENCODED, v);
 	}
 
-	public override void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploaded([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Three, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOADED, v);
 	}
 
-	public override void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetEncodedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Four, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.ENCODED_ERROR, v);
 	}
 
-	public override void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploadedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Five, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOADED_ERROR, v);
 	}
 
-	public override void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploadProhibit([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Six, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT, v);
 	}
 
 	/// <summary>
 	/// Fills the caller's dictionary from this folder's own options only. Children are not
 	/// consulted.
 	/// </summary>
-	public override void ReadFlags(ref Dictionary<Step, bool> flags)
+	public override void ReadFlags(ref Dictionary<enumSTATUS_KEY_NAME, bool> flags)
 	{
 		this.options.GetFlags(ref flags);
 	}
 	
-    public override void WriteFlags(Dictionary<Step, bool> flags)
+    public override void WriteFlags(Dictionary<enumSTATUS_KEY_NAME, bool> flags)
     {
 		this.options.SetFlags(flags);
     }
@@ -1602,102 +1602,102 @@ public class Document : Node
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagG()
+	public override bool IsSelected()
 	{
-		bool isSet = this.options.IsEnabled(Step.Zero);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.SELECTED);
 
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagF()
+	public override bool IsNeededEncode()
 	{
-		bool isSet = this.options.IsEnabled(Step.One);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.NEEDED_ENCODE);
 
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagE()
+	public override bool IsEncoded()
 	{
-		bool isSet = this.options.IsEnabled(Step.Two);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.ENCODED);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagD()
+	public override bool IsUploaded()
 	{
-		bool isSet = this.options.IsEnabled(Step.Three);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOADED);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagC()
+	public override bool IsEncodedError()
 	{
-		bool isSet = this.options.IsEnabled(Step.Four);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.ENCODED_ERROR);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagB()
+	public override bool IsUploadedError()
 	{
-		bool isSet = this.options.IsEnabled(Step.Five);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOADED_ERROR);
 		
 		return isSet;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public override bool GetFlagA()
+	public override bool IsUploadProhibit()
 	{
-		bool isSet = this.options.IsEnabled(Step.Six);
+		bool isSet = this.options.IsEnabled(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT);
 		
 		return isSet;
 	}
 
-	public override void SetFlagG([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetSelected([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Zero, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.SELECTED, v);
 	}
 
-	public override void SetFlagF([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetNeededEncode([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.One, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.NEEDED_ENCODE, v);
 	}
 
-	public override void SetFlagE([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetEncoded([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Two, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.ENCODED, v);
 	}
 
-	public override void SetFlagD([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploaded([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Three, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOADED, v);
 	}
 
-	public override void SetFlagC([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetEncodedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Four, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.ENCODED_ERROR, v);
 	}
 
-	public override void SetFlagB([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploadedError([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Five, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOADED_ERROR, v);
 	}
 
-	public override void SetFlagA([MarshalAs(UnmanagedType.U1)] bool v)
+	public override void SetUploadProhibit([MarshalAs(UnmanagedType.U1)] bool v)
 	{
-		this.options.SetFlag(Step.Six, v);
+		this.options.SetFlag(enumSTATUS_KEY_NAME.UPLOAD_PROHIBIT, v);
 	}
 
-	public override void ReadFlags(ref Dictionary<Step, bool> flags)
+	public override void ReadFlags(ref Dictionary<enumSTATUS_KEY_NAME, bool> flags)
 	{
 		this.options.GetFlags(ref flags);
 	}
 	
-    public override void WriteFlags(Dictionary<Step, bool> flags)
+    public override void WriteFlags(Dictionary<enumSTATUS_KEY_NAME, bool> flags)
     {
 		this.options.SetFlags(flags);
     }

@@ -74,45 +74,45 @@ public unsafe class DataBuffer2 : IDisposable
         FreeBuffers();
     }
 
-    public Code GetFirstValue(ref ValueType firstValue)
+    public enumERR_RESULT_CODE GetFirstValue(ref ValueType firstValue)
     {
         firstValue = m_firstValue;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
-    public Code GetTicks(long* pTicks)
+    public enumERR_RESULT_CODE GetTicks(long* pTicks)
     {
         *pTicks = m_ticks;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
-    public Code GetSecondValue(ref ValueType secondValue)
+    public enumERR_RESULT_CODE GetSecondValue(ref ValueType secondValue)
     {
         secondValue = m_secondValue;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
-    public Code SetValues(ValueType firstValue, long ticks, ValueType secondValue)
+    public enumERR_RESULT_CODE SetValues(ValueType firstValue, long ticks, ValueType secondValue)
     {
         m_firstValue = firstValue;
         m_ticks = ticks;
         m_secondValue = secondValue;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
-    public Code GetDateValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
+    public enumERR_RESULT_CODE GetDateValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
     {
         firstValue = m_firstValue;
         // The stored ticks are read as local time when building the date.
         DateTime date = new DateTime(m_ticks, DateTimeKind.Local);
         dateValue = date;
         secondValue = m_secondValue;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
-    public Code SetDimensions(UInt32 width, UInt32 height, HeaderStruct* pHeader, ColorStruct* pColor)
+    public enumERR_RESULT_CODE SetDimensions(UInt32 width, UInt32 height, HeaderStruct* pHeader, ColorStruct* pColor)
     {
-        Code ret = Code.None;
+        enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
         m_width = width;
         m_height = height;
         // Exactly 32 and 16 bytes are copied, so the source blocks must be at least that large and
@@ -122,9 +122,9 @@ public unsafe class DataBuffer2 : IDisposable
         return ret;
     }
 
-    public Code GetDimensions(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
+    public enumERR_RESULT_CODE GetDimensions(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
     {
-        Code ret = Code.None;
+        enumERR_RESULT_CODE ret = enumERR_RESULT_CODE.ERR_RESULT_OK;
         *pWidth = m_width;
         *pHeight = m_height;
         *ppHeader = m_pHeader;
@@ -132,10 +132,10 @@ public unsafe class DataBuffer2 : IDisposable
         return ret;
     }
 
-    public Code GetInfoBuffer(InfoStruct** ppInfo)
+    public enumERR_RESULT_CODE GetInfoBuffer(InfoStruct** ppInfo)
     {
         *ppInfo = m_pInfo;
-        return Code.None;
+        return enumERR_RESULT_CODE.ERR_RESULT_OK;
     }
 
     #region メモリ管理

@@ -51,23 +51,23 @@ public abstract class Node : IDisposable
 		this.parent = coMCollection;
 	}
 	
-	public virtual Code AddChild(Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code RemoveChild(Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
@@ -87,17 +87,17 @@ public abstract class Node : IDisposable
 		return itemCount;
 	}
 
-	public virtual Code Find(String tempFilenameBase, String finalFilenameBase, String inputDirectory, String outputDirectory, String renameWildCards, String settingsPath, 
+	public virtual enumERR_RESULT_CODE Find(String tempFilenameBase, String finalFilenameBase, String inputDirectory, String outputDirectory, String renameWildCards, String settingsPath, 
 		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public unsafe virtual Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe virtual enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
@@ -213,9 +213,9 @@ public abstract class Node : IDisposable
 		return folderCollectionNode;
 	}
 
-	public unsafe virtual Code ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	public unsafe virtual enumERR_RESULT_CODE ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
@@ -269,30 +269,30 @@ public abstract class Node : IDisposable
 		return szDragDropExportDirectory;
 	}
 
-	public virtual Code SetTitle(String szNameOfMediaFile)
+	public virtual enumERR_RESULT_CODE SetTitle(String szNameOfMediaFile)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code SetSubTitle(String szFilenameBaseForRenaming)
+	public virtual enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code SetComment(String szNewFilenameBaseForRenaming)
+	public virtual enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code SetLocation(String szWildcards)
+	public virtual enumERR_RESULT_CODE SetLocation(String szWildcards)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 
 		return hr;
 	}
@@ -304,72 +304,72 @@ public abstract class Node : IDisposable
 		return szTempFilenameBaseForRenaming;
 	}
 
-	public virtual Code FetchValue(ref ValueType dateTimeOfMediaFileCreation)
+	public virtual enumERR_RESULT_CODE FetchValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 
 		return hr;
 	}
 	
-	public virtual Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	public virtual enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual Code ReadLong(Int64 *ulFileSize)
+	public unsafe virtual enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public virtual Code ReadData(ref ValueType numberOfLostFrames)
+	public virtual enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public virtual enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public virtual enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *coMPixelARDisplayPixelARUserpData)
+	public unsafe virtual enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *coMPixelARDisplayPixelARUserpData)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** appSDI)
+	public unsafe virtual enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** appSDI)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual Code GetCount(UInt32* duration30thsOfSec)
+	public unsafe virtual enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public unsafe virtual Code Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
+	public unsafe virtual enumERR_RESULT_CODE Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
 	{
-		Code hr = Code.Code1005;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
@@ -516,10 +516,10 @@ public class ThumbnailSearch : Node
 	/// The same node can be added twice, and it is not removed from any earlier parent. Its parent
 	/// link then points only to the last folder that added it.
 	/// </summary>
-	public override Code AddChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		// Add the handle to the child onto the end of the list of items under this hierarchical node
     	children.Add(coMCollectionChild);
@@ -534,10 +534,10 @@ public class ThumbnailSearch : Node
 	/// The parent is cleared even when the node was not in the list, and the result of Remove is
 	/// ignored. A node attached elsewhere loses its parent link as well.
 	/// </summary>
-	public override Code RemoveChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		bool flag0 = children.Remove(coMCollectionChild);
 		
@@ -547,24 +547,25 @@ public class ThumbnailSearch : Node
 	}
 
 	/// <summary>
-	/// An index outside 0 to count-1 gives Code1001 and leaves the ref argument unchanged.
+	/// An index outside 0 to count-1 gives ERR_RESULT_ERROR_DEBUG and leaves the ref argument
+	/// unchanged.
 	/// </summary>
-	public override Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
 		if (lCollectionItemIndex < 0)
 		{
-			hr = Code.Code1001;
+			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG;
 		}
 
 		if (lCollectionItemIndex >= this.GetChildCount())
 		{
-			hr = Code.Code1001;
+			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG;
 		}
 
-		if (hr != Code.Code1001)
+		if (hr != enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG)
 		{
 			coMCollectionChild = children[lCollectionItemIndex];
 		}
@@ -801,17 +802,17 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// A null source is rejected with Code.One and any existing copy is kept. Otherwise a fixed 664
-	/// bytes are copied from the source.
+	/// A null source is rejected with ERR_RESULT_ERROR and any existing copy is kept. Otherwise a
+	/// fixed 664 bytes are copied from the source.
 	/// </summary>
-	public unsafe Code SetNativeHandle(NativeStruct* bkm_Node)
+	public unsafe enumERR_RESULT_CODE SetNativeHandle(NativeStruct* bkm_Node)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		if (bkm_Node == null)
 		{
-			hr = Code.One;
+			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR;
 		}
 		else
 		{
@@ -830,10 +831,10 @@ public class Folder : Node
 		return hr;
 	}
 	
-	public Code SetId(UInt32 id)
+	public enumERR_RESULT_CODE SetId(UInt32 id)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		this.id = id;
 		
@@ -845,10 +846,10 @@ public class Folder : Node
 	/// No duplicate check is made, and the child is not detached from a previous parent. GetParent
 	/// reflects only the last AddChild call.
 	/// </summary>
-	public override Code AddChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		// Add the handle to the child onto the end of the list of items under this hierarchical node
     	children.Add(coMCollectionChild);
@@ -860,12 +861,12 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// Code.None is returned even when the node was not a child, and its parent is cleared anyway.
+	/// ERR_RESULT_OK is returned even when the node was not a child, and its parent is cleared anyway.
 	/// </summary>
-	public override Code RemoveChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		bool flag0 = children.Remove(coMCollectionChild);
 		
@@ -875,25 +876,26 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// An index outside 0 to count-1 gives Code1001 and leaves the ref argument unchanged.
+	/// An index outside 0 to count-1 gives ERR_RESULT_ERROR_DEBUG and leaves the ref argument
+	/// unchanged.
 	/// </summary>
-	public override Code GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
 		if (lCollectionItemIndex < 0)
 		{
-			hr = Code.Code1001;
+			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG;
 		}
 
 		if (lCollectionItemIndex >= this.GetChildCount())
 		{
-			hr = Code.Code1001;
+			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG;
 		}
 
 		// Return the child handle
-		if (hr != Code.Code1001)
+		if (hr != enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG)
 		{
 			coMCollectionChild = children[lCollectionItemIndex];
 		}
@@ -1048,10 +1050,10 @@ public class Folder : Node
 	/// <summary>
 	/// Writes the id set by SetId, or 0 if it was never set. The pointer must be valid.
 	/// </summary>
-	public override unsafe Code ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	public override unsafe enumERR_RESULT_CODE ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
 		*puElapsedTimeOfThumbnailCreation = this.id;
 
@@ -1059,15 +1061,15 @@ public class Folder : Node
 	}
 
 	/// <summary>
-	/// Returns Code.None without doing anything when the subtree holds no Document.
+	/// Returns ERR_RESULT_OK without doing anything when the subtree holds no Document.
 	/// </summary>
-	public override Code Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, String szWildCards, String szSettingsPath, 
+	public override enumERR_RESULT_CODE Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, String szWildCards, String szSettingsPath, 
 		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
 	{
 		Document coMFileAccess = null;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 	    coMFileAccess = this.FindDocument();
 	    
@@ -1080,32 +1082,32 @@ public class Folder : Node
 		return hr;
 	}
 	
-	public override Code SetTitle(String szName)
+	public override enumERR_RESULT_CODE SetTitle(String szName)
 	{
 		this.title = szName;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 
-	public override Code SetSubTitle(String szFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
 	{
 		this.subTitle = szFilenameBaseForRenaming;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 
-	public override Code SetComment(String szNewFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
 	{
 		this.comment = szNewFilenameBaseForRenaming;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
@@ -1216,13 +1218,13 @@ public class Folder : Node
 	
 	/// <summary>
 	/// Passes on only the first Document that FindDocument reaches. With no Document anywhere
-	/// below, the out pointer is left as it came in and Code.None is returned.
+	/// below, the out pointer is left as it came in and ERR_RESULT_OK is returned.
 	/// </summary>
-	public unsafe override Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe override enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
 	{
 		Document coMFileAccess = null;
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 	    coMFileAccess = this.FindDocument();
 		
@@ -1236,12 +1238,12 @@ public class Folder : Node
 	
 	/// <summary>
 	/// Unlike ReadValue, this reads only from a Document and ignores any Attachment. The Document's
-	/// code is returned, and Code.None when there is no Document.
+	/// code is returned, and ERR_RESULT_OK when there is no Document.
 	/// </summary>
-	public override Code FetchValue(ref ValueType dateTimeOfMediaFileCreation)
+	public override enumERR_RESULT_CODE FetchValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
 		Document coMFileAccess = null;
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		ValueType dateTimeOfFileCreation = null;
 		
 	    coMFileAccess = this.FindDocument();
@@ -1262,20 +1264,20 @@ public class Folder : Node
 	/// only, while FindDocument searches the whole subtree, so a direct Attachment wins over a
 	/// Document at any depth.
 	/// </summary>
-	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	public override enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
 		Document coMFileAccess;
 		Attachment pcoMFileAccess = null;
 		coMFileAccess = null;
 		ValueType dateTimeOfFileCreation = null;
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
         pcoMFileAccess = this.FindAttachment();
 
 	    coMFileAccess = this.FindDocument();
 		
 		// If neither an Attachment nor a Document is found, the ref argument is left unchanged and
-		// Code.None is returned; else the child's code.
+		// ERR_RESULT_OK is returned; else the child's code.
 		if (pcoMFileAccess != null)
 		{
 			// Get the information about the file
@@ -1299,7 +1301,7 @@ public class Folder : Node
 	/// Same precedence as ReadValue: a direct Attachment is used before any Document, and its code
 	/// is returned.
 	/// </summary>
-	public override Code ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
 	{
 		Document coMFileAccess;
 		Attachment pcoMFileAccess = null;
@@ -1307,7 +1309,7 @@ public class Folder : Node
 		ValueType lostFrames = null;
 
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
         pcoMFileAccess = this.FindAttachment();
 		
@@ -1333,16 +1335,16 @@ public class Folder : Node
 
 	/// <summary>
 	/// Here the child's code is passed through, and with no Attachment or Document the result is
-	/// Code.None.
+	/// ERR_RESULT_OK.
 	/// </summary>
-	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
 	{
 		Document coMFileAccess;
 		Attachment pcoMFileAccess = null;
 		coMFileAccess = null;
 
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
         pcoMFileAccess = this.FindAttachment();
 		
@@ -1366,7 +1368,7 @@ public class Folder : Node
 	/// All three outputs are written together, and only when a child was found. Otherwise the
 	/// caller's values stay untouched.
 	/// </summary>
-	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
 	{
 		Document coMFileAccess;
 		Attachment pcoMFileAccess = null;
@@ -1376,7 +1378,7 @@ public class Folder : Node
 		ValueType numberOfFrames2 = null;
 
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
         pcoMFileAccess = this.FindAttachment();
 
@@ -1406,16 +1408,17 @@ public class Folder : Node
 	
 	/// <summary>
 	/// Forwards to the Attachment first, then to the Document. Folder does not override
-	/// ProcessRanges, so reading the values back through a Folder returns the base Code1005.
+	/// ProcessRanges, so reading the values back through a Folder returns the base
+	/// ERR_RESULT_ERROR_NOT_SUPPORTED.
 	/// </summary>
-	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
 	{
 		Document coMFileAccess;
 		Attachment pcoMFileAccess = null;
 		coMFileAccess = null;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
         pcoMFileAccess = this.FindAttachment();
 
@@ -1439,12 +1442,12 @@ public class Folder : Node
 	/// Unlike the other forwarders this one never consults a Document. With no direct Attachment it
 	/// writes 1 itself, which is the same value Document.GetCount gives.
 	/// </summary>
-	public unsafe override Code GetCount(UInt32* duration30thsOfSec)
+	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
 	{
 		Attachment pcoMFileAccess = null;
 
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
         pcoMFileAccess = this.FindAttachment();
 
@@ -1571,21 +1574,21 @@ public class Document : Node
 		buffer.Close();
 	}
 	
-	public override Code Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, 
+	public override enumERR_RESULT_CODE Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, 
 		String szWildCards, String szSettingsPath, 
 		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		hr = buffer.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, szOutputDirectory, 
 			szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
 		return hr;
 	}
 
-	public unsafe override Code Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe override enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
 		hr = buffer.GetInfoBuffer(pcoSdtiFileAccess);
 
@@ -1722,42 +1725,42 @@ public class Document : Node
 		return this.location;
 	}
 
-	public override Code SetTitle(String szName)
+	public override enumERR_RESULT_CODE SetTitle(String szName)
 	{
 		this.title = szName;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 
-	public override Code SetSubTitle(String szFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
 	{
 		this.subTitle = szFilenameBaseForRenaming;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 
-	public override Code SetComment(String szNewFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
 	{
 		this.comment = szNewFilenameBaseForRenaming;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 
-	public override Code SetLocation(String szWildcards)
+	public override enumERR_RESULT_CODE SetLocation(String szWildcards)
 	{
 		this.location = szWildcards;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
@@ -1774,70 +1777,70 @@ public class Document : Node
 		return szTempFilenameBaseForOutput;
 	}
 
-	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	public override enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetFirstValue(ref dateTimeOfMediaFileCreation);
 
 		return hr;
 	}
 	
-	public unsafe override Code ReadLong(Int64 *ulFileSize)
+	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetTicks(ulFileSize);
 
 		return hr;
 	}
 	
-	public override Code ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
 
 		return hr;
 	}
 
-	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
 
 		return hr;
 	}
 
-	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
 
 		return hr;
 	}
 	
-	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
 
 		return hr;
 	}
 	
-	public unsafe override Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
 
@@ -1847,10 +1850,10 @@ public class Document : Node
 	/// <summary>
 	/// Always reports 1 no matter what the buffer holds.
 	/// </summary>
-	public unsafe override Code GetCount(UInt32* duration30thsOfSec)
+	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		*duration30thsOfSec = 1;
 
@@ -1932,80 +1935,80 @@ public partial class Attachment : Node
 		return this.location;
 	}
 
-	public override Code SetLocation(String szWildcards)
+	public override enumERR_RESULT_CODE SetLocation(String szWildcards)
 	{
 		this.location = szWildcards;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		return hr;
 	}
 	
-	public override Code ReadValue(ref ValueType dateTimeOfMediaFileCreation)
+	public override enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetFirstValue(ref dateTimeOfMediaFileCreation);
 
 		return hr;
 	}
 	
-	public unsafe override Code ReadLong(Int64 *ulFileSize)
+	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetTicks(ulFileSize);
 
 		return hr;
 	}
 	
-	public override Code ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
 
 		return hr;
 	}
 
-	public override Code TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
 
 		return hr;
 	}
 	
-	public override Code TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
 
 		return hr;
 	}
 	
-	public unsafe override Code ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
 
 		return hr;
 	}
 	
-	public unsafe override Code ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
 	{
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
 
@@ -2013,15 +2016,15 @@ public partial class Attachment : Node
 	}
 	
 	/// <summary>
-	/// The name read into the local is not used. The return value is always Code.None, whatever
+	/// The name read into the local is not used. The return value is always ERR_RESULT_OK, whatever
 	/// LoadMediaLists does.
 	/// </summary>
-	public unsafe override Code Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
+	public unsafe override enumERR_RESULT_CODE Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
 	{
 		String test = null;
 		
 		// Return code for successful completion
-		Code hr = Code.None;
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		test = this.GetName();
 		

@@ -41,31 +41,31 @@ public abstract class Node : IDisposable
 	/// </summary>
 	public virtual Node GetParent()
 	{
-		Node coMCollection = parent;
+		Node parentNode = parent;
 		
-		return coMCollection;
+		return parentNode;
 	}
 
-	public virtual void SetParent(Node coMCollection)
+	public virtual void SetParent(Node parentNode)
 	{
-		this.parent = coMCollection;
+		this.parent = parentNode;
 	}
 	
-	public virtual enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE AddChild(Node child)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE RemoveChild(Node child)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public virtual enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node child)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
@@ -376,9 +376,9 @@ public abstract class Node : IDisposable
 
 	public virtual void Close() { }
 
-	protected virtual void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	protected virtual void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (flag0)
+		if (disposing)
     	{
 			Cleanup();
     	}
@@ -413,18 +413,18 @@ public class ThumbnailSearch : Node
 	{
 		// If the list cannot be created, the base disposal runs before the exception leaves the
 		// constructor.
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
     	{
 			children = new List<Node>();
 			this.findFilesCompleted = false;
 			this.thumbnailCount = 0;
 			this.getThumbnailsCompleted = false;
-			flag0 = true;
+			bSuccess = true;
     	}
     	finally
     	{
-        	if (!flag0)
+        	if (!bSuccess)
         	{
 				base.DisposeCore(true);
         	}
@@ -441,15 +441,15 @@ public class ThumbnailSearch : Node
     public override void Flush()
     {
     	// Enumerate over the list applying Flush
-    	Node coMCollectionChild = null;
+    	Node child = null;
     	
     	// The list must not be changed while this loop runs, or the enumerator throws.
     	List<Node>.Enumerator enumerator = this.children.GetEnumerator();
     	while (enumerator.MoveNext())
     	{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 
-			coMCollectionChild.Flush();
+			child.Flush();
 		}
 	}
 
@@ -516,16 +516,16 @@ public class ThumbnailSearch : Node
 	/// The same node can be added twice, and it is not removed from any earlier parent. Its parent
 	/// link then points only to the last folder that added it.
 	/// </summary>
-	public override enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE AddChild(Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		// Add the handle to the child onto the end of the list of items under this hierarchical node
-    	children.Add(coMCollectionChild);
+    	children.Add(child);
 
 		// Note the hierarchy node as the parent of the child
-    	coMCollectionChild.SetParent((Node)this);
+    	child.SetParent((Node)this);
 		
 		return hr;
 	}
@@ -534,14 +534,14 @@ public class ThumbnailSearch : Node
 	/// The parent is cleared even when the node was not in the list, and the result of Remove is
 	/// ignored. A node attached elsewhere loses its parent link as well.
 	/// </summary>
-	public override enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE RemoveChild(Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		bool flag0 = children.Remove(coMCollectionChild);
+		bool removed = children.Remove(child);
 		
-		coMCollectionChild.SetParent(null);
+		child.SetParent(null);
 		
 		return hr;
 	}
@@ -550,7 +550,7 @@ public class ThumbnailSearch : Node
 	/// An index outside 0 to count-1 gives ERR_RESULT_ERROR_DEBUG and leaves the ref argument
 	/// unchanged.
 	/// </summary>
-	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -567,7 +567,7 @@ public class ThumbnailSearch : Node
 
 		if (hr != enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG)
 		{
-			coMCollectionChild = children[lCollectionItemIndex];
+			child = children[lCollectionItemIndex];
 		}
 
 		return hr;
@@ -601,20 +601,20 @@ public class ThumbnailSearch : Node
 	public override void Close()
 	{
 		// Enumerate over the list applying Close
-		Node coMCollectionChild = null;
+		Node child = null;
 		
 		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 			
-			coMCollectionChild.Close();
+			child.Close();
 		}
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (flag0)
+		if (disposing)
 		{
 			try
 			{
@@ -659,16 +659,16 @@ public class Folder : Node
 		this.subTitle = null;
 		this.comment = null;
 		
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
 		{
 			children = new List<Node>();
 			options = new OptionSet();
-			flag0 = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag0)
+			if (!bSuccess)
 			{
 				base.DisposeCore(true);
 			}
@@ -682,7 +682,7 @@ public class Folder : Node
 		this.subTitle = null;
 		this.comment = null;
 		
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
 		{
 			children = new List<Node>();
@@ -690,11 +690,11 @@ public class Folder : Node
 			this.nativeHandle = (NativeStruct*)0;
 			SetNativeHandle(gls);
 			options = new OptionSet();
-			flag0 = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag0)
+			if (!bSuccess)
 			{
 				base.DisposeCore(true);
 			}
@@ -719,7 +719,7 @@ public class Folder : Node
 	/// </summary>
 	public override unsafe void Flush()
 	{
-		Node coMCollectionChild = null;
+		Node child = null;
 
 		// Ensure the memory is free
 		if (nativeHandle != null)
@@ -732,9 +732,9 @@ public class Folder : Node
 		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 
-			coMCollectionChild.Flush();
+			child.Flush();
 		}
 	}
 
@@ -746,19 +746,19 @@ public class Folder : Node
 	public Document FindDocument()
 	{
 		Document document;
-		Folder filmClipHierarchy;
-		Node coMCollectionChild = null;
+		Folder folder;
+		Node child = null;
 		document = null;
 		
-		filmClipHierarchy = null;
+		folder = null;
 		
 		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 
-			document = coMCollectionChild as Document;
-			filmClipHierarchy = coMCollectionChild as Folder;
+			document = child as Document;
+			folder = child as Folder;
 			
 			if (document != null)
 			{
@@ -766,9 +766,9 @@ public class Folder : Node
 			}
 
 			// Recursive call on each hierarchy found
-			if (filmClipHierarchy != null)
+			if (folder != null)
 			{
-    			document = filmClipHierarchy.FindDocument();
+    			document = folder.FindDocument();
 				if (document != null)
 				{
 					return document;
@@ -782,15 +782,15 @@ public class Folder : Node
     public Attachment FindAttachment()
     {
 		Attachment attachment;
-		Node coMCollectionChild = null;
+		Node child = null;
 		attachment = null;
 
 		List<Node>.Enumerator enumerator = this.children.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 
-			attachment = coMCollectionChild as Attachment;
+			attachment = child as Attachment;
 			
 			if (attachment != null)
 			{
@@ -846,16 +846,16 @@ public class Folder : Node
 	/// No duplicate check is made, and the child is not detached from a previous parent. GetParent
 	/// reflects only the last AddChild call.
 	/// </summary>
-	public override enumERR_RESULT_CODE AddChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE AddChild(Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
 		// Add the handle to the child onto the end of the list of items under this hierarchical node
-    	children.Add(coMCollectionChild);
+    	children.Add(child);
 
 		// Note the hierarchy node as the parent of the child
-    	coMCollectionChild.SetParent((Node)this);
+    	child.SetParent((Node)this);
 		
 		return hr;
 	}
@@ -863,14 +863,14 @@ public class Folder : Node
 	/// <summary>
 	/// ERR_RESULT_OK is returned even when the node was not a child, and its parent is cleared anyway.
 	/// </summary>
-	public override enumERR_RESULT_CODE RemoveChild(Node coMCollectionChild)
+	public override enumERR_RESULT_CODE RemoveChild(Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		bool flag0 = children.Remove(coMCollectionChild);
+		bool removed = children.Remove(child);
 		
-		coMCollectionChild.SetParent(null);
+		child.SetParent(null);
 		
 		return hr;
 	}
@@ -879,7 +879,7 @@ public class Folder : Node
 	/// An index outside 0 to count-1 gives ERR_RESULT_ERROR_DEBUG and leaves the ref argument
 	/// unchanged.
 	/// </summary>
-	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node coMCollectionChild)
+	public override enumERR_RESULT_CODE GetChild(Int32 lCollectionItemIndex, ref Node child)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -897,7 +897,7 @@ public class Folder : Node
 		// Return the child handle
 		if (hr != enumERR_RESULT_CODE.ERR_RESULT_ERROR_DEBUG)
 		{
-			coMCollectionChild = children[lCollectionItemIndex];
+			child = children[lCollectionItemIndex];
 		}
 		return hr;
 	}
@@ -1066,16 +1066,16 @@ public class Folder : Node
 	public override enumERR_RESULT_CODE Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, String szWildCards, String szSettingsPath, 
 		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
 	{
-		Document coMFileAccess = null;
+		Document document = null;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 	    
-		if (coMFileAccess != null)
+		if (document != null)
 		{
-			hr = coMFileAccess.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, 
+			hr = document.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, 
 				szOutputDirectory, szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
 		}
 
@@ -1132,16 +1132,16 @@ public class Folder : Node
 	/// </summary>
 	public override String GetOwnerName()
 	{
-		Document coMFileAccess = null;
-		coMFileAccess = null;
+		Document document = null;
+		document = null;
 		
 		String szTempFilenameBaseForOutput = null;
 		
-		coMFileAccess = this.FindDocument();
+		document = this.FindDocument();
 		
-		if (coMFileAccess != null)
+		if (document != null)
 		{
-			szTempFilenameBaseForOutput = coMFileAccess.GetOwnerName();
+			szTempFilenameBaseForOutput = document.GetOwnerName();
 		}
 		
 		return szTempFilenameBaseForOutput;
@@ -1154,22 +1154,22 @@ public class Folder : Node
 	public override String GetLocation()
 	{
 		String szWildCards = null;
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 		szWildCards = null;
 		
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-        if (pcoMFileAccess != null)
+        if (attachment != null)
 		{
-			szWildCards = pcoMFileAccess.GetLocation();
+			szWildCards = attachment.GetLocation();
 		}
-		else if (coMFileAccess != null)
+		else if (document != null)
 		{
-			szWildCards = coMFileAccess.GetLocation();
+			szWildCards = document.GetLocation();
 		}
 
 		return szWildCards;
@@ -1181,16 +1181,16 @@ public class Folder : Node
 	/// </summary>
 	public override String GetAttachmentLocation()
 	{
-		Attachment pcoMFileAccess = null;
+		Attachment attachment = null;
 		String szDragDropFilename = null;
-		pcoMFileAccess = null;
+		attachment = null;
 		szDragDropFilename = null;
 		
-		pcoMFileAccess = this.FindAttachment();
+		attachment = this.FindAttachment();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
-			szDragDropFilename = pcoMFileAccess.GetLocation();
+			szDragDropFilename = attachment.GetLocation();
 		}
 		
 		return szDragDropFilename;
@@ -1201,16 +1201,16 @@ public class Folder : Node
 	/// </summary>
 	public override String GetDisplayName()
 	{
-		Attachment pcoMFileAccess = null;
+		Attachment attachment = null;
 		String szDragDropExportDirectory = null;
-		pcoMFileAccess = null;
+		attachment = null;
 		szDragDropExportDirectory = null;
 		
-		pcoMFileAccess = this.FindAttachment();
+		attachment = this.FindAttachment();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
-			szDragDropExportDirectory = pcoMFileAccess.GetName();
+			szDragDropExportDirectory = attachment.GetName();
 		}
 		
 		return szDragDropExportDirectory;
@@ -1222,15 +1222,15 @@ public class Folder : Node
 	/// </summary>
 	public unsafe override enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
 	{
-		Document coMFileAccess = null;
+		Document document = null;
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (coMFileAccess != null)
+		if (document != null)
 		{
-			hr = coMFileAccess.Resolve(pcoSdtiFileAccess);
+			hr = document.Resolve(pcoSdtiFileAccess);
 		}
 
 		return hr;
@@ -1242,16 +1242,16 @@ public class Folder : Node
 	/// </summary>
 	public override enumERR_RESULT_CODE FetchValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
-		Document coMFileAccess = null;
+		Document document = null;
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		ValueType dateTimeOfFileCreation = null;
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (coMFileAccess != null)
+		if (document != null)
 		{
 			// Get the information about the file
-			hr = coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+			hr = document.ReadValue(ref dateTimeOfFileCreation);
 			
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
 		}
@@ -1266,30 +1266,30 @@ public class Folder : Node
 	/// </summary>
 	public override enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
 	{
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 		ValueType dateTimeOfFileCreation = null;
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
 		// If neither an Attachment nor a Document is found, the ref argument is left unchanged and
 		// ERR_RESULT_OK is returned; else the child's code.
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = pcoMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+	        hr = attachment.ReadValue(ref dateTimeOfFileCreation);
 
 			// Set the return value
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
 		}
-        else if (coMFileAccess != null)
+        else if (document != null)
         {
     		// Get the information about the file
-    		hr = coMFileAccess.ReadValue(ref dateTimeOfFileCreation);
+    		hr = document.ReadValue(ref dateTimeOfFileCreation);
 			
 			dateTimeOfMediaFileCreation = dateTimeOfFileCreation;
 		}
@@ -1303,29 +1303,29 @@ public class Folder : Node
 	/// </summary>
 	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
 	{
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 		ValueType lostFrames = null;
 
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = pcoMFileAccess.ReadData(ref lostFrames);
+	        hr = attachment.ReadData(ref lostFrames);
 
 			numberOfLostFrames = lostFrames;
 		}
-		else if (coMFileAccess != null)
+		else if (document != null)
 		{
 			// Get the information about the file
-			hr = coMFileAccess.ReadData(ref lostFrames);
+			hr = document.ReadData(ref lostFrames);
 
 			numberOfLostFrames = lostFrames;
 		}
@@ -1339,26 +1339,26 @@ public class Folder : Node
 	/// </summary>
 	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
 	{
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 		
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = pcoMFileAccess.TransformValue(audioFormat, byteRate, codecFourCC);
+	        hr = attachment.TransformValue(audioFormat, byteRate, codecFourCC);
 		}
-		else if (coMFileAccess != null)
+		else if (document != null)
 		{
 			// Get the information about the file
-			hr = coMFileAccess.TransformValue(audioFormat, byteRate, codecFourCC);
+			hr = document.TransformValue(audioFormat, byteRate, codecFourCC);
 		}
 
 		return hr;
@@ -1370,9 +1370,9 @@ public class Folder : Node
 	/// </summary>
 	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
 	{
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 		ValueType duration2 = null;
 		ValueType durationFraction2 = null;
 		ValueType numberOfFrames2 = null;
@@ -1380,23 +1380,23 @@ public class Folder : Node
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
 			// Get the information about the file
-	        pcoMFileAccess.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+	        attachment.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
 			
 			duration = duration2;
 			durationFraction = durationFraction2;
 			numberOfFrames = numberOfFrames2;
 		}
-		else if (coMFileAccess != null)
+		else if (document != null)
 		{
 			// Get the information about the file
-			coMFileAccess.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+			document.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
 			
 			duration = duration2;
 			durationFraction = durationFraction2;
@@ -1413,26 +1413,26 @@ public class Folder : Node
 	/// </summary>
 	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
 	{
-		Document coMFileAccess;
-		Attachment pcoMFileAccess = null;
-		coMFileAccess = null;
+		Document document;
+		Attachment attachment = null;
+		document = null;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 
-	    coMFileAccess = this.FindDocument();
+	    document = this.FindDocument();
 		
-		if (pcoMFileAccess != null)
+		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = pcoMFileAccess.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+	        hr = attachment.ProcessRange(dwWidth, dwHeight, grf, appSDI);
 		}
-		else if (coMFileAccess != null)
+		else if (document != null)
 		{
 			// Get the information about the file
-			hr = coMFileAccess.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+			hr = document.ProcessRange(dwWidth, dwHeight, grf, appSDI);
 		}
 
 		return hr;
@@ -1444,17 +1444,17 @@ public class Folder : Node
 	/// </summary>
 	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
 	{
-		Attachment pcoMFileAccess = null;
+		Attachment attachment = null;
 
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-        pcoMFileAccess = this.FindAttachment();
+        attachment = this.FindAttachment();
 
-        if (pcoMFileAccess != null)
+        if (attachment != null)
 		{
 			// Get the information about the file
-			hr = pcoMFileAccess.GetCount(duration30thsOfSec);
+			hr = attachment.GetCount(duration30thsOfSec);
 		}
 		else
 		{
@@ -1470,21 +1470,21 @@ public class Folder : Node
 	/// </summary>
 	public override void Close()
 	{
-		Node coMCollectionChild = null;
+		Node child = null;
 
     	// Enumerate over the list applying Close
     	List<Node>.Enumerator enumerator = this.children.GetEnumerator();
     	while (enumerator.MoveNext())
     	{
-			coMCollectionChild = enumerator.Current;
+			child = enumerator.Current;
 
-			coMCollectionChild.Close();
+			child.Close();
 		}
 	}
 	
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (flag0)
+		if (disposing)
 		{
 			try
 			{
@@ -1513,7 +1513,7 @@ public class Document : Node
 	// Copy constructor
 	public Document(Document obj) : base(obj.GetName())
 	{
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
 		{
 			this.title = obj.GetTitle();
@@ -1522,11 +1522,11 @@ public class Document : Node
 			this.location = obj.GetLocation();
 			buffer = new DataBuffer2(obj.buffer);
 			options = new OptionSet(obj.options);
-			flag0 = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag0)
+			if (!bSuccess)
 			{
 				base.DisposeCore(true);
 			}
@@ -1545,16 +1545,16 @@ public class Document : Node
 	// Constructor
 	public Document(String szName) : base(szName)
 	{
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
 		{
 			buffer = new DataBuffer2();
 			options = new OptionSet();
-			flag0 = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag0)
+			if (!bSuccess)
 			{
 				base.DisposeCore(true);
 			}
@@ -1864,9 +1864,9 @@ public class Document : Node
 	{
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (flag0)
+		if (disposing)
 		{
 			try
 			{
@@ -1895,15 +1895,15 @@ public partial class Attachment : Node
 	// Constructor
 	public Attachment(String szName) : base(szName)
 	{
-		bool flag0 = false;
+		bool bSuccess = false;
 		try
 		{
 			buffer = new DataBuffer2();
-			flag0 = true;
+			bSuccess = true;
 		}
 		finally
 		{
-			if (!flag0)
+			if (!bSuccess)
 			{
 				base.DisposeCore(true);
 			}
@@ -2037,9 +2037,9 @@ public partial class Attachment : Node
 	{
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool flag0)
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (flag0)
+		if (disposing)
 		{
 			try
 			{

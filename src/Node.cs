@@ -87,15 +87,15 @@ public abstract class Node : IDisposable
 		return itemCount;
 	}
 
-	public virtual enumERR_RESULT_CODE Find(String tempFilenameBase, String finalFilenameBase, String inputDirectory, String outputDirectory, String renameWildCards, String settingsPath, 
-		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	public virtual enumERR_RESULT_CODE SetUploadUserData(String strUploadFilePath, String userNameString, String passwordString, String titleString, String tagsString, String descriptionString, 
+		[MarshalAs(UnmanagedType.U1)] bool bPrivate, Int32 nCategoryIndex)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public unsafe virtual enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe virtual enumERR_RESULT_CODE GetUploadUserData(InfoStruct** ppUploadUserData)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
@@ -229,68 +229,68 @@ public abstract class Node : IDisposable
 
 	public virtual String GetTitle()
 	{
-		String szNameOfMediaFile = null;
+		String szTitle = null;
 		
-		return szNameOfMediaFile;
+		return szTitle;
 	}
 
 	public virtual String GetSubTitle()
 	{
-		String szFilenameBaseForRenaming = null;
+		String szSubTitle = null;
 		
-		return szFilenameBaseForRenaming;
+		return szSubTitle;
 	}
 	
 	public virtual String GetComment()
 	{
-		String szNewFilenameBaseForRenaming = null;
+		String szComment = null;
 		
-		return szNewFilenameBaseForRenaming;
+		return szComment;
 	}
 	
 	public virtual String GetLocation()
 	{
-		String szWildCards = null;
+		String szLocation = null;
 		
-		return szWildCards;
+		return szLocation;
 	}
 
 	public virtual String GetAttachmentLocation()
 	{
-		String szDragDropFilename = null;
+		String szAttachmentLocation = null;
 		
-		return szDragDropFilename;
+		return szAttachmentLocation;
 	}
 
 	public virtual String GetDisplayName()
 	{
-		String szDragDropExportDirectory = null;
+		String szDisplayName = null;
 		
-		return szDragDropExportDirectory;
+		return szDisplayName;
 	}
 
-	public virtual enumERR_RESULT_CODE SetTitle(String szNameOfMediaFile)
+	public virtual enumERR_RESULT_CODE SetTitle(String szTitle)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
+	public virtual enumERR_RESULT_CODE SetSubTitle(String szSubTitle)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
+	public virtual enumERR_RESULT_CODE SetComment(String szComment)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE SetLocation(String szWildcards)
+	public virtual enumERR_RESULT_CODE SetLocation(String szLocation)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 
@@ -299,9 +299,9 @@ public abstract class Node : IDisposable
 	
 	public virtual String GetOwnerName()
 	{
-		String szTempFilenameBaseForRenaming = null;
+		String szOwnerName = null;
 		
-		return szTempFilenameBaseForRenaming;
+		return szOwnerName;
 	}
 
 	public virtual enumERR_RESULT_CODE FetchValue(ref ValueType dateTimeOfMediaFileCreation)
@@ -1063,8 +1063,8 @@ public class Folder : Node
 	/// <summary>
 	/// Returns ERR_RESULT_OK without doing anything when the subtree holds no Document.
 	/// </summary>
-	public override enumERR_RESULT_CODE Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, String szWildCards, String szSettingsPath, 
-		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	public override enumERR_RESULT_CODE SetUploadUserData(String strUploadFilePath, String userNameString, String passwordString, String titleString, String tagsString, String descriptionString, 
+		[MarshalAs(UnmanagedType.U1)] bool bPrivate, Int32 nCategoryIndex)
 	{
 		Document document = null;
 		
@@ -1075,16 +1075,16 @@ public class Folder : Node
 	    
 		if (document != null)
 		{
-			hr = document.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, 
-				szOutputDirectory, szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
+			hr = document.SetUploadUserData(strUploadFilePath, userNameString, passwordString, 
+				titleString, tagsString, descriptionString, bPrivate, nCategoryIndex);
 		}
 
 		return hr;
 	}
 	
-	public override enumERR_RESULT_CODE SetTitle(String szName)
+	public override enumERR_RESULT_CODE SetTitle(String szTitle)
 	{
-		this.title = szName;
+		this.title = szTitle;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1092,9 +1092,9 @@ public class Folder : Node
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetSubTitle(String szSubTitle)
 	{
-		this.subTitle = szFilenameBaseForRenaming;
+		this.subTitle = szSubTitle;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1102,9 +1102,9 @@ public class Folder : Node
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetComment(String szComment)
 	{
-		this.comment = szNewFilenameBaseForRenaming;
+		this.comment = szComment;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1135,16 +1135,16 @@ public class Folder : Node
 		Document document = null;
 		document = null;
 		
-		String szTempFilenameBaseForOutput = null;
+		String szOwnerName = null;
 		
 		document = this.FindDocument();
 		
 		if (document != null)
 		{
-			szTempFilenameBaseForOutput = document.GetOwnerName();
+			szOwnerName = document.GetOwnerName();
 		}
 		
-		return szTempFilenameBaseForOutput;
+		return szOwnerName;
 	}
 
 	/// <summary>
@@ -1153,11 +1153,11 @@ public class Folder : Node
 	/// </summary>
 	public override String GetLocation()
 	{
-		String szWildCards = null;
+		String szLocation = null;
 		Document document;
 		Attachment attachment = null;
 		document = null;
-		szWildCards = null;
+		szLocation = null;
 		
         attachment = this.FindAttachment();
 		
@@ -1165,14 +1165,14 @@ public class Folder : Node
 		
         if (attachment != null)
 		{
-			szWildCards = attachment.GetLocation();
+			szLocation = attachment.GetLocation();
 		}
 		else if (document != null)
 		{
-			szWildCards = document.GetLocation();
+			szLocation = document.GetLocation();
 		}
 
-		return szWildCards;
+		return szLocation;
 	}
 
 	/// <summary>
@@ -1182,18 +1182,18 @@ public class Folder : Node
 	public override String GetAttachmentLocation()
 	{
 		Attachment attachment = null;
-		String szDragDropFilename = null;
+		String szAttachmentLocation = null;
 		attachment = null;
-		szDragDropFilename = null;
+		szAttachmentLocation = null;
 		
 		attachment = this.FindAttachment();
 		
 		if (attachment != null)
 		{
-			szDragDropFilename = attachment.GetLocation();
+			szAttachmentLocation = attachment.GetLocation();
 		}
 		
-		return szDragDropFilename;
+		return szAttachmentLocation;
 	}
 
 	/// <summary>
@@ -1202,25 +1202,25 @@ public class Folder : Node
 	public override String GetDisplayName()
 	{
 		Attachment attachment = null;
-		String szDragDropExportDirectory = null;
+		String szDisplayName = null;
 		attachment = null;
-		szDragDropExportDirectory = null;
+		szDisplayName = null;
 		
 		attachment = this.FindAttachment();
 		
 		if (attachment != null)
 		{
-			szDragDropExportDirectory = attachment.GetName();
+			szDisplayName = attachment.GetName();
 		}
 		
-		return szDragDropExportDirectory;
+		return szDisplayName;
 	}
 	
 	/// <summary>
 	/// Passes on only the first Document that FindDocument reaches. With no Document anywhere
 	/// below, the out pointer is left as it came in and ERR_RESULT_OK is returned.
 	/// </summary>
-	public unsafe override enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe override enumERR_RESULT_CODE GetUploadUserData(InfoStruct** ppUploadUserData)
 	{
 		Document document = null;
 		// Return code for successful completion
@@ -1230,7 +1230,7 @@ public class Folder : Node
 		
 		if (document != null)
 		{
-			hr = document.Resolve(pcoSdtiFileAccess);
+			hr = document.GetUploadUserData(ppUploadUserData);
 		}
 
 		return hr;
@@ -1574,23 +1574,23 @@ public class Document : Node
 		buffer.Close();
 	}
 	
-	public override enumERR_RESULT_CODE Find(String szTempFilenameBase, String szFinalFilenameBase, String szInputDirectory, String szOutputDirectory, 
-		String szWildCards, String szSettingsPath, 
-		[MarshalAs(UnmanagedType.U1)] bool moveFiles, Int32 numberOfDigitsForSuffix)
+	public override enumERR_RESULT_CODE SetUploadUserData(String strUploadFilePath, String userNameString, String passwordString, String titleString, 
+		String tagsString, String descriptionString, 
+		[MarshalAs(UnmanagedType.U1)] bool bPrivate, Int32 nCategoryIndex)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
-		hr = buffer.Find(szTempFilenameBase, szFinalFilenameBase, szInputDirectory, szOutputDirectory, 
-			szWildCards, szSettingsPath, moveFiles, numberOfDigitsForSuffix);
+		hr = buffer.SetUploadUserData(strUploadFilePath, userNameString, passwordString, titleString, 
+			tagsString, descriptionString, bPrivate, nCategoryIndex);
 		return hr;
 	}
 
-	public unsafe override enumERR_RESULT_CODE Resolve(InfoStruct** pcoSdtiFileAccess)
+	public unsafe override enumERR_RESULT_CODE GetUploadUserData(InfoStruct** ppUploadUserData)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-		hr = buffer.GetInfoBuffer(pcoSdtiFileAccess);
+		hr = buffer.GetInfoBuffer(ppUploadUserData);
 
 		return hr;
 	}
@@ -1725,9 +1725,9 @@ public class Document : Node
 		return this.location;
 	}
 
-	public override enumERR_RESULT_CODE SetTitle(String szName)
+	public override enumERR_RESULT_CODE SetTitle(String szTitle)
 	{
-		this.title = szName;
+		this.title = szTitle;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1735,9 +1735,9 @@ public class Document : Node
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE SetSubTitle(String szFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetSubTitle(String szSubTitle)
 	{
-		this.subTitle = szFilenameBaseForRenaming;
+		this.subTitle = szSubTitle;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1745,9 +1745,9 @@ public class Document : Node
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE SetComment(String szNewFilenameBaseForRenaming)
+	public override enumERR_RESULT_CODE SetComment(String szComment)
 	{
-		this.comment = szNewFilenameBaseForRenaming;
+		this.comment = szComment;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1755,9 +1755,9 @@ public class Document : Node
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE SetLocation(String szWildcards)
+	public override enumERR_RESULT_CODE SetLocation(String szLocation)
 	{
-		this.location = szWildcards;
+		this.location = szLocation;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1770,11 +1770,11 @@ public class Document : Node
 	/// </summary>
 	public override String GetOwnerName()
 	{
-		String szTempFilenameBaseForOutput;
+		String szOwnerName;
 		
-		szTempFilenameBaseForOutput = this.GetName();
+		szOwnerName = this.GetName();
 		
-		return szTempFilenameBaseForOutput;
+		return szOwnerName;
 	}
 
 	public override enumERR_RESULT_CODE ReadValue(ref ValueType dateTimeOfMediaFileCreation)
@@ -1935,9 +1935,9 @@ public partial class Attachment : Node
 		return this.location;
 	}
 
-	public override enumERR_RESULT_CODE SetLocation(String szWildcards)
+	public override enumERR_RESULT_CODE SetLocation(String szLocation)
 	{
-		this.location = szWildcards;
+		this.location = szLocation;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;

@@ -208,12 +208,12 @@ public abstract class Node : IDisposable
 	/// </summary>
 	public unsafe virtual NativeStruct* GetNativeHandle()
 	{
-		NativeStruct* folderCollectionNode = (NativeStruct*)0;
+		NativeStruct* nativeHandle = (NativeStruct*)0;
 		
-		return folderCollectionNode;
+		return nativeHandle;
 	}
 
-	public unsafe virtual enumERR_RESULT_CODE ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	public unsafe virtual enumERR_RESULT_CODE ReadId(UInt32* puId)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
@@ -318,49 +318,49 @@ public abstract class Node : IDisposable
 		return hr;
 	}
 	
-	public unsafe virtual enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
+	public unsafe virtual enumERR_RESULT_CODE ReadLong(Int64 *pTicks)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public virtual enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
+	public virtual enumERR_RESULT_CODE ReadData(ref ValueType secondValue)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public virtual enumERR_RESULT_CODE TransformValue(ValueType firstValue, Int64 ticks, ValueType secondValue)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 
-	public virtual enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public virtual enumERR_RESULT_CODE TransformValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *coMPixelARDisplayPixelARUserpData)
+	public unsafe virtual enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *pHeader, ColorStruct *pColor)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** appSDI)
+	public unsafe virtual enumERR_RESULT_CODE ProcessRanges(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
 		return hr;
 	}
 	
-	public unsafe virtual enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
+	public unsafe virtual enumERR_RESULT_CODE GetCount(UInt32* pCount)
 	{
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR_NOT_SUPPORTED;
 		
@@ -676,7 +676,7 @@ public class Folder : Node
 	}
 
 	// Constructor
-	public unsafe Folder(String szName, NativeStruct* gls) : base(szName)
+	public unsafe Folder(String szName, NativeStruct* pNativeHandle) : base(szName)
 	{
 		this.title = null;
 		this.subTitle = null;
@@ -688,7 +688,7 @@ public class Folder : Node
 			children = new List<Node>();
 
 			this.nativeHandle = (NativeStruct*)0;
-			SetNativeHandle(gls);
+			SetNativeHandle(pNativeHandle);
 			options = new OptionSet();
 			bSuccess = true;
 		}
@@ -805,12 +805,12 @@ public class Folder : Node
 	/// A null source is rejected with ERR_RESULT_ERROR and any existing copy is kept. Otherwise a
 	/// fixed 664 bytes are copied from the source.
 	/// </summary>
-	public unsafe enumERR_RESULT_CODE SetNativeHandle(NativeStruct* bkm_Node)
+	public unsafe enumERR_RESULT_CODE SetNativeHandle(NativeStruct* pNativeHandle)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		if (bkm_Node == null)
+		if (pNativeHandle == null)
 		{
 			hr = enumERR_RESULT_CODE.ERR_RESULT_ERROR;
 		}
@@ -825,7 +825,7 @@ public class Folder : Node
 			}
 
 			// Copy the structure
-			Module1.CopyMemory((void*)this.nativeHandle, 664u, (void*)bkm_Node, 664u);
+			Module1.CopyMemory((void*)this.nativeHandle, 664u, (void*)pNativeHandle, 664u);
 		}
 
 		return hr;
@@ -1042,20 +1042,20 @@ public class Folder : Node
     /// </summary>
     public override unsafe NativeStruct* GetNativeHandle()
 	{
-		NativeStruct* folderCollectionNode = this.nativeHandle;
+		NativeStruct* nativeHandle = this.nativeHandle;
 
-		return folderCollectionNode;
+		return nativeHandle;
 	}
 
 	/// <summary>
 	/// Writes the id set by SetId, or 0 if it was never set. The pointer must be valid.
 	/// </summary>
-	public override unsafe enumERR_RESULT_CODE ReadId(UInt32* puElapsedTimeOfThumbnailCreation)
+	public override unsafe enumERR_RESULT_CODE ReadId(UInt32* puId)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 
-		*puElapsedTimeOfThumbnailCreation = this.id;
+		*puId = this.id;
 
 		return hr;
 	}
@@ -1301,12 +1301,12 @@ public class Folder : Node
 	/// Same precedence as ReadValue: a direct Attachment is used before any Document, and its code
 	/// is returned.
 	/// </summary>
-	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType secondValue)
 	{
 		Document document;
 		Attachment attachment = null;
 		document = null;
-		ValueType lostFrames = null;
+		ValueType secondValue2 = null;
 
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1318,16 +1318,16 @@ public class Folder : Node
 		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = attachment.ReadData(ref lostFrames);
+	        hr = attachment.ReadData(ref secondValue2);
 
-			numberOfLostFrames = lostFrames;
+			secondValue = secondValue2;
 		}
 		else if (document != null)
 		{
 			// Get the information about the file
-			hr = document.ReadData(ref lostFrames);
+			hr = document.ReadData(ref secondValue2);
 
-			numberOfLostFrames = lostFrames;
+			secondValue = secondValue2;
 		}
 
 		return hr;
@@ -1337,7 +1337,7 @@ public class Folder : Node
 	/// Here the child's code is passed through, and with no Attachment or Document the result is
 	/// ERR_RESULT_OK.
 	/// </summary>
-	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType firstValue, Int64 ticks, ValueType secondValue)
 	{
 		Document document;
 		Attachment attachment = null;
@@ -1353,12 +1353,12 @@ public class Folder : Node
 		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = attachment.TransformValue(audioFormat, byteRate, codecFourCC);
+	        hr = attachment.TransformValue(firstValue, ticks, secondValue);
 		}
 		else if (document != null)
 		{
 			// Get the information about the file
-			hr = document.TransformValue(audioFormat, byteRate, codecFourCC);
+			hr = document.TransformValue(firstValue, ticks, secondValue);
 		}
 
 		return hr;
@@ -1368,14 +1368,14 @@ public class Folder : Node
 	/// All three outputs are written together, and only when a child was found. Otherwise the
 	/// caller's values stay untouched.
 	/// </summary>
-	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
 	{
 		Document document;
 		Attachment attachment = null;
 		document = null;
-		ValueType duration2 = null;
-		ValueType durationFraction2 = null;
-		ValueType numberOfFrames2 = null;
+		ValueType firstValue2 = null;
+		ValueType dateValue2 = null;
+		ValueType secondValue2 = null;
 
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
@@ -1387,20 +1387,20 @@ public class Folder : Node
 		if (attachment != null)
 		{
 			// Get the information about the file
-	        attachment.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+	        attachment.TransformValues(ref firstValue2, ref dateValue2, ref secondValue2);
 			
-			duration = duration2;
-			durationFraction = durationFraction2;
-			numberOfFrames = numberOfFrames2;
+			firstValue = firstValue2;
+			dateValue = dateValue2;
+			secondValue = secondValue2;
 		}
 		else if (document != null)
 		{
 			// Get the information about the file
-			document.TransformValues(ref duration2, ref durationFraction2, ref numberOfFrames2);
+			document.TransformValues(ref firstValue2, ref dateValue2, ref secondValue2);
 			
-			duration = duration2;
-			durationFraction = durationFraction2;
-			numberOfFrames = numberOfFrames2;
+			firstValue = firstValue2;
+			dateValue = dateValue2;
+			secondValue = secondValue2;
 		}
 
 		return hr;
@@ -1411,7 +1411,7 @@ public class Folder : Node
 	/// ProcessRanges, so reading the values back through a Folder returns the base
 	/// ERR_RESULT_ERROR_NOT_SUPPORTED.
 	/// </summary>
-	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *pHeader, ColorStruct *pColor)
 	{
 		Document document;
 		Attachment attachment = null;
@@ -1427,12 +1427,12 @@ public class Folder : Node
 		if (attachment != null)
 		{
 			// Get the information about the file
-	        hr = attachment.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+	        hr = attachment.ProcessRange(dwWidth, dwHeight, pHeader, pColor);
 		}
 		else if (document != null)
 		{
 			// Get the information about the file
-			hr = document.ProcessRange(dwWidth, dwHeight, grf, appSDI);
+			hr = document.ProcessRange(dwWidth, dwHeight, pHeader, pColor);
 		}
 
 		return hr;
@@ -1442,7 +1442,7 @@ public class Folder : Node
 	/// Unlike the other forwarders this one never consults a Document. With no direct Attachment it
 	/// writes 1 itself, which is the same value Document.GetCount gives.
 	/// </summary>
-	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
+	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* pCount)
 	{
 		Attachment attachment = null;
 
@@ -1454,11 +1454,11 @@ public class Folder : Node
         if (attachment != null)
 		{
 			// Get the information about the file
-			hr = attachment.GetCount(duration30thsOfSec);
+			hr = attachment.GetCount(pCount);
 		}
 		else
 		{
-			*duration30thsOfSec = 1;
+			*pCount = 1;
 		}
 
 		return hr;
@@ -1598,10 +1598,10 @@ public class Document : Node
     [return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasChildren()
 	{
-		bool test = false;
-		test = false;
+		bool hasValue = false;
+		hasValue = false;
 		
-		return test;
+		return hasValue;
 	}
 	
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1787,62 +1787,62 @@ public class Document : Node
 		return hr;
 	}
 	
-	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
+	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *pTicks)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetTicks(ulFileSize);
+		hr = this.buffer.GetTicks(pTicks);
 
 		return hr;
 	}
 	
-	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
+		hr = this.buffer.GetSecondValue(ref secondValue);
 
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType firstValue, Int64 ticks, ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
+		hr = this.buffer.SetValues(firstValue, ticks, secondValue);
 
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
-
-		return hr;
-	}
-	
-	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
-	{
-		// Return code for successful completion
-		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
-		
-		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
+		hr = this.buffer.GetDateValues(ref firstValue, ref dateValue, ref secondValue);
 
 		return hr;
 	}
 	
-	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *pHeader, ColorStruct *pColor)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
+		hr = this.buffer.SetDimensions(dwWidth, dwHeight, pHeader, pColor);
+
+		return hr;
+	}
+	
+	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
+	{
+		// Return code for successful completion
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
+		
+		hr = this.buffer.GetDimensions(pWidth, pHeight, ppHeader, ppColor);
 
 		return hr;
 	}
@@ -1850,12 +1850,12 @@ public class Document : Node
 	/// <summary>
 	/// Always reports 1 no matter what the buffer holds.
 	/// </summary>
-	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* duration30thsOfSec)
+	public unsafe override enumERR_RESULT_CODE GetCount(UInt32* pCount)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		*duration30thsOfSec = 1;
+		*pCount = 1;
 
 		return hr;
 	}
@@ -1924,10 +1924,10 @@ public partial class Attachment : Node
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasChildren()
 	{
-		bool test = false;
-		test = false;
+		bool hasValue = false;
+		hasValue = false;
 		
-		return test;
+		return hasValue;
 	}
 
 	public override String GetLocation()
@@ -1955,62 +1955,62 @@ public partial class Attachment : Node
 		return hr;
 	}
 	
-	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *ulFileSize)
+	public unsafe override enumERR_RESULT_CODE ReadLong(Int64 *pTicks)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetTicks(ulFileSize);
+		hr = this.buffer.GetTicks(pTicks);
 
 		return hr;
 	}
 	
-	public override enumERR_RESULT_CODE ReadData(ref ValueType numberOfLostFrames)
+	public override enumERR_RESULT_CODE ReadData(ref ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetSecondValue(ref numberOfLostFrames);
+		hr = this.buffer.GetSecondValue(ref secondValue);
 
 		return hr;
 	}
 
-	public override enumERR_RESULT_CODE TransformValue(ValueType audioFormat, Int64 byteRate, ValueType codecFourCC)
+	public override enumERR_RESULT_CODE TransformValue(ValueType firstValue, Int64 ticks, ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.SetValues(audioFormat, byteRate, codecFourCC);
-
-		return hr;
-	}
-	
-	public override enumERR_RESULT_CODE TransformValues(ref ValueType duration, ref ValueType durationFraction, ref ValueType numberOfFrames)
-	{
-		// Return code for successful completion
-		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
-		
-		hr = this.buffer.GetDateValues(ref duration, ref durationFraction, ref numberOfFrames);
+		hr = this.buffer.SetValues(firstValue, ticks, secondValue);
 
 		return hr;
 	}
 	
-	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *grf, ColorStruct *appSDI)
+	public override enumERR_RESULT_CODE TransformValues(ref ValueType firstValue, ref ValueType dateValue, ref ValueType secondValue)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.SetDimensions(dwWidth, dwHeight, grf, appSDI);
+		hr = this.buffer.GetDateValues(ref firstValue, ref dateValue, ref secondValue);
 
 		return hr;
 	}
 	
-	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* bufCurrentWidth, UInt32* bufCurrentHeight, HeaderStruct** grf, ColorStruct** uerpDT)
+	public unsafe override enumERR_RESULT_CODE ProcessRange(UInt32 dwWidth, UInt32 dwHeight, HeaderStruct *pHeader, ColorStruct *pColor)
 	{
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		hr = this.buffer.GetDimensions(bufCurrentWidth, bufCurrentHeight, grf, uerpDT);
+		hr = this.buffer.SetDimensions(dwWidth, dwHeight, pHeader, pColor);
+
+		return hr;
+	}
+	
+	public unsafe override enumERR_RESULT_CODE ProcessRanges(UInt32* pWidth, UInt32* pHeight, HeaderStruct** ppHeader, ColorStruct** ppColor)
+	{
+		// Return code for successful completion
+		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
+		
+		hr = this.buffer.GetDimensions(pWidth, pHeight, ppHeader, ppColor);
 
 		return hr;
 	}
@@ -2021,12 +2021,12 @@ public partial class Attachment : Node
 	/// </summary>
 	public unsafe override enumERR_RESULT_CODE Initialize(NativeRecord** mediaList, UInt32 numberOfLists)
 	{
-		String test = null;
+		String szName = null;
 		
 		// Return code for successful completion
 		enumERR_RESULT_CODE hr = enumERR_RESULT_CODE.ERR_RESULT_OK;
 		
-		test = this.GetName();
+		szName = this.GetName();
 		
 		this.LoadMediaLists(mediaList, numberOfLists);
 

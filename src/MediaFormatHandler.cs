@@ -9,9 +9,9 @@ public partial class MediaFormatHandler : IDisposable
     /// and forward to it.
     /// </summary>
     protected String basePath;
-    protected unsafe FormatDescriptor *headerInfo;
-    protected unsafe HeaderInfo *streamInfo;
-    protected unsafe IndexBlock *indexInfo;
+    protected unsafe FormatDescriptor *formatDescriptor;
+    protected unsafe HeaderInfo *headerInfo;
+    protected unsafe IndexBlock *indexBlock;
     protected ItemContext context;
     protected SessionState source;
 
@@ -19,24 +19,24 @@ public partial class MediaFormatHandler : IDisposable
     /// Used by the concrete handlers; the pointers are stored as given, and nothing here copies or
     /// frees them.
     /// </summary>
-    protected unsafe MediaFormatHandler(String dineroClientLocation,
-                   FormatDescriptor* diskProps,
-                   IndexBlock* aggregator,
-                   HeaderInfo* clientProps,
-                   SessionState filterProps)
+    protected unsafe MediaFormatHandler(String path,
+                   FormatDescriptor* descriptor,
+                   IndexBlock* index,
+                   HeaderInfo* header,
+                   SessionState session)
     {
-        basePath = dineroClientLocation;
-        headerInfo = diskProps;
-		streamInfo = clientProps;
-		indexInfo = aggregator;
-		source = filterProps;
+        basePath = path;
+        formatDescriptor = descriptor;
+		headerInfo = header;
+		indexBlock = index;
+		source = session;
     }
 
-    public MediaFormatHandler(ItemContext itemContext, SessionState filterProps, String dineroClientLocation)
+    public MediaFormatHandler(ItemContext itemContext, SessionState session, String path)
     {
-        basePath = dineroClientLocation;
+        basePath = path;
         context = itemContext;
-        source = filterProps;
+        source = session;
 
         c();
     }
@@ -46,51 +46,51 @@ public partial class MediaFormatHandler : IDisposable
     }
 
     /// <summary>
-    /// Returns a new handler for the file's media type, or null for Six, Seven and unknown types;
+    /// Returns a new handler for the file's media type, or null for JPG, TMB and unknown types;
     /// the handler shares this object's pointers and source.
     /// </summary>
     public unsafe MediaFormatHandler FindHandler(FileInfo fi)
     {
-        MediaFormatHandler retFilter;
-        Level index;
+        MediaFormatHandler retHandler;
+        tagFileContentsType contentsType;
 
-        index = FileUtility.GetMediaType(fi.FullName);
-        switch (index)
+        contentsType = FileUtility.GetMediaType(fi.FullName);
+        switch (contentsType)
         {
-			case Level.One:
-				retFilter = new MpgHandler(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.MPG:
+				retHandler = new MpgHandler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Two:
-				retFilter = new MovHandler(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.MOV:
+				retHandler = new MovHandler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Three:
-				retFilter = new M2tsHandler(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.M2TS:
+				retHandler = new M2tsHandler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			// Level Four reuses the MPG handler, the same as Level One.
-			case Level.Four:
-				retFilter = new MpgHandler(basePath, headerInfo, indexInfo, streamInfo, source);
+			// MP4 files reuse the MPG handler, the same as MPG files.
+			case tagFileContentsType.MP4:
+				retHandler = new MpgHandler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Five:
-				retFilter = new ModMoiHandler(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.MOD:
+				retHandler = new ModMoiHandler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Six:
-			case Level.Seven:
-				retFilter = null;
+			case tagFileContentsType.JPG:
+			case tagFileContentsType.TMB:
+				retHandler = null;
 				break;
-			case Level.Eight:
-				retFilter = new awo(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.CONT:
+				retHandler = new CTargetContFileContents(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Nine:
-				retFilter = new FileBackedSource(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.HPL:
+				retHandler = new FileBackedSource(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
-			case Level.Ten:
-				retFilter = new Mp4Handler(basePath, headerInfo, indexInfo, streamInfo, source);
+			case tagFileContentsType.DCFMP4:
+				retHandler = new Mp4Handler(basePath, formatDescriptor, indexBlock, headerInfo, source);
 				break;
 			default:
-				retFilter = null;
+				retHandler = null;
 				break;
         }
-        return retFilter;
+        return retHandler;
     }
 
 	public bool TryLoadImage(Node dfo, ValueType mediaInstInfo, ref Image preview)

@@ -4,12 +4,12 @@ using System.IO;
 
 public partial class ModMoiHandler : MediaFormatHandler
 {
-    public unsafe ModMoiHandler(String dineroClientLocation,
-                   FormatDescriptor* diskProps,
-                   IndexBlock* aggregator,
-                   HeaderInfo* clientProps,
-                   SessionState filterProps)
-                       : base(dineroClientLocation, diskProps, aggregator, clientProps, filterProps)
+    public unsafe ModMoiHandler(String path,
+                   FormatDescriptor* descriptor,
+                   IndexBlock* index,
+                   HeaderInfo* header,
+                   SessionState session)
+                       : base(path, descriptor, index, header, session)
     {
     }
 

@@ -4,12 +4,12 @@ using System.IO;
 
 public class MovHandler : MediaFormatHandler
 {
-    public unsafe MovHandler(String dineroClientLocation,
-                   FormatDescriptor* diskProps,
-                   IndexBlock* aggregator,
-                   HeaderInfo* clientProps,
-                   SessionState filterProps)
-                       : base(dineroClientLocation, diskProps, aggregator, clientProps, filterProps)
+    public unsafe MovHandler(String path,
+                   FormatDescriptor* descriptor,
+                   IndexBlock* index,
+                   HeaderInfo* header,
+                   SessionState session)
+                       : base(path, descriptor, index, header, session)
     {
     }
 

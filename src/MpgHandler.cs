@@ -4,12 +4,12 @@ using System.IO;
 
 public partial class MpgHandler : MediaFormatHandler
 {
-    public unsafe MpgHandler(String dineroClientLocation,
-                   FormatDescriptor* diskProps,
-                   IndexBlock* aggregator,
-                   HeaderInfo* clientProps,
-                   SessionState filterProps)
-                       : base(dineroClientLocation, diskProps, aggregator, clientProps, filterProps)
+    public unsafe MpgHandler(String path,
+                   FormatDescriptor* descriptor,
+                   IndexBlock* index,
+                   HeaderInfo* header,
+                   SessionState session)
+                       : base(path, descriptor, index, header, session)
     {
     }
 

@@ -38,7 +38,7 @@ public partial class MediaFormatHandler : IDisposable
         context = itemContext;
         source = session;
 
-        c();
+        CreateWrapperClassInstanse();
     }
 
     private void CleanUp()
@@ -93,45 +93,44 @@ public partial class MediaFormatHandler : IDisposable
         return retHandler;
     }
 
-	public bool TryLoadImage(Node dfo, ValueType mediaInstInfo, ref Image preview)
+	public bool TryLoadImage(Node node, ValueType thumbnailSize, ref Image preview)
 	{
-		const bool enableThumbnail = true;
 		bool retVal;
 
 		// The preview image is tried only when reading info succeeds; if the image then fails to
 		// load, preview is set to null while the result still reflects the info read.
-		retVal = TryReadInfo(dfo);
-		if (retVal == enableThumbnail && !(LoadImage(dfo, mediaInstInfo, ref preview)))
+		retVal = TryReadInfo(node);
+		if (retVal == true && !(LoadImage(node, thumbnailSize, ref preview)))
 			preview = null;
 
 		return retVal;
 	}
 
- 	public bool LoadImage(Node dfo, ValueType refUvv, ref Image preview)
+ 	public bool LoadImage(Node node, ValueType thumbnailSize, ref Image preview)
     {
-        ImageLoader defaultParser = null;
+        ImageLoader loader = null;
         bool retVal;
 
-        defaultParser = new ImageLoader(basePath);
-        retVal = defaultParser.vl(dfo, refUvv, ref preview);
+        loader = new ImageLoader(basePath);
+        retVal = loader.GetThumbnailData(node, thumbnailSize, ref preview);
         // Called after the load whether or not it succeeded.
-        defaultParser.b();
+        loader.DestroyWrapperClassInstanse();
 
         return retVal;
     }
 
-    public virtual bool CanDelete(Node edo)
+    public virtual bool CanDelete(Node node)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         bool retVal;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
 		// Looked up by owner name, whereas most other lookups here go through GetParent.
-		wvoid = new FileInfo(edo.GetOwnerName());
-		filterType = FindHandler(wvoid);
-        if (filterType == null)
+		fi = new FileInfo(node.GetOwnerName());
+		handler = FindHandler(fi);
+        if (handler == null)
         {
             // Files with no handler may be deleted and copied, but they cannot be renamed,
             // exported or read.
@@ -139,197 +138,197 @@ public partial class MediaFormatHandler : IDisposable
         }
         else
         {
-            retVal = filterType.CanDelete(edo);
+            retVal = handler.CanDelete(node);
         }
 
         return retVal;
     }
 
-    public virtual bool CanCopy(Node edo)
+    public virtual bool CanCopy(Node node)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         bool retVal;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(edo.GetParent());
-		filterType = FindHandler(wvoid);
-        if (filterType == null)
+		fi = new FileInfo(node.GetParent());
+		handler = FindHandler(fi);
+        if (handler == null)
         {
             retVal = true;
         }
         else
         {
-            retVal = filterType.CanCopy(edo);
+            retVal = handler.CanCopy(node);
         }
         return retVal;
     }
 
     public virtual bool CanRename(FileInfo fi)
     {
-        MediaFormatHandler filterType = null;
+        MediaFormatHandler handler = null;
 
-        filterType = FindHandler(fi);
+        handler = FindHandler(fi);
 
         bool retVal;
-        if (filterType == null)
+        if (handler == null)
         {
             retVal = false;
         }
         else
         {
-            retVal = filterType.CanRename(fi);
+            retVal = handler.CanRename(fi);
         }
         return retVal;
     }
 
-    public virtual unsafe bool CanExport(FileInfo fileName, FormatDescriptor* contents)
+    public virtual unsafe bool CanExport(FileInfo fileName, FormatDescriptor* descriptor)
     {
-        MediaFormatHandler filterType = null;
+        MediaFormatHandler handler = null;
 
-        filterType = FindHandler(fileName);
+        handler = FindHandler(fileName);
 
         bool retVal;
-        if (filterType == null)
+        if (handler == null)
         {
             retVal = false;
         }
         else
         {
-            retVal = filterType.CanExport(fileName, contents);
+            retVal = handler.CanExport(fileName, descriptor);
         }
         return retVal;
     }
 
-    public virtual bool TryReadInfo(Node edo)
+    public virtual bool TryReadInfo(Node node)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         bool retVal;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(edo.GetParent());
-        filterType = FindHandler(wvoid);
+		fi = new FileInfo(node.GetParent());
+        handler = FindHandler(fi);
 
-        if (filterType == null)
+        if (handler == null)
         {
             retVal = false;
         }
         else
         { 
-            retVal = filterType.TryReadInfo(edo);
+            retVal = handler.TryReadInfo(node);
         }
 
         return retVal;
     }
 
-    public virtual bool TryCreateItem(FileInfo fileName, ref Node dfo)
+    public virtual bool TryCreateItem(FileInfo fileName, ref Node item)
     {
-        MediaFormatHandler filterType = null;
+        MediaFormatHandler handler = null;
 
-        filterType = FindHandler(fileName);
+        handler = FindHandler(fileName);
 
         bool retVal;
-        if (filterType == null)
+        if (handler == null)
         {
             retVal = false;
         }
         else
         {
-            retVal = filterType.TryCreateItem(fileName, ref dfo);
+            retVal = handler.TryCreateItem(fileName, ref item);
         }
         return retVal;
     }
     
-    public virtual unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+    public virtual unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
     {
-        MediaFormatHandler wvoid;
+        MediaFormatHandler handler;
         DataBuffer* retVal;
 
-		FileInfo wvoid2 = null;
-        wvoid = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid2 = new FileInfo(edo.GetParent());
-		wvoid = FindHandler(wvoid2);
+		fi = new FileInfo(node.GetParent());
+		handler = FindHandler(fi);
 
-        if (wvoid == null)
+        if (handler == null)
         {
             retVal = null;
         }
         else
         {
-            retVal = wvoid.GetPreviewBuffer(edo, ep, parserType);
+            retVal = handler.GetPreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
         }
         return retVal;
     }
 
-    public virtual String GetRecordingPath(Node edo, String pLanguages)
+    public virtual String GetRecordingPath(Node node, String path)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         String wsRet;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(edo.GetParent());
-		filterType = FindHandler(wvoid);
+		fi = new FileInfo(node.GetParent());
+		handler = FindHandler(fi);
 
-        if (filterType == null)
+        if (handler == null)
         {
             wsRet = null;
         }
         else
         {
-            wsRet = filterType.GetRecordingPath(edo, pLanguages);
+            wsRet = handler.GetRecordingPath(node, path);
         }
 
         return wsRet;
     }
 
-    public virtual String GetContPath(String pLanguages)
+    public virtual String GetContPath(String path)
     {
-        MediaFormatHandler fileParserType;
+        MediaFormatHandler handler;
         String wsRet;
 
-		FileInfo wvoid = null;
-        fileParserType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(pLanguages);
-		fileParserType = FindHandler(wvoid);
+		fi = new FileInfo(path);
+		handler = FindHandler(fi);
 
-        if (fileParserType == null)
+        if (handler == null)
         {
             wsRet = null;
         }
         else
         {
-            wsRet = fileParserType.GetContPath(pLanguages);
+            wsRet = handler.GetContPath(path);
         }
 
         return wsRet;
     }
 
-    public virtual String GetDisplayPath(Node edo, String pLanguages)
+    public virtual String GetDisplayPath(Node node, String path)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         String wsRet;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(edo.GetOwnerName());
-		filterType = FindHandler(wvoid);
+		fi = new FileInfo(node.GetOwnerName());
+		handler = FindHandler(fi);
 
-        if (filterType == null)
+        if (handler == null)
         {
             wsRet = null;
         }
         else
         {
-            // Forwards to GetMpgPath using only the path string; edo itself is not passed on.
-            wsRet = filterType.GetMpgPath(pLanguages);
+            // Forwards to GetMpgPath using only the path string; node itself is not passed on.
+            wsRet = handler.GetMpgPath(path);
         }
 
         return wsRet;
@@ -338,7 +337,7 @@ public partial class MediaFormatHandler : IDisposable
     /// <summary>
     /// Returns null here; each concrete handler supplies its own output extension.
     /// </summary>
-    public virtual String GetMpgPath(String pLanguages)
+    public virtual String GetMpgPath(String path)
     {
         String wsRet = null;
         return wsRet;
@@ -346,22 +345,22 @@ public partial class MediaFormatHandler : IDisposable
 
     public virtual String GetAltPath(String stPath)
     {
-        MediaFormatHandler filterType;
+        MediaFormatHandler handler;
         String wsRet;
 
-		FileInfo wvoid = null;
-        filterType = null;
+		FileInfo fi = null;
+        handler = null;
 
-		wvoid = new FileInfo(stPath);
-		filterType = FindHandler(wvoid);
+		fi = new FileInfo(stPath);
+		handler = FindHandler(fi);
 
-        if (filterType == null)
+        if (handler == null)
         {
             wsRet = null;
         }
         else
         {
-            wsRet = filterType.GetAltPath(stPath);
+            wsRet = handler.GetAltPath(stPath);
         }
 
         return wsRet;

@@ -20,15 +20,15 @@ public partial class M2tsHandler : MediaFormatHandler
     /// <summary>
     /// M2TS clips may be deleted, renamed and always exported.
     /// </summary>
-    public override bool CanDelete(Node edo)
+    public override bool CanDelete(Node node)
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool CanCopy(Node edo)
+	public override bool CanCopy(Node node)
 	{
-		bool result = a(edo);
+		bool result = IsNTSCTypeCommon(node);
 		return result;
 	}
 
@@ -38,57 +38,57 @@ public partial class M2tsHandler : MediaFormatHandler
 		return result;
 	}
 
-	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* contents)
+	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* descriptor)
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	public override bool TryCreateItem(FileInfo fileName, ref Node item)
 	{
-        dfo = new Document(fileName.FullName);
+        item = new Document(fileName.FullName);
 		bool result = true;
 		return result;
 	}
 
-	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
 	{
-		DataBuffer* retVal = a(edo, ep, parserType);
+		DataBuffer* retVal = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
 		return retVal;
 	}
 
-	public override String GetRecordingPath(Node edo, String pLanguages)
+	public override String GetRecordingPath(Node node, String path)
 	{
-        String wsRet = a(edo, pLanguages, 3774873601u);
+        String wsRet = BuildRecordingPath(node, path, 3774873601u);
 		return wsRet;
 	}
 	
-	public override String GetContPath(String pLanguages)
+	public override String GetContPath(String path)
 	{
 		String wsRet = null ;
-		String wsCopyString = null ;
+		String wsTmpDirectoryName = null ;
 
-		wsCopyString = null;
-		source.a(ref wsCopyString);
+		wsTmpDirectoryName = null;
+		source.GetTmpDirectoryName(ref wsTmpDirectoryName);
 		// The .cont path is built by CreateEncodeTempPath with the string the source fills in.
-		wsRet = FileUtility.CreateEncodeTempPath(pLanguages, ".cont", wsCopyString);
+		wsRet = FileUtility.CreateEncodeTempPath(path, ".cont", wsTmpDirectoryName);
 	
 		return wsRet ;
 	}
 
-	public override String GetMpgPath(String pLanguages)
+	public override String GetMpgPath(String path)
 	{
 		String wsRet = null;
 
 		// The output keeps the .m2ts extension.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".m2ts", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".m2ts", "");
 		return wsRet ;
 	}
 
 	public override String GetAltPath(String stPath)
 	{
 		String wsRet = null;
-		wsRet = (source as SessionState).GetLocalPath(stPath);
+		wsRet = source.GetLocalPath(stPath);
 
 		return wsRet;
 	}

@@ -21,12 +21,12 @@ public partial class ModMoiHandler : MediaFormatHandler
     /// Reads the recording time from the .MOI file beside a .MOD clip; any other case or a read
     /// error falls back to the file date, so this always returns true.
     /// </summary>
-    protected bool ReadRecordedDate(FileInfo fi, ref ValueType refUvv)
+    protected bool ReadRecordedDate(FileInfo fi, ref ValueType recordDateTime)
     {
         byte[] contents;
         BinaryReader binaryReader;
         bool retVal;
-        ushort wMicrosec;
+        ushort wMillisec;
         String wsMiFileName;
 
 		String wsExt = null;
@@ -61,7 +61,7 @@ public partial class ModMoiHandler : MediaFormatHandler
                         ushort year;
 
                         year = 0;
-                        wMicrosec = 0;
+                        wMillisec = 0;
                         month = 0;
                         day = 0;
                         hour = 0;
@@ -78,12 +78,12 @@ public partial class ModMoiHandler : MediaFormatHandler
                             day = contents[9];
                             hour = contents[10];
                             minute = contents[11];
-                            wMicrosec = (ushort)(((contents[12] << 8) & 0xFF00) + (contents[13] & 0xFF));
+                            wMillisec = (ushort)(((contents[12] << 8) & 0xFF00) + (contents[13] & 0xFF));
 
                             // The last field is split into seconds and milliseconds, e.g. 30500
                             // becomes 30 s and 500 ms; values that are out of range throw and fall
                             // through to the file date.
-                            refUvv = new DateTime(year, month, day, hour, minute, wMicrosec / 1000, wMicrosec % 1000);
+                            recordDateTime = new DateTime(year, month, day, hour, minute, wMillisec / 1000, wMillisec % 1000);
 
                             retVal = true;
                             // Returning inside try still runs finally, so the reader is closed.
@@ -104,12 +104,12 @@ public partial class ModMoiHandler : MediaFormatHandler
             }
         }
 
-        refUvv = FileUtility.agk(fi.FullName);
+        recordDateTime = FileUtility.GetFileLastWriteTime(fi.FullName);
         retVal = true;
         return retVal;
     }
 
-    public override bool CanDelete(Node edo)
+    public override bool CanDelete(Node node)
 	{
 		// MOD clips are never deletable through this handler.
 		bool result = false;
@@ -117,9 +117,9 @@ public partial class ModMoiHandler : MediaFormatHandler
 		return result;
 	}
 
-	public override bool CanCopy(Node edo)
+	public override bool CanCopy(Node node)
 	{
-		bool result = a(edo);
+		bool result = IsNTSCTypeCommon(node);
 		return result;
 	}
 
@@ -129,45 +129,45 @@ public partial class ModMoiHandler : MediaFormatHandler
 		return result;
 	}
 
-	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	public override bool TryCreateItem(FileInfo fileName, ref Node item)
 	{
-        dfo = new Document(fileName.FullName);
+        item = new Document(fileName.FullName);
 		bool result = true;
 		return result;
 	}
 
-	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
 	{
-		DataBuffer* retVal = a(edo, ep, parserType);
+		DataBuffer* retVal = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
 		return retVal;
 	}
 
-	public override String GetRecordingPath(Node edo, String pLanguages)
+	public override String GetRecordingPath(Node node, String path)
 	{
-        String wsRet = a(edo, pLanguages, 3774873601u);
+        String wsRet = BuildRecordingPath(node, path, 3774873601u);
 		return wsRet;
 	}
 
-	public override String GetContPath(String pLanguages)
+	public override String GetContPath(String path)
 	{
 		String wsRet = null ;
-		String wsCopyString = null ;
+		String wsTmpDirectoryName = null ;
 
-		wsCopyString = null;
-		source.a(ref wsCopyString);
+		wsTmpDirectoryName = null;
+		source.GetTmpDirectoryName(ref wsTmpDirectoryName);
 		// Here the source's string goes into the .cont path, while the MPG and M2TS handlers pass
 		// theirs to CreateEncodeTempPath.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".cont", wsCopyString);
+		wsRet = FileUtility.BuildOutputPath(path, ".cont", wsTmpDirectoryName);
 
 		return wsRet ;
 	}
 
-	public override String GetMpgPath(String pLanguages)
+	public override String GetMpgPath(String path)
 	{
 		String wsRet = null;
 
 		// The transcoded output gets the .mpg extension, whatever the source format.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".mpg", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".mpg", "");
 		return wsRet ;
 	}
 
@@ -175,7 +175,7 @@ public partial class ModMoiHandler : MediaFormatHandler
 	{
 		String wsRet = null;
 		// The local copy path comes from the session's source, e.g. PrgVideoSource.BuildCachePath.
-		wsRet = (source as SessionState).GetLocalPath(stPath);
+		wsRet = source.GetLocalPath(stPath);
 
 		return wsRet;
 	}

@@ -17,11 +17,11 @@ public class MovHandler : MediaFormatHandler
     {
     }
 
-    protected bool ReadFileDate(FileInfo fi, ref ValueType refUvv)
+    protected bool ReadFileDate(FileInfo fi, ref ValueType recordDateTime)
     {
         bool retVal = false;
 
-		refUvv = FileUtility.agk(fi.FullName);
+		recordDateTime = FileUtility.GetFileLastWriteTime(fi.FullName);
         retVal = true;
         return retVal;
     }
@@ -29,13 +29,13 @@ public class MovHandler : MediaFormatHandler
     /// <summary>
     /// MOV clips can always be copied and exported, but can never be deleted or renamed.
     /// </summary>
-    public override bool CanDelete(Node edo)
+    public override bool CanDelete(Node node)
 	{
 		bool result = false;
 		return result;
 	}
 
-	public override bool CanCopy(Node edo)
+	public override bool CanCopy(Node node)
 	{
 		bool result = true;
 		return result;
@@ -47,80 +47,79 @@ public class MovHandler : MediaFormatHandler
 		return result;
 	}
 
-	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* contents)
+	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* descriptor)
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool TryReadInfo(Node edo)
+	public override bool TryReadInfo(Node node)
 	{
-		FileInfo wfiMOI = null ;
+		FileInfo wfiFile = null ;
 		bool wb ;
-		long dUniquecnt, wdLength;
-		ValueType timeorder = null ;
+		long dFileSize, wdLength;
+		ValueType recordDateTime = null ;
 
 		wb = false;
-		wfiMOI = new FileInfo(edo.GetParent());
+		wfiFile = new FileInfo(node.GetParent());
 		// The start offset stays 0 and the length is the whole file size.
 		wdLength = 0;
-		// Reads the size of the parent file named by edo, which is the same file whose date is
+		// Reads the size of the parent file named by node, which is the same file whose date is
 		// read next.
-		dUniquecnt = FileUtility.GetFileSize(wfiMOI.FullName);
+		dFileSize = FileUtility.GetFileSize(wfiFile.FullName);
 
-		if (ReadFileDate(wfiMOI, ref timeorder))
+		if (ReadFileDate(wfiFile, ref recordDateTime))
 		{
 			// The node's location is set to its parent path before its values are filled in.
-			edo.SetLocation(edo.GetParent());
-			edo.TransformValue(timeorder, wdLength, dUniquecnt);
+			node.SetLocation(node.GetParent());
+			node.TransformValue(recordDateTime, wdLength, dFileSize);
             // Always false, since CanRename never allows it for MOV.
-            edo.SetNeededEncode(this.CanRename(wfiMOI)); 
+            node.SetNeededEncode(this.CanRename(wfiFile)); 
 			wb = true;
 		}
-		bool result = wb;
-		return result;	
+		return wb;	
 	}
 
-	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	public override bool TryCreateItem(FileInfo fileName, ref Node item)
 	{
-        dfo = new Document(fileName.FullName);
+        item = new Document(fileName.FullName);
 		bool result = true;
 		return result;
 	}
 
-	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
 	{
-		DataBuffer* retVal = a(edo, ep, parserType);
+		DataBuffer* retVal = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
 		return retVal;
 	}
 
-	public override String GetRecordingPath(Node edo, String pLanguages)
+	public override String GetRecordingPath(Node node, String path)
 	{
-        String wsRet = a(edo, pLanguages, 3774873601u);
+        String wsRet = BuildRecordingPath(node, path, 3774873601u);
 		return wsRet;
 	}
 	
-	public override String GetContPath(String pLanguages)
+	public override String GetContPath(String path)
 	{
 		String wsRet = null ;
 
 		// Unlike the other handlers, the source's string is not used here.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".cont", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".cont", "");
 		return wsRet ;
 	}
 
-	public override String GetMpgPath(String pLanguages)
+	public override String GetMpgPath(String path)
 	{
 		String wsRet = null;
 
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".mov", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".mov", "");
 		return wsRet ;
 	}
 
 	public override String GetAltPath(String stPath)
 	{
 		String wsRet = null;
-		wsRet = (source as SessionState).GetLocalPath(stPath);
+		wsRet = source.GetLocalPath(stPath);
 
 		return wsRet;
 	}

@@ -18,17 +18,18 @@ public partial class Mp4Handler : MediaFormatHandler
     }
 
     /// <summary>
-    /// MP4 clips can be neither deleted nor renamed, only copied, and only when a(edo) allows it.
+    /// MP4 clips can be neither deleted nor renamed, only copied, and only when
+    /// IsNTSCTypeCommon(node) allows it.
     /// </summary>
-    public override bool CanDelete(Node edo)
+    public override bool CanDelete(Node node)
 	{
 		bool result = false;
 		return result;
 	}
 
-	public override bool CanCopy(Node edo)
+	public override bool CanCopy(Node node)
 	{
-		bool result = a(edo);
+		bool result = IsNTSCTypeCommon(node);
 		return result;
 	}
 
@@ -38,44 +39,44 @@ public partial class Mp4Handler : MediaFormatHandler
 		return result;
 	}
 
-	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	public override bool TryCreateItem(FileInfo fileName, ref Node item)
 	{
-        dfo = new Document(fileName.FullName);
+        item = new Document(fileName.FullName);
 		bool result = true;
 		return result;
 	}
 
-	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
 	{
-		DataBuffer* retVal = a(edo, ep, parserType);
+		DataBuffer* retVal = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
 		return retVal;
 	}
 
-	public override String GetRecordingPath(Node edo, String pLanguages)
+	public override String GetRecordingPath(Node node, String path)
 	{
-        String wsRet = a(edo, pLanguages, 3774873601u);
+        String wsRet = BuildRecordingPath(node, path, 3774873601u);
 		return wsRet;
 	}
 	
-	public override String GetContPath(String pLanguages)
+	public override String GetContPath(String path)
 	{
 		String wsRet = null ;
-		String wsCopyString = null ;
+		String wsTmpDirectoryName = null ;
 
-		wsCopyString = null;
+		wsTmpDirectoryName = null;
 		// The source fills in the extra string used to build the .cont path.
-		source.a(ref wsCopyString);
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".cont", wsCopyString);
+		source.GetTmpDirectoryName(ref wsTmpDirectoryName);
+		wsRet = FileUtility.BuildOutputPath(path, ".cont", wsTmpDirectoryName);
 
 		return wsRet ;
 	}
 
-	public override String GetMpgPath(String pLanguages)
+	public override String GetMpgPath(String path)
 	{
 		String wsRet = null;
 
 		// The output keeps the .mp4 extension.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".mp4", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".mp4", "");
 		return wsRet ;
 	}
 
@@ -83,7 +84,7 @@ public partial class Mp4Handler : MediaFormatHandler
 	{
 		String wsRet = null;
 		// The source decides where the local copy lives.
-		wsRet = (source as SessionState).GetLocalPath(stPath);
+		wsRet = source.GetLocalPath(stPath);
 
 		return wsRet;
 	}

@@ -21,11 +21,11 @@ public partial class MpgHandler : MediaFormatHandler
     /// MPG clips have no sidecar metadata, so the date always comes from the file and this always
     /// returns true.
     /// </summary>
-    protected bool ReadFileDate(FileInfo fi, ref ValueType refUvv)
+    protected bool ReadFileDate(FileInfo fi, ref ValueType recordDateTime)
     {
         bool retVal = false;
 
-		refUvv = FileUtility.agk(fi.FullName);
+		recordDateTime = FileUtility.GetFileLastWriteTime(fi.FullName);
         retVal = true;
         return retVal;
     }
@@ -33,15 +33,15 @@ public partial class MpgHandler : MediaFormatHandler
 	/// <summary>
 	/// MPG clips may be deleted, renamed and always exported, unlike MOD and MP4 clips.
 	/// </summary>
-	public override bool CanDelete(Node edo)
+	public override bool CanDelete(Node node)
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool CanCopy(Node edo)
+	public override bool CanCopy(Node node)
 	{
-        bool retVal = a(edo);
+        bool retVal = IsNTSCTypeCommon(node);
         return retVal;
 	}
 
@@ -51,58 +51,58 @@ public partial class MpgHandler : MediaFormatHandler
 		return result;
 	}
 
-	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* contents)
+	public override unsafe bool CanExport(FileInfo fileName, FormatDescriptor* descriptor)
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool TryCreateItem(FileInfo fileName, ref Node dfo)
+	public override bool TryCreateItem(FileInfo fileName, ref Node item)
 	{
-        dfo = new Document(fileName.FullName);
+        item = new Document(fileName.FullName);
 		bool result = true;
 		return result;
 	}
 
-	public override unsafe DataBuffer* GetPreviewBuffer(Node edo, bool ep, bool parserType)
+	public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
 	{
-		DataBuffer* retVal = a(edo, ep, parserType);
+		DataBuffer* retVal = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
 		return retVal;
 	}
 
-	public override String GetRecordingPath(Node edo, String pLanguages)
+	public override String GetRecordingPath(Node node, String path)
 	{
-        String wsRet = a(edo, pLanguages, 3774873601u);
+        String wsRet = BuildRecordingPath(node, path, 3774873601u);
 		return wsRet;
 	}
 	
-	public override String GetContPath(String pLanguages)
+	public override String GetContPath(String path)
 	{
 		String wsRet = null ;
-		String wsCopyString = null ;
+		String wsTmpDirectoryName = null ;
 
-		wsCopyString = null;
-		source.a(ref wsCopyString);
+		wsTmpDirectoryName = null;
+		source.GetTmpDirectoryName(ref wsTmpDirectoryName);
 		// This temp path comes from CreateEncodeTempPath, not from BuildOutputPath as in the MOD
 		// and MP4 handlers.
-		wsRet = FileUtility.CreateEncodeTempPath(pLanguages, ".cont", wsCopyString);
+		wsRet = FileUtility.CreateEncodeTempPath(path, ".cont", wsTmpDirectoryName);
 	
 		return wsRet ;
 	}
 
-	public override String GetMpgPath(String pLanguages)
+	public override String GetMpgPath(String path)
 	{
 		String wsRet = null;
 
 		// The output uses the .mpg extension.
-		wsRet = FileUtility.BuildOutputPath(pLanguages, ".mpg", "");
+		wsRet = FileUtility.BuildOutputPath(path, ".mpg", "");
 		return wsRet ;
 	}
 
 	public override String GetAltPath(String stPath)
 	{
 		String wsRet = null;
-		wsRet = (source as SessionState).GetLocalPath(stPath);
+		wsRet = source.GetLocalPath(stPath);
 
 		return wsRet;
 	}

@@ -59,9 +59,9 @@ public class FileBackedSource : MediaFormatHandler
         bool result = true;
         return result;
     }
-    public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool first, bool second)
+    public override unsafe DataBuffer* GetPreviewBuffer(Node node, bool bCreateForPreviewFlag, bool bSaveFlag)
     {
-        DataBuffer* buffer = CreatePreviewBuffer(node, first, second);
+        DataBuffer* buffer = CreatePreviewBuffer(node, bCreateForPreviewFlag, bSaveFlag);
         return buffer;
     }
     public override string GetRecordingPath(Node node, string path)

@@ -15,33 +15,33 @@ public class GenericFileSource : SessionState
     {
     }
 
-	public override bool IsDefaultMode(SessionState.ac deviceType)
+	public override bool IsDefaultMode(CONTENTS_MEDIA_TYPE deviceType)
 	{
 		bool result;
-		if (deviceType == SessionState.ac.a)
+		if (deviceType == CONTENTS_MEDIA_TYPE.HDD)
 			result = true;
 		else
 			result = false;
 		return result;
 	}
 
-	public override bool IsEnabledA()
+	public override bool IsDefaultCheckedThumbnailCheckBox()
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool IsEnabledB()
+	public override bool IsRemoveCameraMessage()
 	{
 		bool result = false;
 		return result;
 	}
 
-	public override bool TryParseName(String strDbFileName, ref String strTitle)
+	public override bool TryParseName(String strFileName, ref String strTitle)
 	{
 		// Any name is accepted; the title is the file's base name, and the method always returns
 		// true.
-		strTitle = FileUtility.GetBaseName(strDbFileName);
+		strTitle = FileUtility.GetBaseName(strFileName);
 
 		bool result = true;
 		return result;
@@ -72,26 +72,26 @@ public class GenericFileSource : SessionState
 
 	public override List<SearchPattern> GetFilePatterns()
 	{
-		List<SearchPattern> wsRefPair = null ;
+		List<SearchPattern> objPairList = null ;
 		SearchPattern objPair = null ;
 
 		String wsRootDir = null ;
 		String wsSubDir = null ;
 		String wsFilter = null ;
 
-		wsRefPair = new List<SearchPattern>();
+		objPairList = new List<SearchPattern>();
 
 		objPair = new SearchPattern();
 		// "*\*" with "*.*" matches every file one folder level down.
 		wsRootDir = "*";
 		wsSubDir = "*";
 		wsFilter = String.Format("{0}\\{1}", wsRootDir, wsSubDir);
-		objPair.a = wsFilter;
-		objPair.b = ("*.*");
+		objPair.subFolder = wsFilter;
+		objPair.fileExt = ("*.*");
 
-		wsRefPair.Add(objPair);
+		objPairList.Add(objPair);
 
-		return wsRefPair;
+		return objPairList;
 	}
 
 	public override long ScaleSize(long deltaByte)

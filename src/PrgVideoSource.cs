@@ -17,7 +17,7 @@ public class PrgVideoSource : SessionState
     {
     }
 
-	public override bool IsDefaultMode(SessionState.ac deviceType)
+	public override bool IsDefaultMode(CONTENTS_MEDIA_TYPE deviceType)
 	{
 		bool result;
 		// Only the device type whose value is zero counts as this source's default mode.
@@ -28,35 +28,35 @@ public class PrgVideoSource : SessionState
 		return result;
 	}
 
-	public override bool IsEnabledA()
+	public override bool IsDefaultCheckedThumbnailCheckBox()
 	{
 		bool result = false;
 		return result;
 	}
 
-	public override bool IsEnabledB()
+	public override bool IsRemoveCameraMessage()
 	{
 		bool result = true;
 		return result;
 	}
 
-	public override bool TryParseName(String strDbFileName, ref String strTitle)
+	public override bool TryParseName(String strFileName, ref String strTitle)
 	{
 		String wsRefString;
 		int nPos;
 
 		String strExt = null ;
 
-		wsRefString = FileUtility.GetFileName(strDbFileName);
+		wsRefString = FileUtility.GetFileName(strFileName);
 		// The match is case-insensitive because the path is upper-cased first, but the Substring
 		// below reads the original path at the same offset.
-		nPos = strDbFileName.ToUpper().IndexOf("PRG");
+		nPos = strFileName.ToUpper().IndexOf("PRG");
 		if (nPos >= 0)
 		{
 			// Takes the three characters after "PRG", so for "...\SD_VIDEO\PRG001\MOV0A1.MOD"
 			// strExt is "001"; a path ending fewer than three characters after "PRG" throws
 			// ArgumentOutOfRangeException.
-			strExt = strDbFileName.Substring(nPos + 3, 3);
+			strExt = strFileName.Substring(nPos + 3, 3);
 			// Strips "MOV" and ".MOD" from the upper-cased file name, so "MOV0A1.MOD" becomes
 			// "0A1" and the title is "001-0A1".
 			wsRefString = wsRefString.ToUpper().Replace("MOV", "");
@@ -64,12 +64,12 @@ public class PrgVideoSource : SessionState
 		}
 		else
 		{
-			nPos = strDbFileName.ToUpper().IndexOf("AVC_MP4");
+			nPos = strFileName.ToUpper().IndexOf("AVC_MP4");
 			if (nPos >= 0)
 			{
 				// Skips "AVC_MP4" plus one separator (eight characters) and keeps the next three
 				// characters of the path.
-				strExt = strDbFileName.Substring(nPos + 8, 3);
+				strExt = strFileName.Substring(nPos + 8, 3);
 				wsRefString = wsRefString.ToUpper().Replace(".MP4", "");
 				// Drops the first five characters of the upper-cased name after ".MP4" is removed;
 				// a shorter name throws.
@@ -79,7 +79,7 @@ public class PrgVideoSource : SessionState
 
 		// When neither marker is found the title falls back to "No Name" and the caller gets
 		// false.
-		if (strExt == (String)null)
+		if (strExt == null)
 		{
 			strTitle = "No Name";
 			return false;
@@ -98,9 +98,9 @@ public class PrgVideoSource : SessionState
 
 	public override List<SearchPattern> GetFilePatterns()
 	{
-		List<SearchPattern> wsRefPair = null ;
-		SearchPattern objSmartTvPair = null ;
-		SearchPattern objSmartPhonePair = null ;
+		List<SearchPattern> objPairList = null ;
+		SearchPattern objSdVideoPair = null ;
+		SearchPattern objAvcMp4Pair = null ;
 
 		String wsToken = null ;
 		String wsFileNamePrefix = null ;
@@ -109,31 +109,31 @@ public class PrgVideoSource : SessionState
 		String wsFilter1 = null ;
 		String wsFilter2 = null ;
 
-		wsRefPair = new List<SearchPattern>();
+		objPairList = new List<SearchPattern>();
 
-		objSmartTvPair = new SearchPattern();
+		objSdVideoPair = new SearchPattern();
 		// First pattern: a folder filter "SD_VIDEO\PRG*" paired with the file filter "*.mod".
 		wsToken = "SD_VIDEO";
 		wsFileNamePrefix = "PRG*";
 		wsFilter1 = String.Format("{0}\\{1}", wsToken, wsFileNamePrefix);
 			 
-		objSmartTvPair.a = wsFilter1;
-		objSmartTvPair.b = ("*.mod");
+		objSdVideoPair.subFolder = wsFilter1;
+		objSdVideoPair.fileExt = ("*.mod");
 
-		wsRefPair.Add(objSmartTvPair);
+		objPairList.Add(objSdVideoPair);
 
-		objSmartPhonePair = new SearchPattern();
+		objAvcMp4Pair = new SearchPattern();
 		// Second pattern: "PRIVATE\AVC_MP4\*IHS" paired with "*.mp4".
 		wsRootDir  = "PRIVATE\\AVC_MP4";
 		wsSubDir2 = "*IHS";
 		wsFilter2 = String.Format("{0}\\{1}", wsRootDir, wsSubDir2);
 			 
-		objSmartPhonePair.a = wsFilter2;
-		objSmartPhonePair.b = ("*.mp4");
+		objAvcMp4Pair.subFolder = wsFilter2;
+		objAvcMp4Pair.fileExt = ("*.mp4");
 
-		wsRefPair.Add(objSmartPhonePair);
+		objPairList.Add(objAvcMp4Pair);
 
-		return wsRefPair;
+		return objPairList;
 	}
 
 	public override long ScaleSize(long deltaByte)
@@ -145,9 +145,9 @@ public class PrgVideoSource : SessionState
 	}
 
 	/// <summary>
-	/// Maps a card path to "qs\token\file name", where the token is "PRG" plus three characters or
-	/// the eight characters after "AVC_MP4\"; the input path is returned unchanged when qs is empty
-	/// or no marker is found.
+	/// Maps a card path to "m_TmpDirectoryName\token\file name", where the token is "PRG" plus three
+	/// characters or the eight characters after "AVC_MP4\"; the input path is returned unchanged when
+	/// m_TmpDirectoryName is empty or no marker is found.
 	/// </summary>
 	public String BuildCachePath(String strPath)
 	{
@@ -156,7 +156,6 @@ public class PrgVideoSource : SessionState
 		String szTok = null ;
 		FileInfo wfiTemp = null ;
 
-		String outPath2 = null ;
 		String wsCurrentDirectory = null ;
 		String wsFileTitle = null ;
 		String outPath = null;
@@ -182,15 +181,14 @@ public class PrgVideoSource : SessionState
 			}
 		}
 
-		if (String.Compare(qs, "") == 0 ||  szTok == (String)null)
-			outPath2 = strPath ;
+		if (String.Compare(m_TmpDirectoryName, "") == 0 ||  szTok == null)
+			outPath = strPath ;
 		else
 		{
-			arrTemp  = new String[]{qs, "\\", szTok, "\\",  wsFileTitle} ;  
-			outPath2 = String.Concat(arrTemp);  
+			arrTemp  = new String[]{m_TmpDirectoryName, "\\", szTok, "\\",  wsFileTitle} ;  
+			outPath = String.Concat(arrTemp);  
 		}
 
-		outPath = outPath2;
         return outPath;
 	}
 
@@ -198,7 +196,7 @@ public class PrgVideoSource : SessionState
 	/// Polls every 600 ms while the connection reports Extended or Maximum; returns true only when
 	/// the worker was cancelled, false once any other state is seen.
 	/// </summary>
-	public bool WaitForState(BackgroundWorker objBGW, CameraConnection objQueueMgr)
+	public bool WaitForState(BackgroundWorker objBGW, CameraConnection objCameraConnection)
 	{
 		bool isCancel = false;
 		while (true)
@@ -209,7 +207,7 @@ public class PrgVideoSource : SessionState
 				break;
 			}
 
-			CameraConnection.CameraCommand wsState = objQueueMgr.agv();
+			CameraConnection.CameraCommand wsState = objCameraConnection.GetState();
 			if (wsState == CameraConnection.CameraCommand.Extended || wsState == CameraConnection.CameraCommand.Maximum)
 			{
 				System.Threading.Thread.Sleep(600);
@@ -242,14 +240,14 @@ public class PrgVideoSource : SessionState
 		result = false;
 		// The delegate must stay referenced for the whole native call, which is why it is held in
 		// a local until the call returns.
-		objWorkEventCallback = new NativeCallback(this.a);
+		objWorkEventCallback = new NativeCallback(this.OnWorkEvent);
 
 		// The destination folder is prepared before the native call so the call can write into it.
 		FileUtility.PrepareDirectory(strDstFileName, false);
 
-		IntPtr wvoid = new IntPtr(0);
-		result = SessionState.a(strSrcFileName, strDstFileName, objWorkEventCallback,
-		                  wvoid, null, 1);
+		IntPtr pCallbackData = new IntPtr(0);
+		result = SessionState.CopyFile(strSrcFileName, strDstFileName, objWorkEventCallback,
+		                  pCallbackData, null, 1);
 		return result;
 	}
 

@@ -93,18 +93,18 @@ public class OptionSet : IDisposable
     /// <summary>
     /// サービスの状況を設定する
     /// </summary>
-    public void SetFlag(enumSTATUS_KEY_NAME key, bool b)
+    public void SetFlag(enumSTATUS_KEY_NAME key, bool value)
     {
-        m_info[key] = b;
+        m_info[key] = value;
     }
 
     public void SetFlags(Dictionary<enumSTATUS_KEY_NAME, bool> dic)
     {
-        foreach (var item1 in dic)
+        foreach (var item in dic)
         {
             // The indexer adds keys that are missing and overwrites existing ones; keys absent
             // from dic keep their values.
-            m_info[item1.Key] = item1.Value;
+            m_info[item.Key] = item.Value;
         }
     }
     #endregion

@@ -8,8 +8,8 @@ using Microsoft.Win32;
 using movieep;
 using Xunit;
 
-// J12: the camera through its library (the stand-in built from stubs/CameraConnect), the camera
-// media and the battery worker.
+// The camera through its library (the stand-in built from stubs/CameraConnect), the camera media
+// and the battery worker.
 public class CameraTests : IDisposable
 {
     readonly string m_strTmp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

@@ -11,8 +11,8 @@ using movieep;
 using Xunit;
 using YTUploader;
 
-// J10 scene edit and J11 preview through their controls with the stand-in editor and previewer,
-// and the content-info files they are handed.
+// Scene edit and preview through their controls with the stand-in editor and previewer, and the
+// content-info files they are handed.
 public class SceneEditTests : IDisposable
 {
     static readonly string s_strStubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs");

@@ -9,8 +9,8 @@ using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
 using movieep;
 using Xunit;
 
-// J2 search, J3 file info, J4 selection and J5 copying info, through the main window, and the
-// rules they rest on.
+// Search, file info, selection and copying info, through the main window, and the rules they
+// rest on.
 public class SearchTests : IClassFixture<Uploader>
 {
     readonly Uploader uploader;

@@ -12,7 +12,8 @@ using Util.Registry;
 using Xunit;
 using YTUploader;
 
-// J13 and the service's part of J8 and J9: the client against the stand-in server started here.
+// The categories and the service's part of upload and cancel: the client against the stand-in
+// server started here.
 public class ServiceTests : IDisposable
 {
     readonly string m_strTmp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

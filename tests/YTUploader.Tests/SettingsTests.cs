@@ -7,8 +7,8 @@ using Util.RegistryAccess;
 using Util.Resource;
 using Xunit;
 
-// J6 network settings and J7 login memory, through CUserData and the network dialog; J13 the
-// categories at start; the quality group's setting.
+// Network settings and login memory, through CUserData and the network dialog; the categories
+// at start; the quality group's setting.
 public class SettingsTests : IClassFixture<Uploader>
 {
     readonly Uploader uploader;

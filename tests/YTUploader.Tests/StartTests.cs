@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Util.Resource;
 using Xunit;
 
-// J1: the start options, read as the main window reads them, and the texts they are shown with.
+// The start options, read as the main window reads them, and the texts they are shown with.
 public class StartTests
 {
     static Exception ParseError(params string[] args)

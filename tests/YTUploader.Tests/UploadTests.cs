@@ -8,8 +8,8 @@ using Lorvolin.DORTALOR.NWBG.CNG;
 using Lorvolin.DORTALOR.NWBG.CNG.YouTubeUpLoaderDialog;
 using Xunit;
 
-// J8 upload and J9 cancel through the main window's own run against the service's stand-in,
-// and the rules of the checks before it and of the result after it.
+// Upload and cancel through the main window's own run against the service's stand-in, and the
+// rules of the checks before it and of the result after it.
 public class UploadTests : IClassFixture<Uploader>
 {
     readonly Uploader uploader;

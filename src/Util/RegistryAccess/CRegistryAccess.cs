@@ -305,23 +305,23 @@ namespace Util.RegistryAccess
         protected void SetValue(string strKeyName, int nWriteData)
         {
             string strKeys = GetKeys();
-            Registry.SetValue(strKeys, strKeyName, (object)nWriteData);
+            Registry.SetValue(strKeys, strKeyName, nWriteData);
         }
         protected void SetValue(string strKeyName, string strWriteData)
         {
             string strKeys = GetKeys();
-            Registry.SetValue(strKeys, strKeyName, (object)strWriteData);
+            Registry.SetValue(strKeys, strKeyName, strWriteData);
         }
 
         protected void SetValueFromApri(string strKeyName, int nWriteData)
         {
             string strKeys = GetCommonSeetingsKeys();
-            Registry.SetValue(strKeys, strKeyName, (object)nWriteData);
+            Registry.SetValue(strKeys, strKeyName, nWriteData);
         }
         protected void SetValueFromApri(string strKeyName, string strWriteData)
         {
             string strKeys = GetCommonSeetingsKeys();
-            Registry.SetValue(strKeys, strKeyName, (object)strWriteData);
+            Registry.SetValue(strKeys, strKeyName, strWriteData);
         }
 
 

@@ -110,7 +110,7 @@ namespace YTUploader
                         // DateTime throws when any field is out of range, such as month 0, day 32,
                         // or a seconds value of 60 or more (any msec value of 60000 or above). The
                         // outer catch then uses the file time instead.
-                        DateTime dtime = new DateTime((int)year, (int)month, (int)day, (int)hour, (int)min, (msec / 1000), (msec % 1000));
+                        DateTime dtime = new DateTime(year, month, day, hour, min, (msec / 1000), (msec % 1000));
                         recordDateTime = dtime;
                     }
                     catch (Exception e)
